@@ -1,0 +1,9 @@
+using System;
+
+namespace Telrilin.DesktopManager.Framework.Exceptions
+{
+    public class ADMException : Exception
+    {
+        public ADMException(String message) : base(message) { }
+    }
+}
