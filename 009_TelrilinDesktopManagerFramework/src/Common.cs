@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Management;
 using Telrilin.DesktopManager.Framework.Domain;
-using Telrilin.DesktopManager.Framework.Network.Bluetooth;
 using Telrilin.DesktopManager.Framework.Exceptions;
 using Telrilin.DesktopManager.Framework.Service;
 using System.IO;
 using System.Windows.Forms;
-using Constant;
 using Telrilin.DesktopManager.Framework.Properties;
 
 namespace Telrilin.DesktopManager.Framework
@@ -77,7 +75,7 @@ namespace Telrilin.DesktopManager.Framework
                     // Clearing the selection skips connection and install handling.
                     return;
                 }
-                FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110000 current device");
+                FileOPert.Append(Constant.LOG_FILE_NAME, "110000 current device");
                 if (value.Type == 1)
                 {
                     Setting.Settings.AddIPAddress(value.Address);
@@ -114,13 +112,13 @@ namespace Telrilin.DesktopManager.Framework
 
                      if (SingletonProvider<Common>.Instance.ConnType.Equals(Common.CONNTYPE_USB))
                      {
-                         FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110002 usb");
+                         FileOPert.Append(Constant.LOG_FILE_NAME, "110002 usb");
                          if (value != null)
                          {
-                             FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110004 Check Exist ADM");
+                             FileOPert.Append(Constant.LOG_FILE_NAME, "110004 Check Exist ADM");
                              if (!value.CheckExistADM())
                              {
-                                 FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110006 not existed,install App");
+                                 FileOPert.Append(Constant.LOG_FILE_NAME, "110006 not existed,install App");
                                  if (!value.InstallApp(apkName, null))
                                  {
                                      // Thrown into the catch below, which clears the current
@@ -136,21 +134,21 @@ namespace Telrilin.DesktopManager.Framework
                                  // unless installFailure is set.
                                  value.StartADM();
 
-                                 FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110010 existed,check version");
+                                 FileOPert.Append(Constant.LOG_FILE_NAME, "110010 existed,check version");
                                  string versions = value.GetAppVersion(Path.Combine(Application.StartupPath, apkName));
                                  // A non-empty result is treated as the installed app being out of
                                  // date; a reinstall failure is only logged and does not stop
                                  // startup.
                                  if (!String.IsNullOrEmpty(versions))
                                  {
-                                     FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110012, low version, reinstall");
+                                     FileOPert.Append(Constant.LOG_FILE_NAME, "110012, low version, reinstall");
                                      if (!value.ReinstallApp(apkName, "com.telrilin.mobisynapse"))
                                      {
-                                         FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110011, fail to reinstall");                                         
+                                         FileOPert.Append(Constant.LOG_FILE_NAME, "110011, fail to reinstall");                                         
                                      }
                                      else
                                      {
-                                         FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110014, succeed to reinstall");
+                                         FileOPert.Append(Constant.LOG_FILE_NAME, "110014, succeed to reinstall");
                                      }
 
                                  }
@@ -163,7 +161,7 @@ namespace Telrilin.DesktopManager.Framework
 
                              }
 
-                             FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110016 StartADM");
+                             FileOPert.Append(Constant.LOG_FILE_NAME, "110016 StartADM");
                              if (!installFailure)
                              {
                                  value.StartADM();
@@ -172,11 +170,11 @@ namespace Telrilin.DesktopManager.Framework
                      }
                      else
                      {
-                         FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110020 wifi");
+                         FileOPert.Append(Constant.LOG_FILE_NAME, "110020 wifi");
                          string versions = value.GetAppVersion(Path.Combine(Application.StartupPath, apkName));
                          if (!String.IsNullOrEmpty(versions))
                          {
-                             FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110022 low version");
+                             FileOPert.Append(Constant.LOG_FILE_NAME, "110022 low version");
                              // Over Wi-Fi the current package is not installed; the user is asked
                              // to upgrade over USB instead.
                              if (apkName.Equals("Mobisynapse.apk"))
@@ -195,12 +193,12 @@ namespace Telrilin.DesktopManager.Framework
                          }
                          
                      }
-                     FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110030");
+                     FileOPert.Append(Constant.LOG_FILE_NAME, "110030");
                     // Only a device with no application count yet is replaced by the record
                     // DeviceService returns for its serial number.
                     if (value.ApplicationCount == 0)
                     {
-                        FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110032");
+                        FileOPert.Append(Constant.LOG_FILE_NAME, "110032");
                         _currentDevice = DeviceService.getDevice(value.SerialNumber);
                         if (_currentDevice != null)
                         {
@@ -215,7 +213,7 @@ namespace Telrilin.DesktopManager.Framework
                                     Setting.Settings.AddIPAddress(_currentDevice.Address);
                                 }
                             }
-                            FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110034");
+                            FileOPert.Append(Constant.LOG_FILE_NAME, "110034");
                             // Indexer assignment adds or overwrites the entry for this serial
                             // number.
                             SingletonProvider<Common>.Instance.Devices[value.SerialNumber] = _currentDevice;
@@ -227,7 +225,7 @@ namespace Telrilin.DesktopManager.Framework
                 {
                     // Any failure leaves no current device, though ConnType keeps its new value.
                     _currentDevice = null;
-                    FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110001" + e.Message);
+                    FileOPert.Append(Constant.LOG_FILE_NAME, "110001" + e.Message);
                 }
             }
 

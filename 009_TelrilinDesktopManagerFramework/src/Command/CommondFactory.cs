@@ -21,7 +21,7 @@ namespace Telrilin.DesktopManager.Framework.Command
 		/// give method="Orders@Load". A null or empty paramValue yields a call element holding only
 		/// line breaks.
 		/// </summary>
-		public static string GenCommond(string className, string methodName, object[] paramValue)
+		public static string GenCommond(string className, string methodName, params object[] paramValue)
 		{
 			StringBuilder strBuilder = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
 			strBuilder.Append("\n");

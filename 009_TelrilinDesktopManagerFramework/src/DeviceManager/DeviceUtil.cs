@@ -10,7 +10,6 @@ using Telrilin.DesktopManager.Framework.Util;
 using System.Runtime.InteropServices;
 using Telrilin.DesktopManager.Framework.Exceptions;
 using System.Net;
-using Constant;
 using System.ComponentModel;
 using System.Threading;
 using System.Management;

@@ -14,15 +14,12 @@ using Telrilin.DesktopManager.Framework.Network.AndroidImpl;
 using Telrilin.DesktopManager.Framework.Service;
 
 using System.Management;
-using Telrilin.DesktopManager.Framework.Language;
 using Telrilin.DesktopManager.Framework.Setting;
 using InTheHand.Net.Bluetooth;
 using InTheHand.Net.Sockets;
 using System.Threading;
-using Telrilin.DesktopManager.Framework.Utils;
 using Telrilin.DesktopManager.Framework.Updater;
 using Telrilin.DesktopManager.Framework.Properties;
-using braraRex.Setting;
 using System.Web;
 
 namespace Telrilin.DesktopManager.Framework.DeviceManager

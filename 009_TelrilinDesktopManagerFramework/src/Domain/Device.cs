@@ -6,7 +6,6 @@ using Telrilin.DesktopManager.Framework.Service;
 using Telrilin.DesktopManager.Framework.Util;
 using XMLReader;
 using System.ComponentModel;
-using Constant;
 
 
 namespace Telrilin.DesktopManager.Framework.Domain
@@ -118,7 +117,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
         {
             get
             {
-                FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110102 os version.");
+                FileOPert.Append(Constant.LOG_FILE_NAME, "110102 os version.");
                 // When no version was supplied, it is read from the phone over adb on the first
                 // call and cached in the field; a failed read is logged and leaves it null or
                 // empty, so the next call tries again.
@@ -127,11 +126,11 @@ namespace Telrilin.DesktopManager.Framework.Domain
                     try
                     {
                         _osVersion = CMDExecute.GetADBExecResultFirstList(string.Format("-s {0} shell getprop ro.build.version.release", _serialNumber));
-                        FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110104 " + _osVersion);
+                        FileOPert.Append(Constant.LOG_FILE_NAME, "110104 " + _osVersion);
                     }
                     catch (Exception e)
                     {
-                        FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110109 " + e.Message);
+                        FileOPert.Append(Constant.LOG_FILE_NAME, "110109 " + e.Message);
                     }
                 }
                 return _osVersion;
@@ -230,7 +229,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
                 // and returns false; no match counts as started.
                 if (null != Result)
                 {
-                    FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110101" + ResultPro[Result.Value]);
+                    FileOPert.Append(Constant.LOG_FILE_NAME, "110101" + ResultPro[Result.Value]);
                     LogForm logForm = new LogForm(new BaseLog("110101", ResultPro[Result.Value], "StartADM"));
                     logForm.ShowDialog();
                     bRet = false;
@@ -324,7 +323,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
                 {
                     if (Result > 1)
                     {
-                        FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110105" + ResultProcess[Result.Value]);
+                        FileOPert.Append(Constant.LOG_FILE_NAME, "110105" + ResultProcess[Result.Value]);
                         LogForm logForm = new LogForm(new BaseLog("110105", ResultProcess[Result.Value], "Reinstall App"));
                         logForm.ShowDialog();
                         bRet = false;
@@ -367,7 +366,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
                 {
                     if (Result > 1)
                     {
-                        FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "110105" + ResultProcess[Result.Value]);
+                        FileOPert.Append(Constant.LOG_FILE_NAME, "110105" + ResultProcess[Result.Value]);
                         LogForm logForm = new LogForm(new BaseLog("110105", ResultProcess[Result.Value], "Reinstall App"));
                         logForm.ShowDialog();
                         bRet = false;
@@ -421,7 +420,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
                         }
                         catch (Exception e)
                         {
-                            FileOPert.Append(Constant.Constant.LOG_FILE_NAME, "appVersion" + e.Message);
+                            FileOPert.Append(Constant.LOG_FILE_NAME, "appVersion" + e.Message);
                         }
                         SingletonProvider<NetworkFactory>.Instance.DestoryConnection();
                         System.Threading.Thread.Sleep(10);

@@ -104,14 +104,14 @@ namespace Telrilin.DesktopManager.Framework.Domain
         {
             if (hub == null)
                 return;
-            foreach (Device device in hub.Devices)
+            foreach (NativeUsbLib.Device device in hub.Devices)
             {
                 ShowDevice(device, ref list);
             }
                 
         }
 
-        private static void ShowDevice(Device device, ref List<DriverInfo> list)
+        private static void ShowDevice(NativeUsbLib.Device device, ref List<DriverInfo> list)
         {
             if (device == null)
                 return;

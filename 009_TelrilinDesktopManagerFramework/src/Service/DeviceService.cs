@@ -7,7 +7,6 @@ using Telrilin.DesktopManager.Framework.Domain;
 using Telrilin.DesktopManager.Framework.Command;
 using Telrilin.DesktopManager.Framework.Util;
 using Telrilin.DesktopManager.Util;
-using Telrilin.DesktopManager.Framework.Constant;
 
 namespace Telrilin.DesktopManager.Framework.Service
 {
@@ -37,7 +36,7 @@ namespace Telrilin.DesktopManager.Framework.Service
                 // Device id, app version and Windows version are passed to the encoder in this
                 // order; with no connected device the id becomes "no_device".
                 string[] datas = new string[] { (SingletonProvider<Common>.Instance.CurrentDevice != null) ? SingletonProvider<Common>.Instance.CurrentDevice.DeviceId : "no_device", ver, Environment.OSVersion.ToString() };
-                Encoder encoder = new Encoder();
+                Telrilin.Core.I8NEncoder.Encoder encoder = new Telrilin.Core.I8NEncoder.Encoder();
                 // With no device the phone OS version is empty, so the query ends with
                 // "phone_os_version=" and no value.
                 string phoneOsVersion = (SingletonProvider<Common>.Instance.CurrentDevice != null) ? SingletonProvider<Common>.Instance.CurrentDevice.OsVersion : "";

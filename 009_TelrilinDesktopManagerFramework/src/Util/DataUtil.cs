@@ -6,7 +6,6 @@ using System.Collections;
 using System.Reflection;
 using Telrilin.DesktopManager.Framework.Network.AndroidImpl;
 using Telrilin.DesktopManager.Framework.Network;
-using Telrilin.DesktopManager.Framework.DB;
 using BindingFiltering;
 
 namespace Telrilin.DesktopManager.Framework.Util

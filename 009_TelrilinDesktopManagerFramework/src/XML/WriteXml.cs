@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Telrilin.DesktopManager.Framework.Domain;
 using System.IO;
-using Core.Utils;
 using System.Web;
 
 namespace Telrilin.DesktopManager.Framework.XML

@@ -334,7 +334,7 @@ namespace EvsaRel
                             sendFailIters = 0;
 
                             string errMsg = "";
-                            bool res2 = SyncService.StartSync(
+                            bool res2 = CalleDor.Sync.SyncService.StartSync(
                                 au.CustomerEmail,
                                 bgwSync, token, syncId, ip, p, r, au.IsCheckSecurityCode, q, au.WifiPassword, ref errMsg);
 
@@ -475,7 +475,7 @@ namespace EvsaRel
             try
             {
                 string msg = e.Argument.ToString();
-                bool sendSucc = SyncService.SendSyncStatus(ip, token, msg);
+                bool sendSucc = CalleDor.Sync.SyncService.SendSyncStatus(ip, token, msg);
 
                 if (!sendSucc)
                 {

@@ -5,13 +5,10 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using CalleDor.Util;
 using Microsoft.Win32;
-using Telrilin.Sync;
 using Telrilin.DesktopManager.Framework;
 using Constant = Telrilin.DesktopManager.Framework.Constant;
 using CalleDor.User;
-using CalleDor.Connection;
 using System.ComponentModel;
 using System.Diagnostics;
 

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Security.Cryptography;
-using CalleDor.Util;
+using Telrilin.DesktopManager.Framework.Util;
+using Telrilin.DesktopManager.Framework.Setting;
 
 namespace CalleDor.User
 {
