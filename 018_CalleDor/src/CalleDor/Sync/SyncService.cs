@@ -8,6 +8,9 @@ using System.IO;
 using Microsoft.Win32;
 using Telrilin.DesktopManager.Framework;
 using Constant = Telrilin.DesktopManager.Framework.Constant;
+using Telrilin.DesktopManager;
+using Telrilin.DesktopManager.Framework.Command;
+using Telrilin.DesktopManager.Framework.Setting;
 using CalleDor.User;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -248,6 +251,83 @@ namespace CalleDor.Sync
             }
             return success;
         }
+
+        #region the desktop manager's sync with its current device
+
+        private static string CurrentDeviceAddress()
+        {
+            return SingletonProvider<Common>.Instance.CurrentDevice.Address;
+        }
+
+        /// <summary>
+        /// Answers the phone's request for this host with the host info.
+        /// </summary>
+        public static bool SendHostInfo(string hostInfo)
+        {
+            return WifiService.SendStatusMessage(CurrentDeviceAddress(), string.Format(Commond.METHOD_ISARESYNC_INFO, Command.ISARESYNC_INFO_HOSTINFO, hostInfo));
+        }
+
+        public static bool SendSyncStatus(string token, string message)
+        {
+            return SendSyncStatus(CurrentDeviceAddress(), token, message);
+        }
+
+        /// <summary>
+        /// Asks the phone to start a sync: its token, "" while another sync runs, "Error" when it
+        /// could not start, null when it did not answer.
+        /// </summary>
+        public static string StartSyncToDevice(object state, string hostName)
+        {
+            return WifiService.SendMessage(CurrentDeviceAddress(), Command.METHOD_START_ISARESYNC + ":" + hostName);
+        }
+
+        /// <summary>
+        /// The checks before a sync with the current device, then its token; pcIp is filled with
+        /// this PC's address on the phone's network when it is empty.
+        /// </summary>
+        public static bool requiredCheckForSync(ref string pcIp, out string token, out string tip)
+        {
+            token = null;
+            tip = "";
+            string address = CurrentDeviceAddress();
+            if (!requiredCheckForSync(address, WifiService.SendMessage(address, Commond.METHOD_GETMOFFICEVERSION), ref tip))
+            {
+                return false;
+            }
+            if (string.IsNullOrEmpty(pcIp))
+            {
+                using (Socket udp = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+                {
+                    udp.Connect(IPAddress.Parse(address), 12062);
+                    pcIp = ((IPEndPoint)udp.LocalEndPoint).Address.ToString();
+                }
+            }
+            token = StartSyncToDevice(null, Dns.GetHostName());
+            return true;
+        }
+
+        public static bool StartSync(BackgroundWorker bgwSync, string token, string hostAddress, string contact,
+            string pcIp, string photo, out string tip)
+        {
+            return StartSync(bgwSync, token, hostAddress, CurrentDeviceAddress(), contact, pcIp, photo, out tip);
+        }
+
+        /// <summary>
+        /// The sync the desktop manager starts with the phone at ipAddress, its current device; the
+        /// phone was checked when it was connected, so no Wi-Fi password is asked again.
+        /// </summary>
+        public static bool StartSync(BackgroundWorker bgwSync, string token, string hostAddress, string ipAddress,
+            string contact, string pcIp, string photo, out string tip)
+        {
+            string msg = "";
+            bool done = StartSync(Settings.CustomerEmail, bgwSync, token, null, ipAddress,
+                SingletonProvider<Common>.Instance.CurrentDevice.DeviceId, WifiService.SendMessage(ipAddress, Commond.METHOD_GETMOFFICEVERSION),
+                false, ActivatedUser.GetMD5(""), "", ref msg);
+            tip = msg;
+            return done;
+        }
+
+        #endregion
 
         private static string SendSyncOption(string token, string ipAddress)
         {

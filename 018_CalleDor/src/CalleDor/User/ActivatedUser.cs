@@ -57,7 +57,7 @@ namespace CalleDor.User
 		private const int IS_AUTO_WITH_OUTLOOK = 36;
 		private const int SETTINGS_COUNT = 37;
 
-		private static readonly string fileSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Brinovan\settings");
+		private static readonly string fileSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Mobisynapse\settings");
 		private static List<string> settings = null;
 
 		public ActivatedUser()
