@@ -187,11 +187,7 @@ namespace PhoneStandIn
                 return false;
             }
             string path = st.PhonePath(local);
-            Table media = st.Table("media");
-            if (media.Rows.RemoveAll(m => Under(m.S("path"), path)) > 0)
-            {
-                media.Save();
-            }
+            RemoveMedia(st, st.Table("media"), m => Under(m.S("path"), path));
             return true;
         }
 
@@ -482,6 +478,21 @@ namespace PhoneStandIn
                 case "deleteBox":
                     Delete(sms, m => inBox(m));
                     return Reply.Bool(true);
+                case "sendSMS":
+                    // An Array of addresses, then the body: one sent message to each address.
+                    List<string> strings = r.Strs();
+                    List<string> to = strings.Take(strings.Count - 1).Where(a => a.Trim() != "").ToList();
+                    foreach (string address in to)
+                    {
+                        Row m = sms.Add();
+                        m["box"] = "2";
+                        m["address"] = address.Trim();
+                        m["date"] = DateTime.Now.ToString(State.Time);
+                        m["body"] = strings.Last();
+                        Console.WriteLine("  sent to " + address);
+                    }
+                    sms.Save();
+                    return Reply.Bool(to.Count > 0);
                 case "backup":
                     string path = "/sdcard/Mobisynapse/backup/sms_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml";
                     Senders names = new Senders(st);
@@ -653,7 +664,7 @@ namespace PhoneStandIn
                     List<string> paths = (r.Str(0) ?? "").Split(';').Where(p => p != "").ToList();
                     paths.AddRange(media.Rows.Where(m => ids.Contains(m.I("id"))).Select(m => m.S("path")));
                     int found = media.Rows.Count(m => ids.Contains(m.I("id")));
-                    Delete(media, m => ids.Contains(m.I("id")));
+                    RemoveMedia(st, media, m => ids.Contains(m.I("id")));
                     foreach (string p in paths.Distinct())
                     {
                         string file = st.Local(p);
@@ -682,16 +693,16 @@ namespace PhoneStandIn
                     {
                         return Reply.Bool(false);
                     }
-                    foreach (Row m in ofTab.Where(m => Under(m.S("path"), folder)).ToList())
+                    List<Row> inFolder = ofTab.Where(m => Under(m.S("path"), folder)).ToList();
+                    foreach (Row m in inFolder)
                     {
                         string file = st.Local(m.S("path"));
                         if (file != null && File.Exists(file))
                         {
                             File.Delete(file);
                         }
-                        media.Rows.Remove(m);
                     }
-                    media.Save();
+                    RemoveMedia(st, media, m => inFolder.Contains(m));
                     if (!Directory.EnumerateFileSystemEntries(dir).Any())
                     {
                         Directory.Delete(dir);
@@ -742,6 +753,21 @@ namespace PhoneStandIn
                     return Reply.Bool(true);
             }
             return null;
+        }
+
+        /// <summary>Removes media records and the thumbnails kept for them.</summary>
+        private static void RemoveMedia(State st, Table media, Func<Row, bool> match)
+        {
+            foreach (Row m in media.Rows.Where(match).ToList())
+            {
+                string thumb = st.Image("thumbs", m.S("id"));
+                if (thumb != null)
+                {
+                    File.Delete(thumb);
+                }
+                media.Rows.Remove(m);
+            }
+            media.Save();
         }
 
         private static Obj MediaObj(State st, Row m)

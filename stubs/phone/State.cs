@@ -161,7 +161,7 @@ namespace PhoneStandIn
         public const string Time = "yyyy-MM-dd HH:mm:ss";
         public const string AppPackage = "com.telrilin.mobisynapse";
 
-        /// <summary>Taken around every request that reads or changes the tables.</summary>
+        /// <summary>Taken around every request that reads or changes the tables or device.txt.</summary>
         public readonly object Lock = new object();
         public readonly string Root;
 
@@ -196,6 +196,14 @@ namespace PhoneStandIn
         /// <summary>device.txt: one fact a line, key=value; lines starting with # are notes.</summary>
         public Dictionary<string, string> Device()
         {
+            lock (Lock)
+            {
+                return ReadDevice();
+            }
+        }
+
+        private Dictionary<string, string> ReadDevice()
+        {
             Dictionary<string, string> facts = new Dictionary<string, string>();
             string file = Path.Combine(Root, "device.txt");
             if (File.Exists(file))
@@ -219,6 +227,14 @@ namespace PhoneStandIn
         }
 
         public void SetFact(string key, string value)
+        {
+            lock (Lock)
+            {
+                WriteFact(key, value);
+            }
+        }
+
+        private void WriteFact(string key, string value)
         {
             string file = Path.Combine(Root, "device.txt");
             List<string> lines = File.Exists(file) ? File.ReadAllLines(file, Encoding.UTF8).ToList() : new List<string>();
@@ -264,7 +280,10 @@ namespace PhoneStandIn
 
         public bool AppInstalled(string package)
         {
-            return Table("apps").Rows.Any(r => r.S("package") == package);
+            lock (Lock)
+            {
+                return Table("apps").Rows.Any(r => r.S("package") == package);
+            }
         }
 
         public static long Size(string dir)
