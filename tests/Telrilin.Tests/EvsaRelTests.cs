@@ -1,5 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using CalleDor.User;
+using Microsoft.Win32;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -66,5 +71,48 @@ namespace Telrilin.Tests
                 relay.Kill();
             }
         }
-    }
+    
+        [Fact]
+        public void SyncBehindTheLicenceChecksThePhoneThenMeetsTheAddin()
+        {
+            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE").SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
+            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook").SetValue("LoadBehavior", 3);
+            string outlook = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "OUTLOOK");
+            Directory.CreateDirectory(Path.GetDirectoryName(outlook));
+            File.Copy("/bin/sleep", outlook);
+            Process outlookProcess = Process.Start(outlook, "60");
+            TcpListener addin = new TcpListener(IPAddress.Loopback, 12010);
+            addin.Start();
+            try
+            {
+                using (new StandInPhone())
+                {
+                    string version = null;
+                    var addinSide = Task.Run(() =>
+                    {
+                        using (Socket socket = addin.AcceptSocket())
+                        {
+                            version = FakePhone.Read(socket);
+                            FakePhone.Send(socket, "S");
+                        }
+                    });
+                    BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+                    string message = "";
+
+                    bool done = CalleDor.Sync.SyncService.StartSync("user@example.org", worker, "T1", null, "127.0.0.1", "dev01", "1.1",
+                        false, ActivatedUser.GetMD5(""), "", ref message);
+
+                    Assert.True(addinSide.Wait(10000));
+                    Assert.Equal("1.1", version);
+                    Assert.False(done);
+                    Assert.Equal("The host password does not match.", message);
+                }
+            }
+            finally
+            {
+                addin.Stop();
+                outlookProcess.Kill();
+            }
+        }
+}
 }

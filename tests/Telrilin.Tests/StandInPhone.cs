@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Telrilin.Tests
+{
+    /// <summary>
+    /// Runs stubs/phone on a copy of its sample state for one test.
+    /// </summary>
+    public sealed class StandInPhone : IDisposable
+    {
+        private static readonly string Stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(StandInPhone).Assembly.Location), "../../../../../stubs/phone"));
+
+        private readonly Process process;
+
+        public string State { get; private set; }
+
+        public StandInPhone()
+        {
+            State = Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(Stubs, "sample-state"), State);
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Stubs, "bin/Debug/net48/Phone.exe") + "\" \"" + State + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            process.OutputDataReceived += (sender, e) => { };
+            process.BeginOutputReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", 12062))
+                    {
+                        return;
+                    }
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        /// <summary>
+        /// PATH with the stand-in adb first, for the code that runs adb.
+        /// </summary>
+        public static void PutAdbFirstOnPath()
+        {
+            string path = Environment.GetEnvironmentVariable("PATH");
+            if (!path.StartsWith(Stubs))
+            {
+                Environment.SetEnvironmentVariable("PATH", Stubs + ":" + path);
+            }
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+            {
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            }
+            foreach (string folder in Directory.GetDirectories(from))
+            {
+                Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+            }
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+    }
+}
