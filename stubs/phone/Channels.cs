@@ -319,6 +319,41 @@ namespace PhoneStandIn
             }
         }
 
+        // ---------------------------------------------------------------- the sync relay (EvsaRel)
+
+        /// <summary>The phone looks for the PC's sync relay: UDP "Brinovan" to 9053, whose answer
+        /// "&lt;security code&gt;|&lt;host name&gt;" comes on UDP 11777. Loopback only.</summary>
+        public static void FindRelay()
+        {
+            using (UdpClient answers = new UdpClient(new IPEndPoint(IPAddress.Loopback, 11777)))
+            using (UdpClient call = new UdpClient())
+            {
+                answers.Client.ReceiveTimeout = 5000;
+                byte[] text = Encoding.ASCII.GetBytes("Brinovan");
+                call.Send(text, text.Length, "127.0.0.1", 9053);
+                IPEndPoint from = null;
+                Console.WriteLine("relay answered: " + Encoding.UTF8.GetString(answers.Receive(ref from)));
+            }
+        }
+
+        /// <summary>The phone asks the relay on 11071 to start a sync: "mbforissst#:" with six
+        /// lengths (sync id 3, device id 3, password 3, app version 2, phone address 3, token 2
+        /// digits), a line break and the fields. The relay's statuses come on the command channel.</summary>
+        public static void StartRelaySync(State st, string syncId, string password, string token)
+        {
+            string version = st.Fact("mofficeProtocol"), deviceId = st.Fact("deviceId");
+            string header = "mbforissst#:" + syncId.Length.ToString("000") + deviceId.Length.ToString("000") + password.Length.ToString("000")
+                + version.Length.ToString("00") + "000" + token.Length.ToString("00");
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, 11071);
+                byte[] text = Encoding.UTF8.GetBytes(header + "\n" + syncId + deviceId + password + version + token);
+                client.GetStream().Write(text, 0, text.Length);
+                client.Client.Shutdown(SocketShutdown.Send);
+                Console.WriteLine("asked the relay to sync, token " + token);
+            }
+        }
+
         /// <summary>The PC's call "Mobisynapse" on UDP 12577 is answered by the announcement.</summary>
         public static void ListenForCalls(State st)
         {

@@ -2,7 +2,8 @@
 // folder; it answers the desktop manager on loopback until stopped. Files dropped into the
 // state's inbox/ make the phone act: *.sms a new message (stored and pushed to the PC), *.syncstart
 // and *.synccancel an Outlook sync start or cancel, *.synchost a request for the PC's host info,
-// "announce" a Wi-Fi announcement.
+// "announce" a Wi-Fi announcement, "relayfind" a call for the PC's sync relay and *.relaystart a
+// sync start sent to that relay.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,7 +58,8 @@ namespace PhoneStandIn
         private static void Take(State st, PushChannel push, string file)
         {
             string kind = Path.GetExtension(file).ToLowerInvariant();
-            if (kind != ".sms" && kind != ".syncstart" && kind != ".synccancel" && kind != ".synchost" && Path.GetFileName(file) != "announce")
+            if (kind != ".sms" && kind != ".syncstart" && kind != ".synccancel" && kind != ".synchost" && kind != ".relaystart"
+                && Path.GetFileName(file) != "announce" && Path.GetFileName(file) != "relayfind")
             {
                 return;
             }
@@ -82,6 +84,14 @@ namespace PhoneStandIn
                     // The phone asks the PC for its host info: mbforiss#: and the length (3 digits).
                     string info = v("info").Length > 999 ? v("info").Substring(0, 999) : v("info");
                     push.Post("mbforiss#:" + info.Length.ToString("000"), info);
+                }
+                else if (kind == ".relaystart")
+                {
+                    Channels.StartRelaySync(st, v("syncid"), v("password"), v("token") != "" ? v("token") : st.Fact("deviceId"));
+                }
+                else if (Path.GetFileName(file) == "relayfind")
+                {
+                    Channels.FindRelay();
                 }
                 else
                 {
