@@ -10,7 +10,6 @@ using Telrilin.DesktopManager.Framework.Service;
 using Telrilin.DesktopManager.Framework.Setting;
 using Telrilin.DesktopManager.Framework.XML;
 
-using LoadingProgress;
 
 namespace Telrilin.DesktopManager.Apps
 {

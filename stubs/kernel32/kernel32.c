@@ -8,7 +8,7 @@
  * shared flock on the object, and a creator that finds the name already taken but unlocked (left
  * by a process that ended) starts it afresh, zero-filled, as a new mapping. Handle values and view
  * addresses are never reused, so a second CloseHandle or UnmapViewOfFile of the same value fails
- * as on Windows instead of closing someone else's. */
+ * as on Windows instead of closing someone else's view or handle. */
 #include <errno.h>
 #include <fcntl.h>
 #include <pthread.h>
@@ -105,7 +105,9 @@ intptr_t CreateFileMapping(int hFile, void *attributes, uint32_t protect, uint32
     }
     shm_path(name, path, sizeof path);
     fd = shm_open(path, O_RDWR | O_CREAT | O_EXCL, 0600);
-    if (fd < 0 && errno == EEXIST) {
+    if (fd >= 0)
+        flock(fd, LOCK_SH); /* at once, so no other creator takes the new object for a leftover */
+    else if (errno == EEXIST) {
         fd = shm_open(path, O_RDWR, 0600);
         if (fd >= 0 && flock(fd, LOCK_EX | LOCK_NB) != 0)
             existed = 1;
@@ -169,8 +171,9 @@ void *MapViewOfFile(intptr_t handle, uint32_t desiredAccess, uint32_t offsetHigh
     return view;
 }
 
-/* The view's addresses stay reserved (no access) after it is unmapped, so a later view never
- * lands on them and a stale second unmap cannot reach it. */
+/* The view's addresses stay reserved after it is unmapped, as blank private pages: a later view
+ * never lands on them, a stale second unmap cannot reach it, and a late access by a thread still
+ * running (the add-in's worker while it shuts down) touches no shared bytes instead of faulting. */
 int UnmapViewOfFile(void *address)
 {
     struct entry *v = find(&views, (intptr_t)address, 1);
@@ -178,7 +181,7 @@ int UnmapViewOfFile(void *address)
         last_error = ERROR_INVALID_ADDRESS;
         return 0;
     }
-    mmap(address, v->size, PROT_NONE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED | MAP_NORESERVE, -1, 0);
+    mmap(address, v->size, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED, -1, 0);
     free(v);
     return 1;
 }

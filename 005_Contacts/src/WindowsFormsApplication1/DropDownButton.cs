@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using iPhone_Contacts.Contact;
 using Microsoft.Win32;
-using LogManager;
 
 namespace WindowsFormsApplication1
 {

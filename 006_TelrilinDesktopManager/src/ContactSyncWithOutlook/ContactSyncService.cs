@@ -97,14 +97,14 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
             // The database is copied only when none exists at the configured path. The copy comes
             // from Brinovan.sqlite next to the executable, and an existing file is never
             // overwritten.
-            string dbName = Constant.sysDbPath;
+            string dbName = Telrilin.DesktopManager.Framework.Constant.sysDbPath;
             try
             {
                 if (File.Exists(dbName))
                 {
                     return;
                 }
-                string dbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Brinovan";
+                string dbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Mobisynapse";
                 if (!Directory.Exists(dbFolder))
                 {
                     Directory.CreateDirectory(dbFolder);

@@ -46,6 +46,14 @@ namespace Telrilin.DesktopManager.Framework.Service
         }
 
         /// <summary>
+        /// The phone sends body to every address, which go as one Array of Strings.
+        /// </summary>
+        public static Boolean SendSMS(String[] addresses, String body)
+        {
+            return DataUtil.Execute(CommondFactory.GenCommond(Commond.SERVICE_SMS, Commond.METHOD_SEND_SMS, addresses, body));
+        }
+
+        /// <summary>
         /// The phone writes its messages into a backup file that is then pulled into the folder
         /// path; the worker shows the pull's progress.
         /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using LogManager;
 using Telrilin.DesktopManager.Core.Properties;
 using Telrilin.DesktopManager.Media.Audio;
 

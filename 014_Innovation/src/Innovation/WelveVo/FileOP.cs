@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Telrilin.DesktopManager.Framework;
 
 namespace Innovation.WelveVo
 {

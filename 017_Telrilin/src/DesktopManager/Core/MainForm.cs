@@ -23,6 +23,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Net.Sockets;
 using Telrilin.DesktopManager.Framework.Setting;
+using Setting = Telrilin.DesktopManager.Framework.Setting;
 using Telrilin.DesktopManager.Framework.XML;
 using Telrilin.DesktopManager.Core.Preferences;
 using Telrilin.DesktopManager.Framework.Util.Music;
@@ -957,7 +958,7 @@ namespace Telrilin.DesktopManager.Core
                     // The first argument tells DoActivate whether credit activation already
                     // succeeded.
                     isActivated = UserActivation.DoActivate(false, Setting.Settings.CustomerEmail, Setting.Settings.CustomerPwd,
-                        false, "", "", "", "", "V2.1.1.11", out warn);
+                        false, "", "", "", "", "V2.1.1.11", ref warn);
                     // A null warning becomes "", so Result is never null after DoActivate.
                     if (warn == null)
                     {
@@ -969,7 +970,7 @@ namespace Telrilin.DesktopManager.Core
                 {
                     string warn = "";
                     isActivated = UserActivation.DoActivate(true, Setting.Settings.CustomerEmail, Setting.Settings.CustomerPwd,
-                        false, "", "", "", "", "V2.1.1.11", out warn);
+                        false, "", "", "", "", "V2.1.1.11", ref warn);
                     if (warn == null)
                     {
                         warn = "";
@@ -2928,7 +2929,7 @@ namespace Telrilin.DesktopManager.Core
             try
             {
                 bool ret = false;
-                PCUpdater.VerifyVersion(out ret);
+                PCUpdater.VerifyVersion(ref ret);
                 if (ret)
                 {
                     // Polls every 100 ms while the device dialog is open so the update prompt does

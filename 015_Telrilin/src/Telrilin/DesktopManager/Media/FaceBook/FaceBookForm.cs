@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Telrilin.DesktopManager.Framework.Util;
+
+namespace Telrilin.DesktopManager.Media.FaceBook
+{
+    /// <summary>
+    /// Shares photos on Facebook: shows the photos and the caption to post with them. The
+    /// Facebook service the program used is gone, so Post sends nothing and says so.
+    /// </summary>
+    public class FaceBookForm : Form
+    {
+        private IContainer components = null;
+        private FlowLayoutPanel flpPhotos;
+        private Label lblCaption;
+        private TextBox tbCaption;
+        private Button btnPost;
+        private Button btnClose;
+
+        private readonly List<string> files;
+
+        public FaceBookForm(List<string> files)
+        {
+            InitializeComponent();
+            this.files = files ?? new List<string>();
+            foreach (string file in this.files)
+            {
+                PictureBox box = new PictureBox();
+                box.Size = new System.Drawing.Size(96, 96);
+                box.Image = ImageUtil.MakePic(file, 96, 96, "#FFFFFF");
+                flpPhotos.Controls.Add(box);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (Control control in flpPhotos.Controls)
+                {
+                    PictureBox box = control as PictureBox;
+                    if (box != null && box.Image != null)
+                    {
+                        box.Image.Dispose();
+                    }
+                }
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        private void btnPost_Click(object sender, EventArgs e)
+        {
+            MessageBoxUtility.Show("The Facebook service is no longer available, so the " + files.Count
+                + " photo(s) and the caption were not posted.");
+        }
+
+        #region Windows Form Designer generated code
+        private void InitializeComponent()
+        {
+            this.flpPhotos = new System.Windows.Forms.FlowLayoutPanel();
+            this.lblCaption = new System.Windows.Forms.Label();
+            this.tbCaption = new System.Windows.Forms.TextBox();
+            this.btnPost = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // flpPhotos
+            // 
+            this.flpPhotos.AutoScroll = true;
+            this.flpPhotos.BackColor = System.Drawing.Color.White;
+            this.flpPhotos.Location = new System.Drawing.Point(12, 12);
+            this.flpPhotos.Size = new System.Drawing.Size(420, 214);
+            // 
+            // lblCaption, tbCaption
+            // 
+            this.lblCaption.Location = new System.Drawing.Point(12, 234);
+            this.lblCaption.Size = new System.Drawing.Size(420, 20);
+            this.lblCaption.Text = "Caption:";
+            this.tbCaption.Location = new System.Drawing.Point(12, 256);
+            this.tbCaption.Multiline = true;
+            this.tbCaption.Size = new System.Drawing.Size(420, 72);
+            this.tbCaption.TabIndex = 0;
+            // 
+            // btnPost, btnClose
+            // 
+            this.btnPost.Location = new System.Drawing.Point(266, 338);
+            this.btnPost.Size = new System.Drawing.Size(80, 27);
+            this.btnPost.TabIndex = 1;
+            this.btnPost.Text = "Post";
+            this.btnPost.Click += new System.EventHandler(this.btnPost_Click);
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(352, 338);
+            this.btnClose.Size = new System.Drawing.Size(80, 27);
+            this.btnClose.TabIndex = 2;
+            this.btnClose.Text = "Close";
+            // 
+            // FaceBookForm
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new System.Drawing.Size(444, 377);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.flpPhotos, this.lblCaption, this.tbCaption, this.btnPost, this.btnClose});
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FaceBookForm";
+            this.ShowIcon = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Share on Facebook";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        #endregion
+    }
+}
