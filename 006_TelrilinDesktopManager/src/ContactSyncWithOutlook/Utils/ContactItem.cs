@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Innovation.WelveVo;
 using Innovation.WelveVo.Client;
-using Telrilin.Framework.LogManager;
 using System.Windows.Forms;
-using Telrilin.DesktopManager.Utils;
-using Telrilin.Constants;
 
 namespace Telrilin.DesktopManager.ContactSyncWithOutlook.Utils
 {

@@ -33,6 +33,9 @@ using System.Diagnostics;
 
 namespace Telrilin.DesktopManager.Core
 {
+    // The desktop manager's Outlook sync is CalleDor's, which has its members.
+    using SyncService = CalleDor.Sync.SyncService;
+
     public partial class MainForm : Form
     {
         //***********************************************New UI Information start******************************************
