@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using Telrilin.DesktopManager;
+using Telrilin.DesktopManager.Framework;
+using Telrilin.DesktopManager.Framework.Domain;
 
 namespace Telrilin.Tests
 {
@@ -42,6 +45,16 @@ namespace Telrilin.Tests
                     Thread.Sleep(100);
                 }
             }
+        }
+
+        /// <summary>
+        /// Makes the stand-in the desktop manager's current device over Wi-Fi, as the welcome
+        /// page's Wi-Fi connect does; false when the bring-up left no device.
+        /// </summary>
+        public static bool ConnectOverWifi()
+        {
+            SingletonProvider<Common>.Instance.CurrentDevice = new Device("127.0.0.1", "127.0.0.1", Device.DEVICE_TYPE_ANDROID, "", BaseDevice.WIFI);
+            return SingletonProvider<Common>.Instance.CurrentDevice != null;
         }
 
         /// <summary>
