@@ -119,7 +119,7 @@ namespace Telrilin.DesktopManager.Framework
                              if (!value.CheckExistADM())
                              {
                                  FileOPert.Append(Constant.LOG_FILE_NAME, "110006 not existed,install App");
-                                 if (!value.InstallApp(apkName, null))
+                                 if (!value.InstallApp(Path.Combine(Application.StartupPath, apkName), null))
                                  {
                                      // Thrown into the catch below, which clears the current
                                      // device and logs the message.
@@ -142,7 +142,7 @@ namespace Telrilin.DesktopManager.Framework
                                  if (!String.IsNullOrEmpty(versions))
                                  {
                                      FileOPert.Append(Constant.LOG_FILE_NAME, "110012, low version, reinstall");
-                                     if (!value.ReinstallApp(apkName, "com.telrilin.mobisynapse"))
+                                     if (!value.ReinstallApp(Path.Combine(Application.StartupPath, apkName), "com.telrilin.mobisynapse"))
                                      {
                                          FileOPert.Append(Constant.LOG_FILE_NAME, "110011, fail to reinstall");                                         
                                      }
@@ -183,7 +183,7 @@ namespace Telrilin.DesktopManager.Framework
                              }
                              else
                              {
-                                 if (value.InstallApp(apkName, null))
+                                 if (value.InstallApp(Path.Combine(Application.StartupPath, apkName), null))
                                  {
 
                                      MessageBox.Show(Resources.INSTALL_PHONE);
