@@ -487,6 +487,19 @@ namespace Rallelia.Util
         }
 
         /// <summary>
+        /// GetString with null for an empty column, GetInt32 with 0.
+        /// </summary>
+        public static string GetString(SQLiteDataReader dataReader, int columnIndex)
+        {
+            return GetString(dataReader, columnIndex, null);
+        }
+
+        public static int GetInt32(SQLiteDataReader dataReader, int columnIndex)
+        {
+            return GetInt32(dataReader, columnIndex, 0);
+        }
+
+        /// <summary>
         /// 
         /// 执行更新数据库操作
         /// INSERT, DELETE, UPDATE.

@@ -156,8 +156,8 @@ namespace braraRex.Util
                 {
                     if (isNewUser)
                     {
-                        SettingsAccessor.TELDARIAUsername = uname;
-                        SettingsAccessor.TELDARIAPassword = retArray[5];
+                        SettingsAccessor.I8NUsername = uname;
+                        SettingsAccessor.I8NPassword = retArray[5];
                     }
 
                     result.Add(ActiveSuccess);
@@ -294,11 +294,11 @@ namespace braraRex.Util
 
                 String[] keyArray;
 
-                String username = SettingsAccessor.TELDARIAUsername;
+                String username = SettingsAccessor.I8NUsername;
                 if (username == null)
                     username = ParameterNull;
 
-                String password = SettingsAccessor.TELDARIAPassword;
+                String password = SettingsAccessor.I8NPassword;
                 if (password == null)
                     password = ParameterNull;
 

@@ -380,57 +380,57 @@ namespace braraRex.WifiSync
             }
             ssInfo.PCId = SettingsAccessor.PCId;
 
-            // Nochange turns a type off. Pctophone and Phonetopc make it one-way, and the
-            // FromOutlookToOther flag is set only for Phonetopc. Any other value means two-way.
-            ssInfo.SyncTask = (SettingsAccessor.SyncTask == Sync_Direction.Nochange) ?
+            // NONE turns a type off. TO_PHONE and TO_OUTLOOK make it one-way, and the
+            // FromOutlookToOther flag is set only for TO_PHONE. Any other value means two-way.
+            ssInfo.SyncTask = (SettingsAccessor.SyncTask == Sync_Direction.NONE) ?
                 false : true;
             // Tasks from N days back are included: with SyncTaskDays = 30, the start date is today
             // minus 30 days, at midnight.
             ssInfo.SyncTaskFromDate = DateTime.Today.AddDays(-SettingsAccessor.SyncTaskDays);
             ssInfo.SyncCompletedTask = SettingsAccessor.SyncCompletedTask;
             ssInfo.SyncTaskOneWay =
-                    (SettingsAccessor.SyncTask == Sync_Direction.Pctophone || SettingsAccessor.SyncTask == Sync_Direction.Phonetopc) ?
+                    (SettingsAccessor.SyncTask == Sync_Direction.TO_PHONE || SettingsAccessor.SyncTask == Sync_Direction.TO_OUTLOOK) ?
                     true : false;
             if (ssInfo.SyncTaskOneWay)
             {
-                ssInfo.SyncTaskFromOutlookToOther = (SettingsAccessor.SyncTask == Sync_Direction.Phonetopc);
+                ssInfo.SyncTaskFromOutlookToOther = (SettingsAccessor.SyncTask == Sync_Direction.TO_PHONE);
             }
 
-            ssInfo.SyncCalendar = (SettingsAccessor.SyncCalendar == Sync_Direction.Nochange) ?
+            ssInfo.SyncCalendar = (SettingsAccessor.SyncCalendar == Sync_Direction.NONE) ?
                 false : true;
             ssInfo.SyncCalendarFromDate = DateTime.Today.AddDays(-SettingsAccessor.SyncCalendarDays);
             ssInfo.SyncCalendarOneWay =
-                    (SettingsAccessor.SyncCalendar == Sync_Direction.Pctophone || SettingsAccessor.SyncCalendar == Sync_Direction.Phonetopc) ?
+                    (SettingsAccessor.SyncCalendar == Sync_Direction.TO_PHONE || SettingsAccessor.SyncCalendar == Sync_Direction.TO_OUTLOOK) ?
                     true : false;
             if (ssInfo.SyncCalendarOneWay)
             {
-                ssInfo.SyncCalendarFromOutlookToOther = (SettingsAccessor.SyncCalendar == Sync_Direction.Phonetopc);
+                ssInfo.SyncCalendarFromOutlookToOther = (SettingsAccessor.SyncCalendar == Sync_Direction.TO_PHONE);
             }
 
-            ssInfo.SyncNote = (SettingsAccessor.SyncNote == Sync_Direction.Nochange) ?
+            ssInfo.SyncNote = (SettingsAccessor.SyncNote == Sync_Direction.NONE) ?
                 false : true;
             ssInfo.SyncNoteOneWay =
-                    (SettingsAccessor.SyncNote == Sync_Direction.Pctophone || SettingsAccessor.SyncNote == Sync_Direction.Phonetopc) ?
+                    (SettingsAccessor.SyncNote == Sync_Direction.TO_PHONE || SettingsAccessor.SyncNote == Sync_Direction.TO_OUTLOOK) ?
                     true : false;
             if (ssInfo.SyncNoteOneWay)
             {
-                ssInfo.SyncNoteFromOutlookToOther = (SettingsAccessor.SyncNote == Sync_Direction.Phonetopc);
+                ssInfo.SyncNoteFromOutlookToOther = (SettingsAccessor.SyncNote == Sync_Direction.TO_PHONE);
             }
 
-            ssInfo.SyncContact = (SettingsAccessor.SyncContact == Sync_Direction.Nochange) ?
+            ssInfo.SyncContact = (SettingsAccessor.SyncContact == Sync_Direction.NONE) ?
                 false : true;
             ssInfo.SyncContactOneWay =
-                    (SettingsAccessor.SyncContact == Sync_Direction.Pctophone || SettingsAccessor.SyncContact == Sync_Direction.Phonetopc) ?
+                    (SettingsAccessor.SyncContact == Sync_Direction.TO_PHONE || SettingsAccessor.SyncContact == Sync_Direction.TO_OUTLOOK) ?
                     true : false;
             if (ssInfo.SyncContactOneWay)
             {
-                ssInfo.SyncContactFromOutlookToOther = (SettingsAccessor.SyncContact == Sync_Direction.Phonetopc);
+                ssInfo.SyncContactFromOutlookToOther = (SettingsAccessor.SyncContact == Sync_Direction.TO_PHONE);
             }
             else
             {
                 // A conflict preference is set only for two-way contact sync; the other item types
                 // do not get one.
-                ssInfo.SyncContactFromOutlookToOtherIfConflict = (SettingsAccessor.SyncContactConfilctPreferred == Conflict_Preferred.PCPreferred);
+                ssInfo.SyncContactFromOutlookToOtherIfConflict = (SettingsAccessor.SyncContactConfilctPreferred == Conflict_Preferred.OULOOK);
             }
 
             ssInfo.SyncReminder = SettingsAccessor.SyncReminder;

@@ -24,6 +24,7 @@ namespace OutlookHost
             }
             AddInRuntime runtime = new AddInRuntime(outlook);
             runtime.Load(typeof(CyveNix.ThisAddIn));
+            runtime.Load(typeof(braraRex.WifiSync.ThisAddIn));
             Console.WriteLine("Outlook is running with its add-ins; Enter, end of input or Ctrl-C stops it.");
 
             ManualResetEvent stop = new ManualResetEvent(false);

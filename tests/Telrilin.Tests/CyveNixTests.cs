@@ -63,7 +63,14 @@ namespace Telrilin.Tests
         }
     }
 
-    public class CyveNixTests : IClassFixture<CyveNixAddIn>, IDisposable
+    /// <summary>The test classes that share the one add-in of the process.</summary>
+    [CollectionDefinition("CyveNix")]
+    public class CyveNixCollection : ICollectionFixture<CyveNixAddIn>
+    {
+    }
+
+    [Collection("CyveNix")]
+    public class CyveNixTests : IDisposable
     {
         private readonly CyveNixAddIn addIn;
         private readonly RDOClient client = new RDOClient();

@@ -2139,7 +2139,7 @@ namespace Telrilin.DesktopManager.Framework.XML
         public static bool AppendPhotoSyncInfo(string deviceId, List<SyncInfo> s)
         {
             string syncPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures)
-                + "\\Brinovan\\" + deviceId;
+                + "\\Mobisynapse\\" + deviceId;
             return AppendSyncInfo(deviceId, s, syncPath);
         }
 
@@ -2149,7 +2149,7 @@ namespace Telrilin.DesktopManager.Framework.XML
         public static bool ReWritePhotoSyncInfo(string deviceId, List<SyncInfo> s)
         {
             string syncPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures)
-                + "\\Brinovan\\" + deviceId;
+                + "\\Mobisynapse\\" + deviceId;
             return ReWriteSyncInfo(deviceId, s, syncPath);
         }
         #endregion

@@ -451,7 +451,7 @@ namespace braraRex.BaseSync
                         tmp.PrivateId = eventItem.EntryID;
                         tmp.LastModificationTime = eventItem.LastModificationTime;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.CALENDAR_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_EVENT;
                         tmp.Object = eventItem;
 
                         GuidDao.Add(tmp.Guid, tmp.PrivateId, tmp.Type);
@@ -499,7 +499,7 @@ namespace braraRex.BaseSync
                         tmp.PrivateId = taskItem.EntryID;
                         tmp.LastModificationTime = taskItem.LastModificationTime;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.TASK_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_TASK;
                         tmp.Object = taskItem;
 
                         GuidDao.Add(tmp.Guid, tmp.PrivateId, tmp.Type);
@@ -547,7 +547,7 @@ namespace braraRex.BaseSync
                         tmp.PrivateId = noteItem.EntryID;
                         tmp.LastModificationTime = noteItem.LastModificationTime;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.NOTE_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_NOTE;
                         tmp.Object = noteItem;
 
                         GuidDao.Add(tmp.Guid, tmp.PrivateId, tmp.Type);
@@ -595,7 +595,7 @@ namespace braraRex.BaseSync
                         tmp.PrivateId = contactItem.EntryID;
                         tmp.LastModificationTime = contactItem.LastModificationTime;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.CONTACT_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_CONTACT;
                         tmp.Object = contactItem;
 
                         GuidDao.Add(tmp.Guid, tmp.PrivateId, tmp.Type);
@@ -637,7 +637,7 @@ namespace braraRex.BaseSync
                         tmp.Guid = GenerateGuid(folder.EntryID);
                         tmp.PrivateId = folder.EntryID;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.TASK_SUBFOLDER_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_PROJECT;
                         tmp.Object = folder;
 
                         // Folders need the store row id (GuidId), which the later remote-id link
@@ -679,7 +679,7 @@ namespace braraRex.BaseSync
                         tmp.Guid = GenerateGuid(folder.EntryID);
                         tmp.PrivateId = folder.EntryID;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.CALENDAR_SUBFOLDER_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_CALENDAR;
                         tmp.Object = folder;
 
                         int id = 0;
@@ -719,7 +719,7 @@ namespace braraRex.BaseSync
                         tmp.Guid = GenerateGuid(folder.EntryID);
                         tmp.PrivateId = folder.EntryID;
                         tmp.IsDeleted = false;
-                        tmp.Type = SyncItem.NOTE_SUBFOLDER_FLAG;
+                        tmp.Type = SyncItem.SYNC_ITEM_TYPE_NOTE_FOLDER;
                         tmp.Object = folder;
 
                         int id = 0;
@@ -915,13 +915,13 @@ namespace braraRex.BaseSync
 
             switch (syncItem.Type)
             {
-                case SyncItem.CALENDAR_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     return IsNeedSyncCalendar(syncItem);
-                case SyncItem.TASK_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     return IsNeedSyncTask(syncItem);
-                case SyncItem.NOTE_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     return IsNeedSyncNote(syncItem);
-                case SyncItem.CONTACT_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     return IsNeedSyncContact(syncItem);
                 // Folder types and any other type have no filter, so they always sync.
                 default:
@@ -1069,7 +1069,7 @@ namespace braraRex.BaseSync
 
             switch (newItem.Type)
             {
-                case SyncItem.CALENDAR_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     // In one-way sync from the client to the other side, remote adds are ignored
                     // and reported as success, so the engine does not retry them.
                     if (syncSettingsInfo.SyncCalendarOneWay && syncSettingsInfo.SyncCalendarFromOutlookToOther)
@@ -1087,7 +1087,7 @@ namespace braraRex.BaseSync
 
                     result = WriteNewItemToOldItem(remoteItem, newItem);
                     break;
-                case SyncItem.TASK_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     if (syncSettingsInfo.SyncTaskOneWay && syncSettingsInfo.SyncTaskFromOutlookToOther)
                     {
                         return true;
@@ -1101,7 +1101,7 @@ namespace braraRex.BaseSync
 
                     result = WriteNewItemToOldItem(remoteItem, newItem);
                     break;
-                case SyncItem.NOTE_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     if (syncSettingsInfo.SyncNoteOneWay && syncSettingsInfo.SyncNoteFromOutlookToOther)
                     {
                         return true;
@@ -1123,7 +1123,7 @@ namespace braraRex.BaseSync
                         newItem.Object = noteItem;
                     }
                     break;
-                case SyncItem.CONTACT_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     if (syncSettingsInfo.SyncContactOneWay && syncSettingsInfo.SyncContactFromOutlookToOther)
                     {
                         return true;
@@ -1225,7 +1225,7 @@ namespace braraRex.BaseSync
 
             switch (syncItem.Type)
             {
-                case SyncItem.CALENDAR_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     // In one-way sync from the client to the other side, a remote deletion never
                     // removes the client item but is still reported as done.
                     if (syncSettingsInfo.SyncCalendarOneWay && syncSettingsInfo.SyncCalendarFromOutlookToOther)
@@ -1241,7 +1241,7 @@ namespace braraRex.BaseSync
 
                     appointmentItem.Delete();
                     break;
-                case SyncItem.TASK_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     if (syncSettingsInfo.SyncTaskOneWay && syncSettingsInfo.SyncTaskFromOutlookToOther)
                     {
                         return true;
@@ -1255,7 +1255,7 @@ namespace braraRex.BaseSync
 
                     taskItem.Delete();
                     break;
-                case SyncItem.NOTE_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     if (syncSettingsInfo.SyncNoteOneWay && syncSettingsInfo.SyncNoteFromOutlookToOther)
                     {
                         return true;
@@ -1269,7 +1269,7 @@ namespace braraRex.BaseSync
 
                     noteItem.Delete();
                     break;
-                case SyncItem.CONTACT_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     if (syncSettingsInfo.SyncContactOneWay && syncSettingsInfo.SyncContactFromOutlookToOther)
                     {
                         return true;
@@ -1316,7 +1316,7 @@ namespace braraRex.BaseSync
             DateTime? validDate = null;
             switch (newItem.Type)
             {
-                case SyncItem.CALENDAR_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     Task task = newItem.Object as Task;
                     if (task == null)
                     {
@@ -1335,7 +1335,7 @@ namespace braraRex.BaseSync
                         oldItem.PrivateId = appointmentItem.EntryID;
                     }
                     break;
-                case SyncItem.TASK_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     Task remoteTask = newItem.Object as Task;
                     if (remoteTask == null)
                     {
@@ -1351,7 +1351,7 @@ namespace braraRex.BaseSync
                         oldItem.PrivateId = localTask.EntryID;
                     }
                     break;
-                case SyncItem.NOTE_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     Note remoteNote = newItem.Object as Note;
                     if (remoteNote == null)
                     {
@@ -1361,7 +1361,7 @@ namespace braraRex.BaseSync
                     Outlook.NoteItem localNote = (Outlook.NoteItem)oldItem.Object;
                     result = WriteNoteToNoteItem(remoteNote, localNote);
                     break;
-                case SyncItem.CONTACT_FLAG:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     Contact remoteContact = newItem.Object as Contact;
                     if (remoteContact == null)
                     {
@@ -1388,7 +1388,7 @@ namespace braraRex.BaseSync
 
             if (result)
             {
-                if (newItem.Type == SyncItem.CALENDAR_FLAG || newItem.Type == SyncItem.TASK_FLAG)
+                if (newItem.Type == SyncItem.SYNC_ITEM_TYPE_EVENT || newItem.Type == SyncItem.SYNC_ITEM_TYPE_TASK)
                 {
                     if ((!string.IsNullOrEmpty(newItem.GoogleId))
                         && string.IsNullOrEmpty(oldItem.GoogleId)
@@ -1421,7 +1421,7 @@ namespace braraRex.BaseSync
             {
                 // Looks up an existing folder by guid or by remote id. The empty catch turns a
                 // lookup failure into "not found", which then creates a new folder.
-                returnSyncitem = GetFolder(SyncItem.TASK_SUBFOLDER_FLAG, googleId, taskListId);
+                returnSyncitem = GetFolder(SyncItem.SYNC_ITEM_TYPE_PROJECT, googleId, taskListId);
             }
             catch { }
 
@@ -1432,7 +1432,7 @@ namespace braraRex.BaseSync
                 bAddSucceed = false;
 
                 // change folder name if existed
-                while (ExistSubfolder(SyncItem.TASK_SUBFOLDER_FLAG, folderName)) folderName += "(1)";
+                while (ExistSubfolder(SyncItem.SYNC_ITEM_TYPE_PROJECT, folderName)) folderName += "(1)";
 
                 // create a new listfolder
                 Outlook.MAPIFolder newListFolder = taskFolder.Folders.Add(folderName, Outlook.OlDefaultFolders.olFolderTasks);
@@ -1443,7 +1443,7 @@ namespace braraRex.BaseSync
                     returnSyncitem.GoogleId = googleId;
                     returnSyncitem.PrivateId = newListFolder.EntryID;
                     returnSyncitem.Object = newListFolder;
-                    int id = GuidDao.AddGuidItem(returnSyncitem.Guid, returnSyncitem.PrivateId, SyncItem.TASK_SUBFOLDER_FLAG);
+                    int id = GuidDao.AddGuidItem(returnSyncitem.Guid, returnSyncitem.PrivateId, SyncItem.SYNC_ITEM_TYPE_PROJECT);
                     if (id > 0)
                     {
                         returnSyncitem.GuidId = id;
@@ -1477,7 +1477,7 @@ namespace braraRex.BaseSync
             }
             try
             {
-                returnSyncitem = GetFolder(SyncItem.CALENDAR_SUBFOLDER_FLAG, googleId, calendarListId);
+                returnSyncitem = GetFolder(SyncItem.SYNC_ITEM_TYPE_CALENDAR, googleId, calendarListId);
             }
             catch { }
 
@@ -1488,7 +1488,7 @@ namespace braraRex.BaseSync
                 bAddSucceed = false;
 
                 // change folder name if existed
-                while (ExistSubfolder(SyncItem.CALENDAR_SUBFOLDER_FLAG, calendarName)) calendarName += "(1)";
+                while (ExistSubfolder(SyncItem.SYNC_ITEM_TYPE_CALENDAR, calendarName)) calendarName += "(1)";
 
                 // create a new listfolder
                 Outlook.MAPIFolder newListFolder = calenderFolder.Folders.Add(calendarName, Outlook.OlDefaultFolders.olFolderCalendar);
@@ -1499,7 +1499,7 @@ namespace braraRex.BaseSync
                     returnSyncitem.GoogleId = googleId;
                     returnSyncitem.PrivateId = newListFolder.EntryID;
                     returnSyncitem.Object = newListFolder;
-                    int id = GuidDao.AddGuidItem(returnSyncitem.Guid, returnSyncitem.PrivateId, SyncItem.CALENDAR_SUBFOLDER_FLAG);
+                    int id = GuidDao.AddGuidItem(returnSyncitem.Guid, returnSyncitem.PrivateId, SyncItem.SYNC_ITEM_TYPE_CALENDAR);
                     if (id > 0)
                     {
                         returnSyncitem.GuidId = id;
@@ -1531,7 +1531,7 @@ namespace braraRex.BaseSync
             try
             {
                 // Note folders have no remote id, so they are matched only by guid.
-                returnSyncItem = GetFolder(SyncItem.NOTE_SUBFOLDER_FLAG, "", noteFolderGuid);
+                returnSyncItem = GetFolder(SyncItem.SYNC_ITEM_TYPE_NOTE_FOLDER, "", noteFolderGuid);
             }
             catch { }
 
@@ -1542,7 +1542,7 @@ namespace braraRex.BaseSync
                 bAddSucceed = false;
 
                 // change folder name if existed
-                while (ExistSubfolder(SyncItem.NOTE_SUBFOLDER_FLAG, noteFolderName)) noteFolderName += "(1)";
+                while (ExistSubfolder(SyncItem.SYNC_ITEM_TYPE_NOTE_FOLDER, noteFolderName)) noteFolderName += "(1)";
 
                 // create a new listfolder
                 Outlook.MAPIFolder newNoteFolder = noteFolder.Folders.Add(noteFolderName, Outlook.OlDefaultFolders.olFolderNotes);
@@ -1552,7 +1552,7 @@ namespace braraRex.BaseSync
                     returnSyncItem.Guid = noteFolderGuid;
                     returnSyncItem.PrivateId = newNoteFolder.EntryID;
                     returnSyncItem.Object = newNoteFolder;
-                    int id = GuidDao.AddGuidItem(returnSyncItem.Guid, returnSyncItem.PrivateId, SyncItem.NOTE_SUBFOLDER_FLAG);
+                    int id = GuidDao.AddGuidItem(returnSyncItem.Guid, returnSyncItem.PrivateId, SyncItem.SYNC_ITEM_TYPE_NOTE_FOLDER);
                     if (id > 0)
                     {
                         returnSyncItem.GuidId = id;
@@ -1573,7 +1573,7 @@ namespace braraRex.BaseSync
         {
             bool result = false;
 
-            if (type == SyncItem.CALENDAR_SUBFOLDER_FLAG)
+            if (type == SyncItem.SYNC_ITEM_TYPE_CALENDAR)
             {
                 foreach (SyncItem syncItem in calendarSubfolderDic.Values)
                 {
@@ -1585,7 +1585,7 @@ namespace braraRex.BaseSync
                     }
                 }
             }
-            else if (type == SyncItem.TASK_SUBFOLDER_FLAG)
+            else if (type == SyncItem.SYNC_ITEM_TYPE_PROJECT)
             {
                 foreach (SyncItem syncItem in taskSubfolderDic.Values)
                 {
@@ -1616,7 +1616,7 @@ namespace braraRex.BaseSync
 
         private SyncItem GetFolder(int type, string googleId, string guid)
         {
-            if (type == SyncItem.CALENDAR_SUBFOLDER_FLAG)
+            if (type == SyncItem.SYNC_ITEM_TYPE_CALENDAR)
             {
                 foreach (SyncItem syncItem in calendarSubfolderDic.Values)
                 {
@@ -1628,7 +1628,7 @@ namespace braraRex.BaseSync
                     }
                 }
             }
-            else if (type == SyncItem.TASK_SUBFOLDER_FLAG)
+            else if (type == SyncItem.SYNC_ITEM_TYPE_PROJECT)
             {
                 foreach (SyncItem syncItem in taskSubfolderDic.Values)
                 {
@@ -1723,15 +1723,15 @@ namespace braraRex.BaseSync
                 }
                 // Yearly patterns keep their default interval, and the remote interval is applied
                 // only to the other types.
-                if (task.Repeat != Task.REPEAT_YEAR && task.Repeat != Task.REPEAT_YEAR_MONTH_WEEK)
+                if (task.Repeat != RepeatType.RepeatTypeYearly && task.Repeat != RepeatType.RepeatTypeYearNth)
                 {
                     recurrencePattern.Interval = task.RepeatInterval;
                 }
-                if (recurrence.EndType == Recurrence.END_NEVER)
+                if (recurrence.EndType == RecurrenceEndType.UseNoDate)
                 {
                     recurrencePattern.NoEndDate = true;
                 }
-                else if (recurrence.EndType == Recurrence.END_UNTIL)
+                else if (recurrence.EndType == RecurrenceEndType.UseDate)
                 {
                     if (task.RepeatEndDate == null)
                     {
@@ -1817,10 +1817,10 @@ namespace braraRex.BaseSync
         {
             switch (repeat)
             {
-                case Task.REPEAT_DAY:
+                case RepeatType.RepeatTypeDaily:
                     recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursDaily;
                     break;
-                case Task.REPEAT_WEEK:
+                case RepeatType.RepeatTypeWeekly:
                     {
                         recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursWeekly;
                         // A mask of 0 keeps the pattern's own default day instead of setting an
@@ -1831,20 +1831,20 @@ namespace braraRex.BaseSync
                         }
                     }
                     break;
-                case Task.REPEAT_MONTH:
+                case RepeatType.RepeatTypeMonthly:
                     {
                         recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursMonthly;
                         recurrencePattern.DayOfMonth = recurrence.DayOfMonth;
                     }
                     break;
-                case Task.REPEAT_YEAR:
+                case RepeatType.RepeatTypeYearly:
                     {
                         recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursYearly;
                         recurrencePattern.DayOfMonth = recurrence.DayOfMonth;
                         recurrencePattern.MonthOfYear = recurrence.MonthOfYear;
                     }
                     break;
-                case Task.REPEAT_MONTH_WEEK:
+                case RepeatType.RepeatTypeMonthNth:
                     {
                         recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursMonthNth;
                         if (recurrence.DayOfWeekMask != 0)
@@ -1854,7 +1854,7 @@ namespace braraRex.BaseSync
                         recurrencePattern.Instance = recurrence.Instance;
                     }
                     break;
-                case Task.REPEAT_YEAR_MONTH_WEEK:
+                case RepeatType.RepeatTypeYearNth:
                     {
                         recurrencePattern.RecurrenceType = Outlook.OlRecurrenceType.olRecursYearNth;
                         if (recurrence.DayOfWeekMask != 0)
@@ -1891,12 +1891,12 @@ namespace braraRex.BaseSync
             taskItem.Body = task.Description == null ? "" : task.Description;
 
             //set start time
-            if (task.StartTimeType == Task.TIME_TYPE_WITH_TIME && task.EndTimeType == Task.TIME_TYPE_WITH_TIME)
+            if (task.StartTimeType == Task.TASK_TIME_NORMAL && task.EndTimeType == Task.TASK_TIME_NORMAL)
             {
                 taskItem.StartDate = task.StartTime;
                 taskItem.DueDate = task.EndTime;
             }
-            else if (task.EndTimeType == Task.TIME_TYPE_WITH_TIME)
+            else if (task.EndTimeType == Task.TASK_TIME_NORMAL)
             {
                 // Without a timed end, the client gets no dates at all. Only a start paired with a
                 // timed end is copied.
@@ -1923,11 +1923,11 @@ namespace braraRex.BaseSync
                     return false;
                 }
 
-                if (task.StartTimeType == Task.TIME_TYPE_WITH_TIME)
+                if (task.StartTimeType == Task.TASK_TIME_NORMAL)
                 {
                     recurrencePattern.PatternStartDate = task.StartTime;
                 }
-                else if (task.EndTimeType == Task.TIME_TYPE_WITH_TIME)
+                else if (task.EndTimeType == Task.TASK_TIME_NORMAL)
                 {
                     recurrencePattern.PatternStartDate = task.EndTime;
                 }
@@ -1935,15 +1935,15 @@ namespace braraRex.BaseSync
                 // Regenerate is set before the end settings, because a regenerating task is given
                 // no end date further down.
                 recurrencePattern.Regenerate = recurrence.Regenerate;
-                if (task.Repeat != Task.REPEAT_YEAR && task.Repeat != Task.REPEAT_YEAR_MONTH_WEEK)
+                if (task.Repeat != RepeatType.RepeatTypeYearly && task.Repeat != RepeatType.RepeatTypeYearNth)
                 {
                     recurrencePattern.Interval = task.RepeatInterval;
                 }
-                if (recurrence.EndType == Recurrence.END_NEVER)
+                if (recurrence.EndType == RecurrenceEndType.UseNoDate)
                 {
                     recurrencePattern.NoEndDate = true;
                 }
-                else if (recurrence.EndType == Recurrence.END_UNTIL)
+                else if (recurrence.EndType == RecurrenceEndType.UseDate)
                 {
                     if (task.RepeatEndDate == null)
                     {
@@ -1968,7 +1968,7 @@ namespace braraRex.BaseSync
             }
 
             //task.status
-            if (task.Status == Task.STATUS_COMPLETED)
+            if (task.Status == Task.TASK_STATUS_COMPLETE)
             {
                 if (!taskItem.Complete)
                 {
@@ -2160,19 +2160,19 @@ namespace braraRex.BaseSync
 
                     switch (remotePhone.Type)
                     {
-                        case BasePaarung.PHONE_ASSISTANT:
+                        case BaseContact.Phone.TYPE_ASSISTANT:
                             contactItem.AssistantTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_CALLBACK:
+                        case BaseContact.Phone.TYPE_CALLBACK:
                             contactItem.CallbackTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_CAR:
+                        case BaseContact.Phone.TYPE_CAR:
                             contactItem.CarTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_COMPANY_MAIN:
+                        case BaseContact.Phone.TYPE_COMPANY_MAIN:
                             contactItem.CompanyMainTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_BUSINESS:
+                        case BaseContact.Phone.TYPE_WORK:
                             {
                                 //Avoid duplicate
                                 if (remotePhone.Content.Equals(contactItem.BusinessTelephoneNumber)
@@ -2191,16 +2191,16 @@ namespace braraRex.BaseSync
                                 }
                             }
                             break;
-                        case BasePaarung.PHONE_BUSINESS_MAIN:
+                        case BaseContact.Phone.TYPE_WORK_MOBILE:
                             contactItem.Business2TelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_HOME_FAX:
+                        case BaseContact.Phone.TYPE_FAX_HOME:
                             contactItem.HomeFaxNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_WORK_FAX:
+                        case BaseContact.Phone.TYPE_FAX_WORK:
                             contactItem.BusinessFaxNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_HOME:
+                        case BaseContact.Phone.TYPE_HOME:
                             {
                                 //Avoid duplicate
                                 if (remotePhone.Content.Equals(contactItem.HomeTelephoneNumber)
@@ -2219,31 +2219,31 @@ namespace braraRex.BaseSync
                                 }
                             }
                             break;
-                        case BasePaarung.PHONE_MAIN:
+                        case BaseContact.Phone.TYPE_MAIN:
                             contactItem.PrimaryTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_ISDN:
+                        case BaseContact.Phone.TYPE_ISDN:
                             contactItem.ISDNNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_MOBILE:
+                        case BaseContact.Phone.TYPE_MOBILE:
                             contactItem.MobileTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_OTHER:
+                        case BaseContact.Phone.TYPE_OTHER:
                             contactItem.OtherTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_OTHER_FAX:
+                        case BaseContact.Phone.TYPE_OTHER_FAX:
                             contactItem.OtherFaxNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_PAGER:
+                        case BaseContact.Phone.TYPE_PAGER:
                             contactItem.PagerNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_RADIO:
+                        case BaseContact.Phone.TYPE_RADIO:
                             contactItem.RadioTelephoneNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_TELEX:
+                        case BaseContact.Phone.TYPE_TELEX:
                             contactItem.TelexNumber = remotePhone.Content;
                             break;
-                        case BasePaarung.PHONE_TTYTDD:
+                        case BaseContact.Phone.TYPE_TTY_TDD:
                             contactItem.TTYTDDTelephoneNumber = remotePhone.Content;
                             break;
                     }
@@ -2359,7 +2359,7 @@ namespace braraRex.BaseSync
 
                 switch (postalAddress.Type)
                 {
-                    case BasePaarung.POSTAL_HOME:
+                    case BaseContact.StructuredPostal.TYPE_HOME:
                         {
                             update1 = true;
                             contactItem.HomeAddressStreet = address[0];
@@ -2368,7 +2368,7 @@ namespace braraRex.BaseSync
                             contactItem.HomeAddressPostalCode = address[3];
                         }
                         break;
-                    case BasePaarung.POSTAL_WORK:
+                    case BaseContact.StructuredPostal.TYPE_WORK:
                         {
                             update2 = true;
                             contactItem.BusinessAddressStreet = address[0];
@@ -2377,7 +2377,7 @@ namespace braraRex.BaseSync
                             contactItem.BusinessAddressPostalCode = address[3];
                         }
                         break;
-                    case BasePaarung.POSTAL_OTHER:
+                    case BaseContact.StructuredPostal.TYPE_OTHER:
                         {
                             update3 = true;
                             contactItem.OtherAddressStreet = address[0];
@@ -2620,7 +2620,7 @@ namespace braraRex.BaseSync
                     {
                         contactItem.WebPage = website.Content;
                     }
-                    if (website.Type == BasePaarung.WEBSITE_HOMEPAGE)
+                    if (website.Type == BaseContact.WebsiteType.TYPE_HOMEPAGE)
                     {
                         contactItem.WebPage = website.Content;
                         break;
@@ -2651,11 +2651,11 @@ namespace braraRex.BaseSync
                 BasePaarung contactEvent = contact.ContactEvent[i];
                 switch (contactEvent.Type)
                 {
-                    case BasePaarung.EVENT_BIRTHDAY:
+                    case BaseContact.EventType.TYPE_BIRTHDAY:
                         isFindedBirthday = true;
                         contactItem.Birthday = DateTimeUtil.getDateTimeByString(contactEvent.Content, "yyyy-MM-dd");
                         break;
-                    case BasePaarung.EVENT_ANNIVERSARY:
+                    case BaseContact.EventType.TYPE_ANNIVERSARY:
                         isFindedAnniversary = true;
                         contactItem.Anniversary = DateTimeUtil.getDateTimeByString(contactEvent.Content, "yyyy-MM-dd");
                         break;
@@ -2683,15 +2683,15 @@ namespace braraRex.BaseSync
                 BasePaarung relation = contact.Relation[i];
                 switch (relation.Type)
                 {
-                    case BasePaarung.RELATION_MANAGER:
+                    case BaseContact.RelationType.TYPE_MANAGER:
                         isFindedManager = true;
                         contactItem.ManagerName = relation.Content;
                         break;
-                    case BasePaarung.RELATION_ASSISTANT:
+                    case BaseContact.RelationType.TYPE_ASSISTANT:
                         isFindedAssistant = true;
                         contactItem.AssistantName = relation.Content;
                         break;
-                    case BasePaarung.RELATION_SPOUSE:
+                    case BaseContact.RelationType.TYPE_SPOUSE:
                         isFindedSpouse = true;
                         contactItem.Spouse = relation.Content;
                         break;

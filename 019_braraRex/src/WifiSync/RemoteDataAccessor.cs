@@ -127,13 +127,13 @@ namespace braraRex.WifiSync
                         item1.LastModificationTime = task1.UpdateTime;
                         item1.IsDeleted = (task1.IsDeleted == 1 ? true : false);
 
-                        if (task1.Type == TaskType.EVENT)
+                        if (task1.Type == Task.TASK_TYPE_CALENDAR)
                         {
-                            item1.Type = SyncItemType.CALENDAR;
+                            item1.Type = SyncItem.SYNC_ITEM_TYPE_EVENT;
                         }
-                        else if (task1.Type == TaskType.TASK)
+                        else if (task1.Type == Task.TASK_TYPE_TASK)
                         {
-                            item1.Type = SyncItemType.TASK;
+                            item1.Type = SyncItem.SYNC_ITEM_TYPE_TASK;
                         }
                         else continue;
 
@@ -161,7 +161,7 @@ namespace braraRex.WifiSync
 
                         item1.LastModificationTime = note1.UpdateTime;
                         item1.IsDeleted = (note1.IsDeleted == 1 ? true : false);
-                        item1.Type = SyncItemType.NOTE;
+                        item1.Type = SyncItem.SYNC_ITEM_TYPE_NOTE;
 
                         item1.Object = note1;
                         dList.Add(item1);
@@ -211,7 +211,7 @@ namespace braraRex.WifiSync
                         si.PrivateId = syncSettingsInfo.PCId;
                         si.RemoteUpdateTime = DateTime.Now;
                         si.RemoteVersion = contact.BraraRexVersion;
-                        si.Type = SyncItemType.CONTACT;
+                        si.Type = SyncItem.SYNC_ITEM_TYPE_CONTACT;
                         si.IsDeleted = false;
                         si.Object = contact;
                         ContactSync.Add(si);
@@ -320,7 +320,7 @@ namespace braraRex.WifiSync
         /// </summary>
         public bool IsNeedSync(SyncItem syncItem)
         {
-            if (syncItem.Type != SyncItemType.CALENDAR && syncItem.Type != SyncItemType.TASK)
+            if (syncItem.Type != SyncItem.SYNC_ITEM_TYPE_EVENT && syncItem.Type != SyncItem.SYNC_ITEM_TYPE_TASK)
             {
                 return true;
             }
@@ -328,13 +328,13 @@ namespace braraRex.WifiSync
 
             switch (task.Type)
             {
-                case TaskType.TASK:
+                case Task.TASK_TYPE_TASK:
                     // Completed tasks are skipped unless they are asked for.
-                    if (task.Status == (int)TaskStatus.DONE && !syncSettingsInfo.SyncCompletedTask)
+                    if (task.Status == Task.TASK_STATUS_COMPLETE && !syncSettingsInfo.SyncCompletedTask)
                     {
                         return false;
                     }
-                    if (task.Repeat != (int)TaskRepeat.NOREPEAT)
+                    if (task.Repeat != RepeatType.RepeatTypeNone)
                     {
                         // A repeating item is dropped only if its repeat end date is before the
                         // window. An open-ended repeat always syncs.
@@ -347,7 +347,7 @@ namespace braraRex.WifiSync
                     {
                         // A non-repeating task without a usable due date always syncs. Otherwise
                         // its due date must be on or after the window start.
-                        if (task.EndTime.CompareTo(DateTimeUtil.MinDate) < 0 || task.EndTimeType == (int)TaskTimeType.NONE || DateTimeUtil.IsNoDate(task.EndTime) || task.EndTime.CompareTo(syncSettingsInfo.SyncTaskFromDate) >= 0)
+                        if (task.EndTime.CompareTo(DateTimeUtil.MinDate) < 0 || task.EndTimeType == Task.TASK_TIME_NULL || DateTimeUtil.IsNoDate(task.EndTime) || task.EndTime.CompareTo(syncSettingsInfo.SyncTaskFromDate) >= 0)
                         {
                             return true;
                         }
@@ -357,8 +357,8 @@ namespace braraRex.WifiSync
                         }
                     }
                     break;
-                case TaskType.EVENT:
-                    if (task.Repeat != (int)TaskRepeat.NOREPEAT)
+                case Task.TASK_TYPE_CALENDAR:
+                    if (task.Repeat != RepeatType.RepeatTypeNone)
                     {
                         if (task.RepeatEndDate != null && ((DateTime)task.RepeatEndDate).CompareTo(syncSettingsInfo.SyncCalendarFromDate) < 0)
                         {
@@ -388,7 +388,7 @@ namespace braraRex.WifiSync
         /// </summary>
         public SyncItem GetNewContactByLocalContact(SyncItem localItem)
         {
-            if (localItem.Type != SyncItemType.CONTACT)
+            if (localItem.Type != SyncItem.SYNC_ITEM_TYPE_CONTACT)
             {
                 return null;
             }
@@ -412,7 +412,7 @@ namespace braraRex.WifiSync
             string familyName = "";
             foreach (SyncItem remoteItem in syncItemDic.Values)
             {
-                if (remoteItem.Type == SyncItemType.CONTACT)
+                if (remoteItem.Type == SyncItem.SYNC_ITEM_TYPE_CONTACT)
                 {
                     Contact contact = remoteItem.Object as Contact;
                     if (contact != null)
@@ -472,7 +472,7 @@ namespace braraRex.WifiSync
 
             switch (remoteItem.Type)
             {
-                case SyncItemType.CALENDAR:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     if (syncSettingsInfo.SyncCalendarOneWay)
                     {
                         if (!syncSettingsInfo.SyncCalendarFromOutlookToOther)
@@ -482,11 +482,11 @@ namespace braraRex.WifiSync
                     }
                     braraRex.BaseSync.Task task = new braraRex.BaseSync.Task();
                     task.Guid = remoteItem.Guid;
-                    task.Type = (int)TaskType.EVENT;
+                    task.Type = Task.TASK_TYPE_CALENDAR;
                     remoteItem.Object = task;
                     result = WriteNewItemToOldItem(localItem, remoteItem);
                     break;
-                case SyncItemType.TASK:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     if (syncSettingsInfo.SyncTaskOneWay)
                     {
                         if (!syncSettingsInfo.SyncTaskFromOutlookToOther)
@@ -496,11 +496,11 @@ namespace braraRex.WifiSync
                     }
                     task = new braraRex.BaseSync.Task();
                     task.Guid = remoteItem.Guid;
-                    task.Type = (int)TaskType.TASK;
+                    task.Type = Task.TASK_TYPE_TASK;
                     remoteItem.Object = task;
                     result = WriteNewItemToOldItem(localItem, remoteItem);
                     break;
-                case SyncItemType.NOTE:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     if (syncSettingsInfo.SyncNoteOneWay)
                     {
                         if (!syncSettingsInfo.SyncNoteFromOutlookToOther)
@@ -513,7 +513,7 @@ namespace braraRex.WifiSync
                     remoteItem.Object = note;
                     result = WriteNewItemToOldItem(localItem, remoteItem);
                     break;
-                case SyncItemType.CONTACT:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     //下面是单向同步的过滤
                     if (syncSettingsInfo.SyncContactOneWay)
                     {
@@ -593,75 +593,75 @@ namespace braraRex.WifiSync
 
             if (!string.IsNullOrEmpty(contactItem.AssistantTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ASSISTANT, "", contactItem.AssistantTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ASSISTANT, "", contactItem.AssistantTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "", contactItem.BusinessTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "", contactItem.BusinessTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.Business2TelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "", contactItem.Business2TelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "", contactItem.Business2TelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessFaxNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESSFAX, "", contactItem.BusinessFaxNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_WORK, "", contactItem.BusinessFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CallbackTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CALLBACK, "", contactItem.CallbackTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CALLBACK, "", contactItem.CallbackTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CarTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CAR, "", contactItem.CarTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CAR, "", contactItem.CarTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CompanyMainTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.COMPANYMAIN, "", contactItem.CompanyMainTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_COMPANY_MAIN, "", contactItem.CompanyMainTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.HomeTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOME, "", contactItem.HomeTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_HOME, "", contactItem.HomeTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.HomeFaxNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOMEFAX, "", contactItem.HomeFaxNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_HOME, "", contactItem.HomeFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.ISDNNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ISDN, "", contactItem.ISDNNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ISDN, "", contactItem.ISDNNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.MobileTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.MOBILE, "", contactItem.MobileTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MOBILE, "", contactItem.MobileTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHER, "", contactItem.OtherTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER, "", contactItem.OtherTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherFaxNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHERFAX, "", contactItem.OtherFaxNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER_FAX, "", contactItem.OtherFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.PagerNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PAGER, "", contactItem.PagerNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_PAGER, "", contactItem.PagerNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.PrimaryTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PRIMARY, "", contactItem.PrimaryTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MAIN, "", contactItem.PrimaryTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.RadioTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.RADIO, "", contactItem.RadioTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_RADIO, "", contactItem.RadioTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.TelexNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TELEX, "", contactItem.TelexNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TELEX, "", contactItem.TelexNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.TTYTDDTelephoneNumber))
             {
-                phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TTY_TDD, "", contactItem.TTYTDDTelephoneNumber));
+                phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TTY_TDD, "", contactItem.TTYTDDTelephoneNumber));
             }
 
             if (!string.IsNullOrEmpty(contactItem.HomeAddressStreet) || !string.IsNullOrEmpty(contactItem.HomeAddressCity)
@@ -671,19 +671,19 @@ namespace braraRex.WifiSync
                 // empty field between commas, for example "Main St,,,12345". MergeContact splits
                 // on commas relying on this layout.
                 string post = contactItem.HomeAddressStreet + "," + contactItem.HomeAddressCity + "," + contactItem.HomeAddressState + "," + contactItem.HomeAddressPostalCode;
-                posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.HOME, "", post));
+                posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_HOME, "", post));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessAddressStreet) || !string.IsNullOrEmpty(contactItem.BusinessAddressCity)
                         || !string.IsNullOrEmpty(contactItem.BusinessAddressState) || !string.IsNullOrEmpty(contactItem.BusinessAddressPostalCode))
             {
                 string post = contactItem.BusinessAddressStreet + "," + contactItem.BusinessAddressCity + "," + contactItem.BusinessAddressState + "," + contactItem.BusinessAddressPostalCode;
-                posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.BUSINESS, "", post));
+                posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_WORK, "", post));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherAddressStreet) || !string.IsNullOrEmpty(contactItem.OtherAddressCity)
                         || !string.IsNullOrEmpty(contactItem.OtherAddressState) || !string.IsNullOrEmpty(contactItem.OtherAddressPostalCode))
             {
                 string post = contactItem.OtherAddressStreet + "," + contactItem.OtherAddressCity + "," + contactItem.OtherAddressState + "," + contactItem.OtherAddressPostalCode;
-                posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.OTHER, "", post));
+                posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_OTHER, "", post));
             }
 
 
@@ -707,7 +707,7 @@ namespace braraRex.WifiSync
 
             if (!string.IsNullOrEmpty(contactItem.CompanyName) || !string.IsNullOrEmpty(contactItem.JobTitle))
             {
-                orgas.Add(new Organization((int)PaarungType.NONE, (int)OrganizationType.WORK, "", contactItem.CompanyName, contactItem.JobTitle));
+                orgas.Add(new Organization((int)PaarungType.NONE, BaseContact.Company.TYPE_WORK, "", contactItem.CompanyName, contactItem.JobTitle));
             }
 
             if (!string.IsNullOrEmpty(contactItem.Body))
@@ -717,7 +717,7 @@ namespace braraRex.WifiSync
 
             if (!string.IsNullOrEmpty(contactItem.WebPage))
             {
-                sites.Add(new BasePaarung((int)PaarungType.NONE, (int)SiteType.WORK, "", contactItem.WebPage));
+                sites.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.WebsiteType.TYPE_WORK, "", contactItem.WebPage));
             }
 
             if (!string.IsNullOrEmpty(contactItem.NickName))
@@ -728,23 +728,23 @@ namespace braraRex.WifiSync
             // Dates are stored as "yyyy-MM-dd" text. Outlook's "no date" value is skipped.
             if (!DateTimeUtil.IsNoDate(contactItem.Birthday))
             {
-                events.Add(new BasePaarung((int)PaarungType.NONE, (int)EventType.BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd")));
+                events.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd")));
             }
             if (!DateTimeUtil.IsNoDate(contactItem.Anniversary))
             {
-                events.Add(new BasePaarung((int)PaarungType.NONE, (int)EventType.ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd")));
+                events.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd")));
             }
             if (!string.IsNullOrEmpty(contactItem.ManagerName))
             {
-                relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.MANAGER, "", contactItem.ManagerName));
+                relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_MANAGER, "", contactItem.ManagerName));
             }
             if (!string.IsNullOrEmpty(contactItem.AssistantName))
             {
-                relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.ASSISTANT, "", contactItem.AssistantName));
+                relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_ASSISTANT, "", contactItem.AssistantName));
             }
             if (!string.IsNullOrEmpty(contactItem.Spouse))
             {
-                relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.SPOUSE, "", contactItem.Spouse));
+                relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_SPOUSE, "", contactItem.Spouse));
             }
 
             if (contactItem.HasPicture)
@@ -787,7 +787,7 @@ namespace braraRex.WifiSync
             }
             switch (syncItem.Type)
             {
-                case SyncItemType.CALENDAR:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     if (syncSettingsInfo.SyncCalendarOneWay)
                     {
                         if (!syncSettingsInfo.SyncCalendarFromOutlookToOther)
@@ -801,7 +801,7 @@ namespace braraRex.WifiSync
                         return false;
                     }
                     return task.Delete();
-                case SyncItemType.TASK:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     if (syncSettingsInfo.SyncTaskOneWay)
                     {
                         if (!syncSettingsInfo.SyncTaskFromOutlookToOther)
@@ -815,7 +815,7 @@ namespace braraRex.WifiSync
                         return false;
                     }
                     return task.Delete();
-                case SyncItemType.NOTE:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     if (syncSettingsInfo.SyncNoteOneWay)
                     {
                         if (!syncSettingsInfo.SyncNoteFromOutlookToOther)
@@ -829,7 +829,7 @@ namespace braraRex.WifiSync
                         return false;
                     }
                     return note.Delete();
-                case SyncItemType.CONTACT:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     if (syncSettingsInfo.SyncContactOneWay)
                     {
                         if (!syncSettingsInfo.SyncContactFromOutlookToOther)
@@ -860,12 +860,12 @@ namespace braraRex.WifiSync
             }
             switch (syncItem.Type)
             {
-                case SyncItemType.CALENDAR:
-                case SyncItemType.TASK:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     return braraRex.BaseSync.Task.DeletePermanentlyByGuid(syncItem.Guid);
-                case SyncItemType.NOTE:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     return Note.DeletePermanentlyByGuid(syncItem.Guid);
-                case SyncItemType.CONTACT:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     return Contact.DeletePermanentlyByGuid(syncItem.Guid) && ContactSync.DeleteFromDB(syncItem);
                 default:
                     return false;
@@ -887,7 +887,7 @@ namespace braraRex.WifiSync
             }
             switch (newItem.Type)
             {
-                case SyncItemType.CALENDAR:
+                case SyncItem.SYNC_ITEM_TYPE_EVENT:
                     braraRex.BaseSync.Task task = oldItem.Object as braraRex.BaseSync.Task;
                     if (task == null)
                     {
@@ -935,7 +935,7 @@ namespace braraRex.WifiSync
                     }
                     result = WriteAppointmentItemToTask((AppointmentItem)newItem.Object, task);
                     break;
-                case SyncItemType.TASK:
+                case SyncItem.SYNC_ITEM_TYPE_TASK:
                     task = oldItem.Object as braraRex.BaseSync.Task;
                     if (task == null)
                     {
@@ -978,7 +978,7 @@ namespace braraRex.WifiSync
                     }
                     result = WriteTaskItemToTask((TaskItem)newItem.Object, task);
                     break;
-                case SyncItemType.NOTE:
+                case SyncItem.SYNC_ITEM_TYPE_NOTE:
                     Note note = oldItem.Object as Note;
                     if (note == null)
                     {
@@ -987,7 +987,7 @@ namespace braraRex.WifiSync
                     }
                     result = WriteNoteItemToNote((NoteItem)newItem.Object, note);
                     break;
-                case SyncItemType.CONTACT:
+                case SyncItem.SYNC_ITEM_TYPE_CONTACT:
                     Contact contact = oldItem.Object as Contact;
                     if (contact == null)
                     {
@@ -1126,7 +1126,7 @@ namespace braraRex.WifiSync
             MAPIFolder folder = appointmentItem.Parent as MAPIFolder;
             // The event goes into the calendar mapped to its Outlook folder. If the folder has
             // never been mapped, the default calendar from BeforeSync is used.
-            SyncItem folderSync = GuidDao.GetGuidByEntryId((int)SyncItemType.CALENDAR_FOLDER, folder.EntryID);
+            SyncItem folderSync = GuidDao.GetGuidByEntryId(SyncItem.SYNC_ITEM_TYPE_CALENDAR, folder.EntryID);
             if (folderSync != null)
             {
                 folderSync.Object = folder;
@@ -1152,36 +1152,36 @@ namespace braraRex.WifiSync
 
                 if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursDaily)
                 {
-                    task.Repeat = (int)TaskRepeat.DAILY;
+                    task.Repeat = RepeatType.RepeatTypeDaily;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursWeekly)
                 {
-                    task.Repeat = (int)TaskRepeat.WEEKLY;
+                    task.Repeat = RepeatType.RepeatTypeWeekly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursMonthly)
                 {
-                    task.Repeat = (int)TaskRepeat.MONTHLY;
+                    task.Repeat = RepeatType.RepeatTypeMonthly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursMonthNth)
                 {
-                    task.Repeat = (int)TaskRepeat.WEEKDAY;
+                    task.Repeat = RepeatType.RepeatTypeMonthNth;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursYearly)
                 {
-                    task.Repeat = (int)TaskRepeat.YEARLY;
+                    task.Repeat = RepeatType.RepeatTypeYearly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursYearNth)
                 {
-                    task.Repeat = (int)TaskRepeat.CUSTOMER;
+                    task.Repeat = RepeatType.RepeatTypeYearNth;
                 }
                 else
                 {
-                    task.Repeat = (int)TaskRepeat.NOREPEAT;
+                    task.Repeat = RepeatType.RepeatTypeNone;
                 }
 
                 // Yearly and CUSTOMER (YearNth) repeats keep the device interval, because it is
                 // not taken from the Outlook pattern here. Every result is forced to at least 1.
-                if (task.Repeat != (int)TaskRepeat.YEARLY && task.Repeat != (int)TaskRepeat.CUSTOMER)
+                if (task.Repeat != RepeatType.RepeatTypeYearly && task.Repeat != RepeatType.RepeatTypeYearNth)
                 {
                     task.RepeatInterval = recurrencePattern.Interval;
                 }
@@ -1204,14 +1204,14 @@ namespace braraRex.WifiSync
                 if (!recurrencePattern.NoEndDate)
                 {
                     task.RepeatEndDate = recurrencePattern.PatternEndDate;
-                    if (recurrence.EndType == (int)RecurrenceEndType.NONE)
+                    if (recurrence.EndType == RecurrenceEndType.UseNoDate)
                     {
-                        recurrence.EndType = (int)RecurrenceEndType.UNTIL;
+                        recurrence.EndType = RecurrenceEndType.UseDate;
                     }
                 }
                 else
                 {
-                    recurrence.EndType = (int)RecurrenceEndType.NONE;
+                    recurrence.EndType = RecurrenceEndType.UseNoDate;
                     task.RepeatEndDate = null;
                 }
                 recurrence.Occurrences = recurrencePattern.Occurrences;
@@ -1225,15 +1225,15 @@ namespace braraRex.WifiSync
             }
             else
             {
-                task.Repeat = (int)TaskRepeat.NOREPEAT;
+                task.Repeat = RepeatType.RepeatTypeNone;
             }
 
             task.IsAllDay = appointmentItem.AllDayEvent ? 1 : 0;
-            task.Status = (int)TaskStatus.NONE;
+            task.Status = Task.TASK_STATUS_INCOMPLETE;
             task.UpdateTime = appointmentItem.LastModificationTime;
-            task.StartTimeType = (int)TaskTimeType.ONTIME;
-            task.EndTimeType = (int)TaskTimeType.ONTIME;
-            task.Type = (int)TaskType.EVENT;
+            task.StartTimeType = Task.TASK_TIME_NORMAL;
+            task.EndTimeType = Task.TASK_TIME_NORMAL;
+            task.Type = Task.TASK_TYPE_CALENDAR;
 
             // Reminders are copied only when reminder sync is on. Otherwise the device reminder is
             // left as it was.
@@ -1333,32 +1333,32 @@ namespace braraRex.WifiSync
             DateTime dd = taskItem.DueDate;
             if (DateTimeUtil.IsNoDate(sd))
             {
-                task.StartTimeType = (int)TaskTimeType.NONE;
+                task.StartTimeType = Task.TASK_TIME_NULL;
             }
             else
             {
-                task.StartTimeType = (int)TaskTimeType.ONTIME;
+                task.StartTimeType = Task.TASK_TIME_NORMAL;
             }
             // Without a due date, a task cannot keep a start date either. Both dates become NONE.
             if (DateTimeUtil.IsNoDate(dd))
             {
-                task.EndTimeType = (int)TaskTimeType.NONE;
-                if (task.StartTimeType == (int)TaskTimeType.ONTIME)
+                task.EndTimeType = Task.TASK_TIME_NULL;
+                if (task.StartTimeType == Task.TASK_TIME_NORMAL)
                 {
-                    task.StartTimeType = (int)TaskTimeType.NONE;
+                    task.StartTimeType = Task.TASK_TIME_NULL;
                 }
             }
             else
             {
-                task.EndTimeType = (int)TaskTimeType.ONTIME;
+                task.EndTimeType = Task.TASK_TIME_NORMAL;
             }
             //任务结束日期不能小于开始日期, 将开始日期设置为最小值
-            if (task.StartTimeType == (int)TaskTimeType.NONE && task.EndTimeType == (int)TaskTimeType.NONE)
+            if (task.StartTimeType == Task.TASK_TIME_NULL && task.EndTimeType == Task.TASK_TIME_NULL)
             {
                 task.StartTime = DateTime.Today;
                 task.EndTime = task.StartTime;
             }
-            else if (task.StartTimeType == (int)TaskTimeType.NONE)
+            else if (task.StartTimeType == Task.TASK_TIME_NULL)
             {
                 task.EndTime = dd;
                 task.StartTime = task.EndTime;
@@ -1379,7 +1379,7 @@ namespace braraRex.WifiSync
             MAPIFolder folder = taskItem.Parent as MAPIFolder;
             // The Outlook task folder maps to a device project. If the folder has never been
             // mapped, the project id is 0.
-            SyncItem folderSync = GuidDao.GetGuidByEntryId((int)SyncItemType.PROJECT, folder.EntryID);
+            SyncItem folderSync = GuidDao.GetGuidByEntryId(SyncItem.SYNC_ITEM_TYPE_PROJECT, folder.EntryID);
             if (folderSync != null)
             {
                 folderSync.Object = folder;
@@ -1405,31 +1405,31 @@ namespace braraRex.WifiSync
 
                 if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursDaily)
                 {
-                    task.Repeat = (int)TaskRepeat.DAILY;
+                    task.Repeat = RepeatType.RepeatTypeDaily;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursWeekly)
                 {
-                    task.Repeat = (int)TaskRepeat.WEEKLY;
+                    task.Repeat = RepeatType.RepeatTypeWeekly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursMonthly)
                 {
-                    task.Repeat = (int)TaskRepeat.MONTHLY;
+                    task.Repeat = RepeatType.RepeatTypeMonthly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursMonthNth)
                 {
-                    task.Repeat = (int)TaskRepeat.WEEKDAY;
+                    task.Repeat = RepeatType.RepeatTypeMonthNth;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursYearly)
                 {
-                    task.Repeat = (int)TaskRepeat.YEARLY;
+                    task.Repeat = RepeatType.RepeatTypeYearly;
                 }
                 else if (recurrencePattern.RecurrenceType == OlRecurrenceType.olRecursYearNth)
                 {
-                    task.Repeat = (int)TaskRepeat.CUSTOMER;
+                    task.Repeat = RepeatType.RepeatTypeYearNth;
                 }
                 else
                 {
-                    task.Repeat = (int)TaskRepeat.NOREPEAT;
+                    task.Repeat = RepeatType.RepeatTypeNone;
                 }
 
                 // Yearly tasks without regeneration, and YearNth tasks, keep the device interval.
@@ -1456,14 +1456,14 @@ namespace braraRex.WifiSync
                 if (!recurrencePattern.NoEndDate)
                 {
                     task.RepeatEndDate = recurrencePattern.PatternEndDate;
-                    if (recurrence.EndType == (int)RecurrenceEndType.NONE)
+                    if (recurrence.EndType == RecurrenceEndType.UseNoDate)
                     {
-                        recurrence.EndType = (int)RecurrenceEndType.UNTIL;
+                        recurrence.EndType = RecurrenceEndType.UseDate;
                     }
                 }
                 else
                 {
-                    recurrence.EndType = (int)RecurrenceEndType.NONE;
+                    recurrence.EndType = RecurrenceEndType.UseNoDate;
                     task.RepeatEndDate = null;
                 }
                 recurrence.Occurrences = recurrencePattern.Occurrences;
@@ -1476,11 +1476,11 @@ namespace braraRex.WifiSync
                 //outlook需要结束时间，但iShare在循环的情况下不需要结束时间
                 if (recurrence.Regenerate && !recurrencePattern.NoEndDate)
                 {
-                    recurrence.EndType = (int)RecurrenceEndType.AFTER;
+                    recurrence.EndType = RecurrenceEndType.UseOccurrence;
                 }
                 else if (recurrence.Regenerate && recurrencePattern.NoEndDate)
                 {
-                    recurrence.EndType = (int)RecurrenceEndType.NONE;
+                    recurrence.EndType = RecurrenceEndType.UseNoDate;
                 }
 
                 //outlook中每天的任务有疑问
@@ -1492,7 +1492,7 @@ namespace braraRex.WifiSync
                     int dayDiff = ts.Days;
                     if (dayDiff > recurrencePattern.Interval)
                     {
-                        task.Repeat = (int)TaskRepeat.WEEKLY;
+                        task.Repeat = RepeatType.RepeatTypeWeekly;
                     }
                 }
 
@@ -1501,10 +1501,10 @@ namespace braraRex.WifiSync
             }
             else
             {
-                task.Repeat = (int)TaskRepeat.NOREPEAT;
+                task.Repeat = RepeatType.RepeatTypeNone;
             }
 
-            task.Status = taskItem.Complete ? (int)TaskStatus.DONE : (int)TaskStatus.NONE;
+            task.Status = taskItem.Complete ? Task.TASK_STATUS_COMPLETE : Task.TASK_STATUS_INCOMPLETE;
             // Completing a recurring task removes its recurrence on the Outlook side too, matching
             // the NOREPEAT written to the device.
             if (taskItem.Complete && taskItem.IsRecurring)
@@ -1513,7 +1513,7 @@ namespace braraRex.WifiSync
                 taskItem.ClearRecurrencePattern();
             }
             task.UpdateTime = taskItem.LastModificationTime;
-            task.Type = (int)TaskType.TASK;
+            task.Type = Task.TASK_TYPE_TASK;
 
             if (syncSettingsInfo.SyncReminder)
             {
@@ -1585,7 +1585,7 @@ namespace braraRex.WifiSync
             note.Description = noteItem.Body;
             note.UpdateTime = noteItem.LastModificationTime;
             MAPIFolder folder = noteItem.Parent as MAPIFolder;
-            SyncItem folderSync = GuidDao.GetGuidByEntryId((int)SyncItemType.NOTE_FOLDER, folder.EntryID);
+            SyncItem folderSync = GuidDao.GetGuidByEntryId(SyncItem.SYNC_ITEM_TYPE_NOTE_FOLDER, folder.EntryID);
             if (folderSync != null)
             {
                 folderSync.Object = folder;
@@ -1621,7 +1621,7 @@ namespace braraRex.WifiSync
             List<BasePaarung> posts = contact.PostalAddress;
             List<BasePaarung> sites = contact.Website;
 
-            BasePaarung assistant = GetPhone(phones, (int)PhoneType.ASSISTANT);
+            BasePaarung assistant = GetPhone(phones, BaseContact.Phone.TYPE_ASSISTANT);
             if (assistant == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.AssistantTelephoneNumber))
@@ -1632,11 +1632,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.AssistantTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ASSISTANT, "Assistant", contactItem.AssistantTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ASSISTANT, "Assistant", contactItem.AssistantTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.ASSISTANT;
+                        phones[index].Type = BaseContact.Phone.TYPE_ASSISTANT;
                     }
                 }
             }
@@ -1649,7 +1649,7 @@ namespace braraRex.WifiSync
                 assistant.IsDeleted = true;
             }
 
-            BasePaarung business = GetPhone(phones, (int)PhoneType.BUSINESS);
+            BasePaarung business = GetPhone(phones, BaseContact.Phone.TYPE_WORK);
             if (business == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.BusinessTelephoneNumber))
@@ -1657,11 +1657,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.BusinessTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "Business", contactItem.BusinessTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "Business", contactItem.BusinessTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.BUSINESS;
+                        phones[index].Type = BaseContact.Phone.TYPE_WORK;
                     }
                 }
             }
@@ -1674,7 +1674,7 @@ namespace braraRex.WifiSync
                 business.IsDeleted = true;
             }
 
-            BasePaarung business2 = GetPhone(phones, (int)PhoneType.BUSINESS2);
+            BasePaarung business2 = GetPhone(phones, BaseContact.Phone.TYPE_WORK_MOBILE);
             if (business2 == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.Business2TelephoneNumber))
@@ -1682,11 +1682,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.Business2TelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "Business 2", contactItem.Business2TelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "Business 2", contactItem.Business2TelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.BUSINESS;
+                        phones[index].Type = BaseContact.Phone.TYPE_WORK;
                     }
                 }
             }
@@ -1699,7 +1699,7 @@ namespace braraRex.WifiSync
                 business2.IsDeleted = true;
             }
 
-            BasePaarung businessFax = GetPhone(phones, (int)PhoneType.BUSINESSFAX);
+            BasePaarung businessFax = GetPhone(phones, BaseContact.Phone.TYPE_FAX_WORK);
             if (businessFax == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.BusinessFaxNumber))
@@ -1707,11 +1707,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.BusinessFaxNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESSFAX, "Business Fax", contactItem.BusinessFaxNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_WORK, "Business Fax", contactItem.BusinessFaxNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.BUSINESSFAX;
+                        phones[index].Type = BaseContact.Phone.TYPE_FAX_WORK;
                     }
                 }
             }
@@ -1724,7 +1724,7 @@ namespace braraRex.WifiSync
                 businessFax.IsDeleted = true;
             }
 
-            BasePaarung callback = GetPhone(phones, (int)PhoneType.CALLBACK);
+            BasePaarung callback = GetPhone(phones, BaseContact.Phone.TYPE_CALLBACK);
             if (callback == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.CallbackTelephoneNumber))
@@ -1732,11 +1732,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.CallbackTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CALLBACK, "Callback", contactItem.CallbackTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CALLBACK, "Callback", contactItem.CallbackTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.CALLBACK;
+                        phones[index].Type = BaseContact.Phone.TYPE_CALLBACK;
                     }
                 }
             }
@@ -1749,7 +1749,7 @@ namespace braraRex.WifiSync
                 callback.IsDeleted = true;
             }
 
-            BasePaarung car = GetPhone(phones, (int)PhoneType.CAR);
+            BasePaarung car = GetPhone(phones, BaseContact.Phone.TYPE_CAR);
             if (car == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.CarTelephoneNumber))
@@ -1757,11 +1757,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.CarTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CAR, "Car", contactItem.CarTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CAR, "Car", contactItem.CarTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.CAR;
+                        phones[index].Type = BaseContact.Phone.TYPE_CAR;
                     }
                 }
             }
@@ -1774,7 +1774,7 @@ namespace braraRex.WifiSync
                 car.IsDeleted = true;
             }
 
-            BasePaarung company = GetPhone(phones, (int)PhoneType.COMPANYMAIN);
+            BasePaarung company = GetPhone(phones, BaseContact.Phone.TYPE_COMPANY_MAIN);
             if (company == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.CompanyMainTelephoneNumber))
@@ -1782,11 +1782,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.CompanyMainTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.COMPANYMAIN, "Company", contactItem.CompanyMainTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_COMPANY_MAIN, "Company", contactItem.CompanyMainTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.COMPANYMAIN;
+                        phones[index].Type = BaseContact.Phone.TYPE_COMPANY_MAIN;
                     }
                 }
             }
@@ -1799,7 +1799,7 @@ namespace braraRex.WifiSync
                 company.IsDeleted = true;
             }
 
-            BasePaarung home = GetPhone(phones, (int)PhoneType.HOME);
+            BasePaarung home = GetPhone(phones, BaseContact.Phone.TYPE_HOME);
             if (home == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.HomeTelephoneNumber))
@@ -1807,11 +1807,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.HomeTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOME, "Home", contactItem.HomeTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_HOME, "Home", contactItem.HomeTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.HOME;
+                        phones[index].Type = BaseContact.Phone.TYPE_HOME;
                     }
                 }
             }
@@ -1824,7 +1824,7 @@ namespace braraRex.WifiSync
                 home.IsDeleted = true;
             }
 
-            BasePaarung homeFax = GetPhone(phones, (int)PhoneType.HOMEFAX);
+            BasePaarung homeFax = GetPhone(phones, BaseContact.Phone.TYPE_FAX_HOME);
             if (homeFax == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.HomeFaxNumber))
@@ -1832,11 +1832,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.HomeFaxNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOMEFAX, "Home Fax", contactItem.HomeFaxNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_HOME, "Home Fax", contactItem.HomeFaxNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.HOMEFAX;
+                        phones[index].Type = BaseContact.Phone.TYPE_FAX_HOME;
                     }
                 }
             }
@@ -1849,7 +1849,7 @@ namespace braraRex.WifiSync
                 homeFax.IsDeleted = true;
             }
 
-            BasePaarung isdn = GetPhone(phones, (int)PhoneType.ISDN);
+            BasePaarung isdn = GetPhone(phones, BaseContact.Phone.TYPE_ISDN);
             if (isdn == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.ISDNNumber))
@@ -1857,11 +1857,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.ISDNNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ISDN, "ISDN", contactItem.ISDNNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ISDN, "ISDN", contactItem.ISDNNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.ISDN;
+                        phones[index].Type = BaseContact.Phone.TYPE_ISDN;
                     }
                 }
             }
@@ -1874,7 +1874,7 @@ namespace braraRex.WifiSync
                 isdn.IsDeleted = true;
             }
 
-            BasePaarung mobile = GetPhone(phones, (int)PhoneType.MOBILE);
+            BasePaarung mobile = GetPhone(phones, BaseContact.Phone.TYPE_MOBILE);
             if (mobile == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.MobileTelephoneNumber))
@@ -1882,11 +1882,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.MobileTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.MOBILE, "Mobile", contactItem.MobileTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MOBILE, "Mobile", contactItem.MobileTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.MOBILE;
+                        phones[index].Type = BaseContact.Phone.TYPE_MOBILE;
                     }
                 }
             }
@@ -1899,7 +1899,7 @@ namespace braraRex.WifiSync
                 mobile.IsDeleted = true;
             }
 
-            BasePaarung other = GetPhone(phones, (int)PhoneType.OTHER);
+            BasePaarung other = GetPhone(phones, BaseContact.Phone.TYPE_OTHER);
             if (other == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.OtherTelephoneNumber))
@@ -1907,11 +1907,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.OtherTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHER, "Other", contactItem.OtherTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER, "Other", contactItem.OtherTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.OTHER;
+                        phones[index].Type = BaseContact.Phone.TYPE_OTHER;
                     }
                 }
             }
@@ -1924,7 +1924,7 @@ namespace braraRex.WifiSync
                 other.IsDeleted = true;
             }
 
-            BasePaarung otherFax = GetPhone(phones, (int)PhoneType.OTHERFAX);
+            BasePaarung otherFax = GetPhone(phones, BaseContact.Phone.TYPE_OTHER_FAX);
             if (otherFax == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.OtherFaxNumber))
@@ -1932,11 +1932,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.OtherFaxNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHERFAX, "Other Fax", contactItem.OtherFaxNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER_FAX, "Other Fax", contactItem.OtherFaxNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.OTHERFAX;
+                        phones[index].Type = BaseContact.Phone.TYPE_OTHER_FAX;
                     }
                 }
             }
@@ -1949,7 +1949,7 @@ namespace braraRex.WifiSync
                 otherFax.IsDeleted = true;
             }
 
-            BasePaarung pager = GetPhone(phones, (int)PhoneType.PAGER);
+            BasePaarung pager = GetPhone(phones, BaseContact.Phone.TYPE_PAGER);
             if (pager == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.PagerNumber))
@@ -1957,11 +1957,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.PagerNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PAGER, "Pager", contactItem.PagerNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_PAGER, "Pager", contactItem.PagerNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.PAGER;
+                        phones[index].Type = BaseContact.Phone.TYPE_PAGER;
                     }
                 }
             }
@@ -1974,7 +1974,7 @@ namespace braraRex.WifiSync
                 pager.IsDeleted = true;
             }
 
-            BasePaarung primary = GetPhone(phones, (int)PhoneType.PRIMARY);
+            BasePaarung primary = GetPhone(phones, BaseContact.Phone.TYPE_MAIN);
             if (primary == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.PrimaryTelephoneNumber))
@@ -1982,11 +1982,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.PrimaryTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PRIMARY, "Primary", contactItem.PrimaryTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MAIN, "Primary", contactItem.PrimaryTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.PRIMARY;
+                        phones[index].Type = BaseContact.Phone.TYPE_MAIN;
                     }
                 }
             }
@@ -1999,7 +1999,7 @@ namespace braraRex.WifiSync
                 primary.IsDeleted = true;
             }
 
-            BasePaarung radio = GetPhone(phones, (int)PhoneType.RADIO);
+            BasePaarung radio = GetPhone(phones, BaseContact.Phone.TYPE_RADIO);
             if (radio == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.RadioTelephoneNumber))
@@ -2007,11 +2007,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.RadioTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.RADIO, "Radio", contactItem.RadioTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_RADIO, "Radio", contactItem.RadioTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.RADIO;
+                        phones[index].Type = BaseContact.Phone.TYPE_RADIO;
                     }
                 }
             }
@@ -2024,7 +2024,7 @@ namespace braraRex.WifiSync
                 radio.IsDeleted = true;
             }
 
-            BasePaarung telex = GetPhone(phones, (int)PhoneType.TELEX);
+            BasePaarung telex = GetPhone(phones, BaseContact.Phone.TYPE_TELEX);
             if (telex == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.TelexNumber))
@@ -2032,11 +2032,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.TelexNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TELEX, "Telex", contactItem.TelexNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TELEX, "Telex", contactItem.TelexNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.TELEX;
+                        phones[index].Type = BaseContact.Phone.TYPE_TELEX;
                     }
                 }
             }
@@ -2049,7 +2049,7 @@ namespace braraRex.WifiSync
                 telex.IsDeleted = true;
             }
 
-            BasePaarung tty = GetPhone(phones, (int)PhoneType.TTY_TDD);
+            BasePaarung tty = GetPhone(phones, BaseContact.Phone.TYPE_TTY_TDD);
             if (tty == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.TTYTDDTelephoneNumber))
@@ -2057,11 +2057,11 @@ namespace braraRex.WifiSync
                     int index = IsExistedPhone(phones, contactItem.TTYTDDTelephoneNumber);
                     if (index < 0)
                     {
-                        phones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TTY_TDD, "TTY/TDD", contactItem.TTYTDDTelephoneNumber));
+                        phones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TTY_TDD, "TTY/TDD", contactItem.TTYTDDTelephoneNumber));
                     }
                     else
                     {
-                        phones[index].Type = (int)PhoneType.TTY_TDD;
+                        phones[index].Type = BaseContact.Phone.TYPE_TTY_TDD;
                     }
                 }
             }
@@ -2074,14 +2074,14 @@ namespace braraRex.WifiSync
                 tty.IsDeleted = true;
             }
 
-            BasePaarung homeAdd = GetPostalAddress(posts, (int)PostalAddressType.HOME);
+            BasePaarung homeAdd = GetPostalAddress(posts, BaseContact.StructuredPostal.TYPE_HOME);
             if (homeAdd == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.HomeAddressStreet) || !string.IsNullOrEmpty(contactItem.HomeAddressCity)
                             || !string.IsNullOrEmpty(contactItem.HomeAddressState) || !string.IsNullOrEmpty(contactItem.HomeAddressPostalCode))
                 {
                     string post = contactItem.HomeAddressStreet + "," + contactItem.HomeAddressCity + "," + contactItem.HomeAddressState + "," + contactItem.HomeAddressPostalCode;
-                    posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.HOME, "", post));
+                    posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_HOME, "", post));
                 }
             }
             else if (!string.IsNullOrEmpty(contactItem.HomeAddressStreet) || !string.IsNullOrEmpty(contactItem.HomeAddressCity)
@@ -2095,14 +2095,14 @@ namespace braraRex.WifiSync
                 homeAdd.IsDeleted = true;
             }
 
-            BasePaarung businessAdd = GetPostalAddress(posts, (int)PostalAddressType.BUSINESS);
+            BasePaarung businessAdd = GetPostalAddress(posts, BaseContact.StructuredPostal.TYPE_WORK);
             if (businessAdd == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.BusinessAddressStreet) || !string.IsNullOrEmpty(contactItem.BusinessAddressCity)
                             || !string.IsNullOrEmpty(contactItem.BusinessAddressState) || !string.IsNullOrEmpty(contactItem.BusinessAddressPostalCode))
                 {
                     string post = contactItem.BusinessAddressStreet + "," + contactItem.BusinessAddressCity + "," + contactItem.BusinessAddressState + "," + contactItem.BusinessAddressPostalCode;
-                    posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.BUSINESS, "", post));
+                    posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_WORK, "", post));
                 }
             }
             else if (!string.IsNullOrEmpty(contactItem.BusinessAddressStreet) || !string.IsNullOrEmpty(contactItem.BusinessAddressCity)
@@ -2117,14 +2117,14 @@ namespace braraRex.WifiSync
             }
 
 
-            BasePaarung otheAdd = GetPostalAddress(posts, (int)PostalAddressType.OTHER);
+            BasePaarung otheAdd = GetPostalAddress(posts, BaseContact.StructuredPostal.TYPE_OTHER);
             if (otheAdd == null)
             {
                 if (!string.IsNullOrEmpty(contactItem.OtherAddressStreet) || !string.IsNullOrEmpty(contactItem.OtherAddressCity)
                             || !string.IsNullOrEmpty(contactItem.OtherAddressState) || !string.IsNullOrEmpty(contactItem.OtherAddressPostalCode))
                 {
                     string post = contactItem.OtherAddressStreet + "," + contactItem.OtherAddressCity + "," + contactItem.OtherAddressState + "," + contactItem.OtherAddressPostalCode;
-                    posts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.OTHER, "", post));
+                    posts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_OTHER, "", post));
                 }
             }
             else if (!string.IsNullOrEmpty(contactItem.OtherAddressStreet) || !string.IsNullOrEmpty(contactItem.OtherAddressCity)
@@ -2255,7 +2255,7 @@ namespace braraRex.WifiSync
             }
             else if (!string.IsNullOrEmpty(contactItem.CompanyName) || !string.IsNullOrEmpty(contactItem.JobTitle))
             {
-                orgas.Add(new Organization((int)PaarungType.NONE, (int)OrganizationType.WORK, "", contactItem.CompanyName, contactItem.JobTitle));
+                orgas.Add(new Organization((int)PaarungType.NONE, BaseContact.Company.TYPE_WORK, "", contactItem.CompanyName, contactItem.JobTitle));
             }
 
 
@@ -2288,7 +2288,7 @@ namespace braraRex.WifiSync
                 }
                 else
                 {
-                    sites.Add(new BasePaarung((int)PaarungType.NONE, (int)SiteType.WORK, "", contactItem.WebPage));
+                    sites.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.WebsiteType.TYPE_WORK, "", contactItem.WebPage));
                 }
             }
 
@@ -2312,19 +2312,19 @@ namespace braraRex.WifiSync
 
             if (!DateTimeUtil.IsNoDate(contactItem.Birthday))
             {
-                BasePaarung birth = GetEvent(events, (int)EventType.BIRTHDAY);
+                BasePaarung birth = GetEvent(events, BaseContact.EventType.TYPE_BIRTHDAY);
                 if (birth != null)
                 {
                     birth.Content = contactItem.Birthday.ToString("yyyy-MM-dd");
                 }
                 else
                 {
-                    events.Add(new BasePaarung((int)PaarungType.NONE, (int)EventType.BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd")));
+                    events.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd")));
                 }
             }
             else
             {
-                BasePaarung birth = GetEvent(events, (int)EventType.BIRTHDAY);
+                BasePaarung birth = GetEvent(events, BaseContact.EventType.TYPE_BIRTHDAY);
                 if (birth != null)
                 {
                     birth.IsDeleted = true;
@@ -2332,19 +2332,19 @@ namespace braraRex.WifiSync
             }
             if (!DateTimeUtil.IsNoDate(contactItem.Anniversary))
             {
-                BasePaarung anni = GetEvent(events, (int)EventType.ANNIVERSARY);
+                BasePaarung anni = GetEvent(events, BaseContact.EventType.TYPE_ANNIVERSARY);
                 if (anni != null)
                 {
                     anni.Content = contactItem.Anniversary.ToString("yyyy-MM-dd");
                 }
                 else
                 {
-                    events.Add(new BasePaarung((int)PaarungType.NONE, (int)EventType.ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd")));
+                    events.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd")));
                 }
             }
             else
             {
-                BasePaarung anni = GetEvent(events, (int)EventType.ANNIVERSARY);
+                BasePaarung anni = GetEvent(events, BaseContact.EventType.TYPE_ANNIVERSARY);
                 if (anni != null)
                 {
                     anni.IsDeleted = true;
@@ -2354,19 +2354,19 @@ namespace braraRex.WifiSync
 
             if (!string.IsNullOrEmpty(contactItem.ManagerName))
             {
-                BasePaarung man = GetRelation(relations, (int)RelationType.MANAGER);
+                BasePaarung man = GetRelation(relations, BaseContact.RelationType.TYPE_MANAGER);
                 if (man != null)
                 {
                     man.Content = contactItem.ManagerName;
                 }
                 else
                 {
-                    relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.MANAGER, "", contactItem.ManagerName));
+                    relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_MANAGER, "", contactItem.ManagerName));
                 }
             }
             else
             {
-                BasePaarung man = GetRelation(relations, (int)RelationType.MANAGER);
+                BasePaarung man = GetRelation(relations, BaseContact.RelationType.TYPE_MANAGER);
                 if (man != null)
                 {
                     man.IsDeleted = true;
@@ -2374,19 +2374,19 @@ namespace braraRex.WifiSync
             }
             if (!string.IsNullOrEmpty(contactItem.AssistantName))
             {
-                BasePaarung assis = GetRelation(relations, (int)RelationType.ASSISTANT);
+                BasePaarung assis = GetRelation(relations, BaseContact.RelationType.TYPE_ASSISTANT);
                 if (assis != null)
                 {
                     assis.Content = contactItem.AssistantName;
                 }
                 else
                 {
-                    relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.ASSISTANT, "", contactItem.AssistantName));
+                    relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_ASSISTANT, "", contactItem.AssistantName));
                 }
             }
             else
             {
-                BasePaarung assis = GetRelation(relations, (int)RelationType.ASSISTANT);
+                BasePaarung assis = GetRelation(relations, BaseContact.RelationType.TYPE_ASSISTANT);
                 if (assis != null)
                 {
                     assis.IsDeleted = true;
@@ -2394,19 +2394,19 @@ namespace braraRex.WifiSync
             }
             if (!string.IsNullOrEmpty(contactItem.Spouse))
             {
-                BasePaarung spouse = GetRelation(relations, (int)RelationType.SPOUSE);
+                BasePaarung spouse = GetRelation(relations, BaseContact.RelationType.TYPE_SPOUSE);
                 if (spouse != null)
                 {
                     spouse.Content = contactItem.Spouse;
                 }
                 else
                 {
-                    relations.Add(new BasePaarung((int)PaarungType.NONE, (int)RelationType.SPOUSE, "", contactItem.Spouse));
+                    relations.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_SPOUSE, "", contactItem.Spouse));
                 }
             }
             else
             {
-                BasePaarung spouse = GetRelation(relations, (int)RelationType.SPOUSE);
+                BasePaarung spouse = GetRelation(relations, BaseContact.RelationType.TYPE_SPOUSE);
                 if (spouse != null)
                 {
                     spouse.IsDeleted = true;
@@ -2651,79 +2651,79 @@ namespace braraRex.WifiSync
             List<BasePaarung> newPhones = new List<BasePaarung>();
             if (!string.IsNullOrEmpty(contactItem.AssistantTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ASSISTANT, "Assistant", contactItem.AssistantTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ASSISTANT, "Assistant", contactItem.AssistantTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "Business", contactItem.BusinessTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "Business", contactItem.BusinessTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.Business2TelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESS, "Business 2", contactItem.Business2TelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_WORK, "Business 2", contactItem.Business2TelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessFaxNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.BUSINESSFAX, "Business Fax", contactItem.BusinessFaxNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_WORK, "Business Fax", contactItem.BusinessFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CallbackTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CALLBACK, "Callback", contactItem.CallbackTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CALLBACK, "Callback", contactItem.CallbackTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CarTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.CAR, "Car", contactItem.CarTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_CAR, "Car", contactItem.CarTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.CompanyMainTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.COMPANYMAIN, "Company", contactItem.CompanyMainTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_COMPANY_MAIN, "Company", contactItem.CompanyMainTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.HomeTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOME, "Home", contactItem.HomeTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_HOME, "Home", contactItem.HomeTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.Home2TelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOME, "Home2", contactItem.Home2TelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_HOME, "Home2", contactItem.Home2TelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.HomeFaxNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.HOMEFAX, "Home Fax", contactItem.HomeFaxNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_FAX_HOME, "Home Fax", contactItem.HomeFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.ISDNNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.ISDN, "ISDN", contactItem.ISDNNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_ISDN, "ISDN", contactItem.ISDNNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.MobileTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.MOBILE, "Mobile", contactItem.MobileTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MOBILE, "Mobile", contactItem.MobileTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHER, "Other", contactItem.OtherTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER, "Other", contactItem.OtherTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherFaxNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.OTHERFAX, "Other Fax", contactItem.OtherFaxNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_OTHER_FAX, "Other Fax", contactItem.OtherFaxNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.PagerNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PAGER, "Pager", contactItem.PagerNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_PAGER, "Pager", contactItem.PagerNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.PrimaryTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.PRIMARY, "Primary", contactItem.PrimaryTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_MAIN, "Primary", contactItem.PrimaryTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.RadioTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.RADIO, "Radio", contactItem.RadioTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_RADIO, "Radio", contactItem.RadioTelephoneNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.TelexNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TELEX, "Telex", contactItem.TelexNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TELEX, "Telex", contactItem.TelexNumber));
             }
             if (!string.IsNullOrEmpty(contactItem.TTYTDDTelephoneNumber))
             {
-                newPhones.Add(new BasePaarung((int)PaarungType.NONE, (int)PhoneType.TTY_TDD, "TTY/TDD", contactItem.TTYTDDTelephoneNumber));
+                newPhones.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.Phone.TYPE_TTY_TDD, "TTY/TDD", contactItem.TTYTDDTelephoneNumber));
             }
 
             // Outlook wins. Each Outlook number is looked up on the device by substring match. A
@@ -2761,19 +2761,19 @@ namespace braraRex.WifiSync
                     {
                         switch (paarung.Type)
                         {
-                            case (int)PhoneType.ASSISTANT:
+                            case BaseContact.Phone.TYPE_ASSISTANT:
                                 contactItem.AssistantTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.CALLBACK:
+                            case BaseContact.Phone.TYPE_CALLBACK:
                                 contactItem.CallbackTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.CAR:
+                            case BaseContact.Phone.TYPE_CAR:
                                 contactItem.CarTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.COMPANYMAIN:
+                            case BaseContact.Phone.TYPE_COMPANY_MAIN:
                                 contactItem.CompanyMainTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.BUSINESS:
+                            case BaseContact.Phone.TYPE_WORK:
                                 if (string.IsNullOrEmpty(contactItem.BusinessTelephoneNumber))
                                 {
                                     contactItem.BusinessTelephoneNumber = paarung.Content;
@@ -2783,19 +2783,19 @@ namespace braraRex.WifiSync
                                     contactItem.Business2TelephoneNumber = paarung.Content;
                                 }
                                 break;
-                            case (int)PhoneType.BUSINESS2:
+                            case BaseContact.Phone.TYPE_WORK_MOBILE:
                                 if (string.IsNullOrEmpty(contactItem.Business2TelephoneNumber))
                                 {
                                     contactItem.Business2TelephoneNumber = paarung.Content;
                                 }
                                 break;
-                            case (int)PhoneType.HOMEFAX:
+                            case BaseContact.Phone.TYPE_FAX_HOME:
                                 contactItem.HomeFaxNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.BUSINESSFAX:
+                            case BaseContact.Phone.TYPE_FAX_WORK:
                                 contactItem.BusinessFaxNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.HOME:
+                            case BaseContact.Phone.TYPE_HOME:
                                 if (string.IsNullOrEmpty(contactItem.HomeTelephoneNumber))
                                 {
                                     contactItem.HomeTelephoneNumber = paarung.Content;
@@ -2805,31 +2805,31 @@ namespace braraRex.WifiSync
                                     contactItem.Home2TelephoneNumber = paarung.Content;
                                 }
                                 break;
-                            case (int)PhoneType.ISDN:
+                            case BaseContact.Phone.TYPE_ISDN:
                                 contactItem.ISDNNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.PRIMARY:
+                            case BaseContact.Phone.TYPE_MAIN:
                                 contactItem.PrimaryTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.MOBILE:
+                            case BaseContact.Phone.TYPE_MOBILE:
                                 contactItem.MobileTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.OTHER:
+                            case BaseContact.Phone.TYPE_OTHER:
                                 contactItem.OtherTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.OTHERFAX:
+                            case BaseContact.Phone.TYPE_OTHER_FAX:
                                 contactItem.OtherFaxNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.PAGER:
+                            case BaseContact.Phone.TYPE_PAGER:
                                 contactItem.PagerNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.RADIO:
+                            case BaseContact.Phone.TYPE_RADIO:
                                 contactItem.RadioTelephoneNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.TELEX:
+                            case BaseContact.Phone.TYPE_TELEX:
                                 contactItem.TelexNumber = paarung.Content;
                                 break;
-                            case (int)PhoneType.TTY_TDD:
+                            case BaseContact.Phone.TYPE_TTY_TDD:
                                 contactItem.TTYTDDTelephoneNumber = paarung.Content;
                                 break;
                         }
@@ -2843,19 +2843,19 @@ namespace braraRex.WifiSync
                         || !string.IsNullOrEmpty(contactItem.HomeAddressState) || !string.IsNullOrEmpty(contactItem.HomeAddressPostalCode))
             {
                 string post = contactItem.HomeAddressStreet + "," + contactItem.HomeAddressCity + "," + contactItem.HomeAddressState + "," + contactItem.HomeAddressPostalCode;
-                newPosts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.HOME, "Home", post));
+                newPosts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_HOME, "Home", post));
             }
             if (!string.IsNullOrEmpty(contactItem.BusinessAddressStreet) || !string.IsNullOrEmpty(contactItem.BusinessAddressCity)
                         || !string.IsNullOrEmpty(contactItem.BusinessAddressState) || !string.IsNullOrEmpty(contactItem.BusinessAddressPostalCode))
             {
                 string post = contactItem.BusinessAddressStreet + "," + contactItem.BusinessAddressCity + "," + contactItem.BusinessAddressState + "," + contactItem.BusinessAddressPostalCode;
-                newPosts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.BUSINESS, "Business", post));
+                newPosts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_WORK, "Business", post));
             }
             if (!string.IsNullOrEmpty(contactItem.OtherAddressStreet) || !string.IsNullOrEmpty(contactItem.OtherAddressCity)
                         || !string.IsNullOrEmpty(contactItem.OtherAddressState) || !string.IsNullOrEmpty(contactItem.OtherAddressPostalCode))
             {
                 string post = contactItem.OtherAddressStreet + "," + contactItem.OtherAddressCity + "," + contactItem.OtherAddressState + "," + contactItem.OtherAddressPostalCode;
-                newPosts.Add(new BasePaarung((int)PaarungType.NONE, (int)PostalAddressType.OTHER, "Other", post));
+                newPosts.Add(new BasePaarung((int)PaarungType.NONE, BaseContact.StructuredPostal.TYPE_OTHER, "Other", post));
             }
 
             if (addToLocal)
@@ -2907,19 +2907,19 @@ namespace braraRex.WifiSync
                         string[] strArray = paarung.Content.Split(",".ToCharArray());
                         switch (paarung.Type)
                         {
-                            case (int)PostalAddressType.HOME:
+                            case BaseContact.StructuredPostal.TYPE_HOME:
                                 contactItem.HomeAddressStreet = strArray[0];
                                 contactItem.HomeAddressCity = strArray[1];
                                 contactItem.HomeAddressState = strArray[2];
                                 contactItem.HomeAddressPostalCode = strArray[3];
                                 break;
-                            case (int)PostalAddressType.BUSINESS:
+                            case BaseContact.StructuredPostal.TYPE_WORK:
                                 contactItem.BusinessAddressStreet = strArray[0];
                                 contactItem.BusinessAddressCity = strArray[1];
                                 contactItem.BusinessAddressState = strArray[2];
                                 contactItem.BusinessAddressPostalCode = strArray[3];
                                 break;
-                            case (int)PostalAddressType.OTHER:
+                            case BaseContact.StructuredPostal.TYPE_OTHER:
                                 contactItem.OtherAddressStreet = strArray[0];
                                 contactItem.OtherAddressCity = strArray[1];
                                 contactItem.OtherAddressState = strArray[2];
@@ -3036,7 +3036,7 @@ namespace braraRex.WifiSync
             Organization newOrga = null;
             if (!string.IsNullOrEmpty(contactItem.CompanyName) || !string.IsNullOrEmpty(contactItem.JobTitle))
             {
-                newOrga = new Organization((int)PaarungType.NONE, (int)OrganizationType.WORK, "", contactItem.CompanyName, contactItem.JobTitle);
+                newOrga = new Organization((int)PaarungType.NONE, BaseContact.Company.TYPE_WORK, "", contactItem.CompanyName, contactItem.JobTitle);
             }
 
             if (addToLocal)
@@ -3111,7 +3111,7 @@ namespace braraRex.WifiSync
             BasePaarung newSite = null;
             if (!string.IsNullOrEmpty(contactItem.WebPage))
             {
-                newSite = new BasePaarung((int)PaarungType.NONE, (int)SiteType.WORK, "", contactItem.WebPage);
+                newSite = new BasePaarung((int)PaarungType.NONE, BaseContact.WebsiteType.TYPE_WORK, "", contactItem.WebPage);
             }
 
             if (addToLocal)
@@ -3135,7 +3135,7 @@ namespace braraRex.WifiSync
                         {
                             contactItem.WebPage = site.Content;
                         }
-                        if (site.Type == (int)SiteType.WORK)
+                        if (site.Type == BaseContact.WebsiteType.TYPE_WORK)
                         {
                             contactItem.WebPage = site.Content;
                             break;
@@ -3182,8 +3182,8 @@ namespace braraRex.WifiSync
             {
                 if (!DateTimeUtil.IsNoDate(contactItem.Birthday))
                 {
-                    BasePaarung birth = new BasePaarung((int)PaarungType.NONE, (int)EventType.BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd"));
-                    BasePaarung b = GetEvent(contact.ContactEvent, (int)EventType.BIRTHDAY);
+                    BasePaarung birth = new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_BIRTHDAY, "", contactItem.Birthday.ToString("yyyy-MM-dd"));
+                    BasePaarung b = GetEvent(contact.ContactEvent, BaseContact.EventType.TYPE_BIRTHDAY);
                     if (b != null)
                     {
                         b.Content = birth.Content;
@@ -3196,8 +3196,8 @@ namespace braraRex.WifiSync
                 }
                 if (!DateTimeUtil.IsNoDate(contactItem.Anniversary))
                 {
-                    BasePaarung anni = new BasePaarung((int)PaarungType.NONE, (int)EventType.ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd"));
-                    BasePaarung a = GetEvent(contact.ContactEvent, (int)EventType.ANNIVERSARY);
+                    BasePaarung anni = new BasePaarung((int)PaarungType.NONE, BaseContact.EventType.TYPE_ANNIVERSARY, "", contactItem.Anniversary.ToString("yyyy-MM-dd"));
+                    BasePaarung a = GetEvent(contact.ContactEvent, BaseContact.EventType.TYPE_ANNIVERSARY);
                     if (a != null)
                     {
                         a.Content = anni.Content;
@@ -3213,7 +3213,7 @@ namespace braraRex.WifiSync
             {
                 if (DateTimeUtil.IsNoDate(contactItem.Birthday))
                 {
-                    BasePaarung birth = GetEvent(contact.ContactEvent, (int)EventType.BIRTHDAY);
+                    BasePaarung birth = GetEvent(contact.ContactEvent, BaseContact.EventType.TYPE_BIRTHDAY);
                     if (birth != null)
                     {
                         // The device stores dates as "yyyy-MM-dd" text, matching the format
@@ -3224,7 +3224,7 @@ namespace braraRex.WifiSync
                 }
                 if (DateTimeUtil.IsNoDate(contactItem.Anniversary))
                 {
-                    BasePaarung anni = GetEvent(contact.ContactEvent, (int)EventType.ANNIVERSARY);
+                    BasePaarung anni = GetEvent(contact.ContactEvent, BaseContact.EventType.TYPE_ANNIVERSARY);
                     if (anni != null)
                     {
                         contactItem.Anniversary = DateTimeUtil.getDateTimeByString(anni.Content, "yyyy-MM-dd");
@@ -3237,8 +3237,8 @@ namespace braraRex.WifiSync
             {
                 if (!string.IsNullOrEmpty(contactItem.ManagerName))
                 {
-                    BasePaarung man = new BasePaarung((int)PaarungType.NONE, (int)RelationType.MANAGER, "", contactItem.ManagerName);
-                    BasePaarung m = GetRelation(contact.Relation, (int)RelationType.MANAGER);
+                    BasePaarung man = new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_MANAGER, "", contactItem.ManagerName);
+                    BasePaarung m = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_MANAGER);
                     if (m != null)
                     {
                         m.Content = man.Content;
@@ -3251,8 +3251,8 @@ namespace braraRex.WifiSync
                 }
                 if (!string.IsNullOrEmpty(contactItem.AssistantName))
                 {
-                    BasePaarung assistant = new BasePaarung((int)PaarungType.NONE, (int)RelationType.ASSISTANT, "", contactItem.AssistantName);
-                    BasePaarung as1 = GetRelation(contact.Relation, (int)RelationType.ASSISTANT);
+                    BasePaarung assistant = new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_ASSISTANT, "", contactItem.AssistantName);
+                    BasePaarung as1 = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_ASSISTANT);
                     if (as1 != null)
                     {
                         as1.Content = assistant.Content;
@@ -3265,8 +3265,8 @@ namespace braraRex.WifiSync
                 }
                 if (!string.IsNullOrEmpty(contactItem.Spouse))
                 {
-                    BasePaarung spouse = new BasePaarung((int)PaarungType.NONE, (int)RelationType.SPOUSE, "", contactItem.Spouse);
-                    BasePaarung s = GetRelation(contact.Relation, (int)RelationType.SPOUSE);
+                    BasePaarung spouse = new BasePaarung((int)PaarungType.NONE, BaseContact.RelationType.TYPE_SPOUSE, "", contactItem.Spouse);
+                    BasePaarung s = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_SPOUSE);
                     if (s != null)
                     {
                         s.Content = spouse.Content;
@@ -3282,7 +3282,7 @@ namespace braraRex.WifiSync
             {
                 if (string.IsNullOrEmpty(contactItem.ManagerName))
                 {
-                    BasePaarung man = GetRelation(contact.Relation, (int)RelationType.MANAGER);
+                    BasePaarung man = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_MANAGER);
                     if (man != null)
                     {
                         contactItem.ManagerName = man.Content;
@@ -3291,7 +3291,7 @@ namespace braraRex.WifiSync
                 }
                 if (string.IsNullOrEmpty(contactItem.AssistantName))
                 {
-                    BasePaarung assistant = GetRelation(contact.Relation, (int)RelationType.ASSISTANT);
+                    BasePaarung assistant = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_ASSISTANT);
                     if (assistant != null)
                     {
                         contactItem.AssistantName = assistant.Content;
@@ -3300,7 +3300,7 @@ namespace braraRex.WifiSync
                 }
                 if (string.IsNullOrEmpty(contactItem.Spouse))
                 {
-                    BasePaarung spouse = GetRelation(contact.Relation, (int)RelationType.SPOUSE);
+                    BasePaarung spouse = GetRelation(contact.Relation, BaseContact.RelationType.TYPE_SPOUSE);
                     if (spouse != null)
                     {
                         contactItem.Spouse = spouse.Content;

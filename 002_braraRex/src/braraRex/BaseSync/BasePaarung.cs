@@ -8,6 +8,13 @@ namespace braraRex.BaseSync
     /// </summary>
     public class BasePaarung
     {
+        /// <summary>
+        /// Type and label of the e-mail and IM entries that fill Outlook's own slots.
+        /// </summary>
+        public const int EMAIL = (int)MailType.NONE;
+        public const int NONE_KIND = (int)ImType.NONE;
+        public const string IM_PROPERTY = "IM";
+
         private int id;
         private int type;//0(Tag) 1(Fax) 2(Phone) 3(Mail) 4(Group = tag + type + group) 5(session)
 

@@ -119,7 +119,7 @@ namespace braraRex.BaseSync
                 project.item.GoogleAccountId = dataReader.GetInt32(dataReader.GetOrdinal("google_account_id"));
                 project.item.GoogleItemId = project.projectId;
                 project.item.ItemId = dataReader.GetInt32(dataReader.GetOrdinal("google_item_id"));
-                project.item.Type = (int)SQLiteCondition.GoogleItemType.Project;
+                project.item.Type = SyncItem.SYNC_ITEM_TYPE_PROJECT;
             }
             catch { }
 
@@ -175,7 +175,7 @@ namespace braraRex.BaseSync
                         if (success && !string.IsNullOrEmpty(this.gcId) && this.item != null)
                         {
                             this.item.ItemId = projectId;
-                            this.item.Type = (int)SQLiteCondition.GoogleItemType.Project;
+                            this.item.Type = SyncItem.SYNC_ITEM_TYPE_PROJECT;
                             this.item.GcId = this.gcId;
                             this.item.DoSave();
                         }

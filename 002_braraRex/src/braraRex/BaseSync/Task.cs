@@ -376,7 +376,7 @@ namespace braraRex.BaseSync
             startTimeType = TASK_TIME_NORMAL;
             endTimeType = TASK_TIME_NORMAL;
             isAllDay = TASK_NOT_ALL_DAY;
-            repeat = (int)Recurrence.RepeatEnum.REPEAT_NONE;
+            repeat = RepeatType.RepeatTypeNone;
             repeatInterval = 1;
         }
 
@@ -649,7 +649,7 @@ namespace braraRex.BaseSync
             // non-repeating item, which always gets its calendar_task rows regenerated.
             if (!isChanged2)
             {
-                if (repeat != (int)Recurrence.RepeatEnum.REPEAT_NONE)
+                if (repeat != RepeatType.RepeatTypeNone)
                 {
                     return true;
                 }
@@ -953,31 +953,31 @@ namespace braraRex.BaseSync
             // yearly and year-nth cover 24 years.
             switch (repeat)
             {
-                case (int)Recurrence.RepeatEnum.REPEAT_NONE:
+                case RepeatType.RepeatTypeNone:
                     lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_DAILY:
+                case RepeatType.RepeatTypeDaily:
 					lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES * repeatInterval);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_WEEKLY:
+                case RepeatType.RepeatTypeWeekly:
 					lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES * repeatInterval);
 					break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTHLY:
+                case RepeatType.RepeatTypeMonthly:
                     lasetDate = pStartDate.AddMonths(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEARLY:
+                case RepeatType.RepeatTypeYearly:
 					lasetDate = pStartDate.AddYears(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTH_NTH:
+                case RepeatType.RepeatTypeMonthNth:
                     lasetDate = pStartDate.AddMonths(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEAR_NTH:
+                case RepeatType.RepeatTypeYearNth:
                     lasetDate = pStartDate.AddYears(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
@@ -988,7 +988,7 @@ namespace braraRex.BaseSync
 
             // A repeat end date earlier than the window end shortens the window. isOverEndDate is
             // set here but only InterpolateCalendar reads its counterpart.
-            if (repeat > (int)Recurrence.RepeatEnum.REPEAT_NONE && repeatEndDate != null)
+            if (repeat > RepeatType.RepeatTypeNone && repeatEndDate != null)
             {
                 if (lasetDate.CompareTo(repeatEndDate) < 0)
                 {
@@ -1005,7 +1005,7 @@ namespace braraRex.BaseSync
 
             switch (repeat)
             {
-                case (int)Recurrence.RepeatEnum.REPEAT_NONE:
+                case RepeatType.RepeatTypeNone:
                     {
                         try
                         {
@@ -1041,7 +1041,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_DAILY:
+                case RepeatType.RepeatTypeDaily:
                     {
                         DateInfo lastdateInfo = endDateInfo;
                         try
@@ -1103,7 +1103,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_WEEKLY:
+                case RepeatType.RepeatTypeWeekly:
                     {
                         try
                         {
@@ -1160,7 +1160,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTHLY:
+                case RepeatType.RepeatTypeMonthly:
                     {
                         try
                         {
@@ -1216,7 +1216,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEARLY:
+                case RepeatType.RepeatTypeYearly:
                     {
                         try
                         {
@@ -1266,7 +1266,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTH_NTH:
+                case RepeatType.RepeatTypeMonthNth:
                     {
                         try
                         {
@@ -1308,7 +1308,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEAR_NTH:
+                case RepeatType.RepeatTypeYearNth:
                     {
 
                         try
@@ -1395,31 +1395,31 @@ namespace braraRex.BaseSync
             DateTime lasetDate = DateTime.Now; 
             switch(repeat)
             {
-                case (int)Recurrence.RepeatEnum.REPEAT_NONE:
+                case RepeatType.RepeatTypeNone:
                     lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_DAILY: 
+                case RepeatType.RepeatTypeDaily: 
                     lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES * repeatInterval);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_WEEKLY: 
+                case RepeatType.RepeatTypeWeekly: 
                     lasetDate = pStartDate.AddDays(TASK_SUPPORT_TIMES * repeatInterval);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTHLY:
+                case RepeatType.RepeatTypeMonthly:
                     lasetDate = pStartDate.AddMonths(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEARLY: 
+                case RepeatType.RepeatTypeYearly: 
                     lasetDate = pStartDate.AddYears(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTH_NTH: 
+                case RepeatType.RepeatTypeMonthNth: 
                     lasetDate = pStartDate.AddMonths(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEAR_NTH: 
+                case RepeatType.RepeatTypeYearNth: 
                     lasetDate = pStartDate.AddYears(TASK_SUPPORT_YEARS_MONTHS);
                     break;
 
@@ -1428,7 +1428,7 @@ namespace braraRex.BaseSync
                     break;
             }
 
-            if (repeat > (int)Recurrence.RepeatEnum.REPEAT_NONE && repeatEndDate != null)
+            if (repeat > RepeatType.RepeatTypeNone && repeatEndDate != null)
             {
                 if (lasetDate.CompareTo(repeatEndDate) < 0)
                 {
@@ -1444,7 +1444,7 @@ namespace braraRex.BaseSync
 
             switch (repeat)
             {
-                case (int)Recurrence.RepeatEnum.REPEAT_NONE:
+                case RepeatType.RepeatTypeNone:
                     {
                         DateInfo lastdateInfo = endDateInfo;
                         try
@@ -1549,7 +1549,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_DAILY:
+                case RepeatType.RepeatTypeDaily:
                     {
                         DateInfo lastdateInfo = endDateInfo;
                         try
@@ -1643,7 +1643,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_WEEKLY:
+                case RepeatType.RepeatTypeWeekly:
                     {
                         try
                         {
@@ -1685,7 +1685,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTHLY: 
+                case RepeatType.RepeatTypeMonthly: 
                     {
                         try
                         {
@@ -1722,7 +1722,7 @@ namespace braraRex.BaseSync
                         }
                         break;
                     }
-                case (int)Recurrence.RepeatEnum.REPEAT_YEARLY: 
+                case RepeatType.RepeatTypeYearly: 
                     {
                         try
                         {
@@ -1763,7 +1763,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_MONTH_NTH: 
+                case RepeatType.RepeatTypeMonthNth: 
                     {
                         try
                         {
@@ -1802,7 +1802,7 @@ namespace braraRex.BaseSync
                         break;
                     }
 
-                case (int)Recurrence.RepeatEnum.REPEAT_YEAR_NTH: 
+                case RepeatType.RepeatTypeYearNth: 
                     {
                         try
                         {

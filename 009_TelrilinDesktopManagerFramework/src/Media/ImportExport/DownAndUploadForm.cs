@@ -278,7 +278,7 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
                                     localPathToTimestamp = localPathToTimestamp + System.IO.Path.DirectorySeparatorChar + name;
                                   
                                    
-                                    System.IO.File.Copy(localPath, remotePath, true);
+                                    System.IO.File.Copy(localPath, localPathToTimestamp, true);
                                 }
                                 catch
                                 {

@@ -238,11 +238,15 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
                     Directory.CreateDirectory(temp);
                 }
 
-                int failedCount = 0;
+                failedCount = 0;
 
                 count = medias.Count;
                 foreach (BaseMedia media in medias)
                 {
+                    if (download.CancellationPending)
+                    {
+                        break;
+                    }
                     // A non-null UserState marks a new file and drives the batch bar. A null
                     // state, as checked in download_ProgressChanged, is a percentage for the
                     // current file.

@@ -2609,6 +2609,18 @@ namespace Telrilin.DesktopManager.Core
                     }
                 }
             }
+            if (Setting.Settings.IsAutoSyncForContact)
+            {
+                try
+                {
+                    syncService = new ContactSyncService(SingletonProvider<Common>.Instance.CurrentDevice.DeviceId, true);
+                    syncService.DoSync(bgwAuto);
+                    syncService.CloseOutlookItem();
+                }
+                catch
+                {
+                }
+            }
             if (Setting.Settings.IsAutoSyncForOutlook)
             {
                 if (!bgwAuto.CancellationPending)

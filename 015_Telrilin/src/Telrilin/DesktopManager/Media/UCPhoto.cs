@@ -378,9 +378,9 @@ namespace Telrilin.DesktopManager.Media
                 }
                 else
                 {
-                    // MakePic scales to 96x96 on a white background. The scaled copy is disposed
-                    // after Add, since the ImageList keeps its own copy of each image added.
-                    using (Image img = ImageUtil.MakePic((Image)e.UserState, 96, 96, "#FFFFFF"))
+                    // MakePic scales to 96x96 on a white background. The scaled copy is not
+                    // disposed: Mono's ImageList reads an added image only when it makes its handle.
+                    Image img = ImageUtil.MakePic((Image)e.UserState, 96, 96, "#FFFFFF");
                     {
                         if (img == null)
                         {
@@ -1041,13 +1041,12 @@ namespace Telrilin.DesktopManager.Media
             }
             Point p = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
 
-            TreeNode DesNode = tvLocal.GetNodeAt(p);
+            TreeNode DesNode = ((TreeView)sender).GetNodeAt(p);
             if (DesNode == null)
             {
                 return;
             }
-            // The drop target is looked up in tvLocal. Node 0 and nodes without a FolderUtil tag
-            // are refused.
+            // Node 0 and nodes without a FolderUtil tag are refused.
             if (DesNode.Index == 0 || DesNode.Tag == null)//全部
             {
                 return;
@@ -1128,6 +1127,11 @@ namespace Telrilin.DesktopManager.Media
             if (files.Count > 0)
             {
                 DataObject data = new DataObject(DataFormats.FileDrop, files.ToArray());
+                if (!isLocal)
+                {
+                    // The device path lets a drop on a tvDevice folder move the photo.
+                    data.SetData(DataFormats.Text, ((BaseMedia)lvPicture.SelectedItems[0].Tag).Path);
+                }
                 this.DoDragDrop(data, DragDropEffects.Copy);
             }
         }
@@ -1138,7 +1142,7 @@ namespace Telrilin.DesktopManager.Media
             {
                 return;
             }
-            e.Effect = DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent(DataFormats.Text) ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void viewToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1381,7 +1385,7 @@ namespace Telrilin.DesktopManager.Media
                 if (isLocal)
                 {
                     tsmiSet.Enabled = false;
-                    tsmiExport.Enabled = false;
+                    tsmiExportItem.Enabled = false;
                     BaseMedia media = (BaseMedia)item.Tag;
                     if (!File.Exists(media.Path))
                     {
@@ -1391,7 +1395,7 @@ namespace Telrilin.DesktopManager.Media
                 else
                 {
                     tsmiSet.Enabled = true;
-                    tsmiExport.Enabled = true;
+                    tsmiExportItem.Enabled = true;
                 }
                 this.cmsDGVMenu.Show(System.Windows.Forms.Control.MousePosition.X, System.Windows.Forms.Control.MousePosition.Y);
             }
@@ -2115,7 +2119,7 @@ namespace Telrilin.DesktopManager.Media
                 }
                 if (isLocal)
                 {
-                    string idGroup = "";
+                    string idGroup = ",";
                     foreach (ListViewItem item in collection)
                     {
                         idGroup += ((BaseMedia)item.Tag).Id + ",";
@@ -2123,7 +2127,7 @@ namespace Telrilin.DesktopManager.Media
 
                     for (int i = 0; i < localPhotos.Count; i++)
                     {
-                        if (idGroup.Contains(localPhotos[i].Id + ","))
+                        if (idGroup.Contains("," + localPhotos[i].Id + ","))
                         {
                             localPhotos.RemoveAt(i);
                             i--;
@@ -3294,6 +3298,9 @@ namespace Telrilin.DesktopManager.Media
             this.tvDevice.Size = new System.Drawing.Size(220, 355);
             this.tvDevice.TabIndex = 42;
             this.tvDevice.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.tvDevice_NodeMouseClick);
+            this.tvDevice.AllowDrop = true;
+            this.tvDevice.DragDrop += new System.Windows.Forms.DragEventHandler(this.tvPictureTreeView_DragDrop);
+            this.tvDevice.DragEnter += new System.Windows.Forms.DragEventHandler(this.tvPictureTreeView_DragEnter);
             // 
             // tlpDeviceTop
             // 
@@ -3399,6 +3406,9 @@ namespace Telrilin.DesktopManager.Media
             this.lvPicture.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lvPicture_ItemSelectionChanged);
             this.lvPicture.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.lvPicture_KeyPress);
             this.lvPicture.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lvPicture_ItemDrag);
+            this.lvPicture.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvPicture_ColumnClick);
+            this.lvPicture.DrawColumnHeader += new System.Windows.Forms.DrawListViewColumnHeaderEventHandler(this.lvPicture_DrawColumnHeader);
+            this.lvPicture.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.lvPicture_DrawItem);
             // 
             // columnHeader1
             // 

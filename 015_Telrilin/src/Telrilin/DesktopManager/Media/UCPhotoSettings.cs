@@ -735,7 +735,7 @@ namespace Telrilin.DesktopManager.Media
                         local.UpdateTime = device.UpdateTime;
                         info[index].SyncTime = DateTime.Now;
                     }
-                    else
+                    else if (File.Exists(local.Path + ".bak"))
                     {
                         if (File.Exists(local.Path))
                         {

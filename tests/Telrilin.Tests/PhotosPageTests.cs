@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telrilin.DesktopManager;
+using Telrilin.DesktopManager.Framework;
+using Telrilin.DesktopManager.Framework.Domain;
+using Telrilin.DesktopManager.Framework.Media.ImportExport;
+using Telrilin.DesktopManager.Framework.Service;
+using Telrilin.DesktopManager.Framework.Setting;
+using Telrilin.DesktopManager.Framework.XML;
+using Telrilin.DesktopManager.Media;
+using Xunit;
+
+namespace Telrilin.Tests
+{
+    /// <summary>
+    /// The Photos page (UCPhoto), its sync panel and its export dialog against the stand-in phone.
+    /// </summary>
+    public class PhotosPageTests
+    {
+        [Fact]
+        public void PhonePhotosAreListedWithThumbnails()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            using (Form host = new Form())
+            {
+                UCPhoto page = OpenDevicePage(host);
+                Call(page, "btnBigList_Click", null, EventArgs.Empty);
+                ListView list = Field<ListView>(page, "lvPicture");
+                PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible);
+
+                Assert.Equal(new[] { "IMG_0001", "IMG_0002" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(2, Field<ImageList>(page, "ilPhoto").Images.Count);
+                Assert.Equal(new[] { "All Photos(2)", "Camera(2)" }, Field<TreeView>(page, "tvDevice").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
+
+        [Fact]
+        public void RenameAndDeleteReachThePhone()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            using (Form host = new Form())
+            {
+                UCPhoto page = OpenDevicePage(host);
+                ListView list = Field<ListView>(page, "lvPicture");
+                list.Items[0].Checked = true;
+                Answer<EditFolderForm>(form =>
+                {
+                    Field<TextBox>(form, "tbName").Text = "Harbour";
+                    Field<Button>(form, "btnOK").PerformClick();
+                });
+                Call(page, "tsmiDropEdit_Click", null, EventArgs.Empty);
+                Assert.Equal("Harbour", list.Items[0].Text);
+                Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera/Harbour.png")));
+
+                list.Items[1].Checked = true;
+                Answer<Form>(form => ClickButton(form, "Yes"));
+                Call(page, "tsmiDropDelete_Click", null, EventArgs.Empty);
+                PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible && list.Items.Count == 0);
+                Assert.False(Directory.GetFiles(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera")).Any());
+            }
+        }
+
+        [Fact]
+        public void ExportWritesTheFilesAndCountsFailures()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            using (Form host = new Form())
+            {
+                UCPhoto page = OpenDevicePage(host);
+                foreach (ListViewItem item in Field<ListView>(page, "lvPicture").Items)
+                {
+                    item.Checked = true;
+                }
+                // What Export hands the dialog once a folder is chosen, plus a photo gone from the phone.
+                List<BaseMedia> photos = (List<BaseMedia>)Call(page, "GetDatasByType", 1);
+                photos.Add(new BaseMedia { Id = "99", Path = "/sdcard/DCIM/Camera/gone.png", DisplayName = "gone.png", Title = "gone" });
+                string outPath = NewFolder();
+                ExportFilesForm form = new ExportFilesForm(outPath, photos, Constant.TEMP_FOLDER);
+                form.Show();
+                PumpUntil(() => form.IsDisposed);
+
+                Assert.Equal(new[] { "IMG_0001.png", "IMG_0002.png" }, Directory.GetFiles(outPath).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera/IMG_0001.png")), File.ReadAllBytes(Path.Combine(outPath, "IMG_0001.png")));
+                Assert.Equal(1, form.failedCount);
+            }
+        }
+
+        [Fact]
+        public void TwoWaySyncRunTwiceCopiesEachPhotoOnce()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                string deviceId = SingletonProvider<Common>.Instance.CurrentDevice.DeviceId;
+                string library = NewLibrary(deviceId);
+                File.Copy(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera/IMG_0001.png"), Path.Combine(library, "beach.png"));
+                WriteXml.AppendBasePhotoMediaToXml(new List<BaseMedia> { new BaseMedia { Id = "1", Title = "beach", DisplayName = "beach.png", Path = Path.Combine(library, "beach.png"), Size = 1, MimeType = "image/png", UpdateTime = "2024-01-01 00:00:00" } }, 1);
+                Settings.Is2SyncForPhoto = true;
+                Settings.IsDeletePhotoLib = true;
+
+                Sync(deviceId);
+                Sync(deviceId);
+
+                List<BaseMedia> local = new List<BaseMedia>();
+                int max = 0;
+                ReadXml.ReadXmlFromPhotoFile(ref local, ref max);
+                Assert.Equal(new[] { "IMG_0001.png", "IMG_0002.png", "beach.png" }, local.Select(p => p.DisplayName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "IMG_0001.png", "IMG_0002.png", "beach.png" }, Directory.GetFiles(library, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "IMG_0001.png", "IMG_0002.png", "beach.png" }, Directory.GetFiles(Path.Combine(phone.State, "fs/sdcard/DCIM"), "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(3, ReadXml.ReadPhotoSyncInfo(deviceId).Count);
+            }
+        }
+
+        [Fact]
+        public void AFailedPullKeepsTheLocalPhotoAndTheRecords()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                string deviceId = SingletonProvider<Common>.Instance.CurrentDevice.DeviceId;
+                string library = NewLibrary(deviceId);
+                Settings.Is2SyncForPhoto = true;
+                Sync(deviceId);
+
+                // The phone's first photo changes later under another name whose file is gone.
+                string media = Path.Combine(phone.State, "db/media.tsv");
+                File.WriteAllText(media, File.ReadAllText(media).Replace("/sdcard/DCIM/Camera/IMG_0001.png\tIMG_0001\tIMG_0001.png\timage/png\t0\t\t\t2024-03-04 10:00:00", "/sdcard/DCIM/Camera/lost.png\tlost\tlost.png\timage/png\t0\t\t\t2099-01-01 00:00:00"));
+                Sync(deviceId);
+
+                Assert.True(File.Exists(Path.Combine(library, "sdcard/DCIM/Camera/IMG_0001.png")));
+                Assert.Equal(2, ReadXml.ReadPhotoSyncInfo(deviceId).Count);
+            }
+        }
+
+        /// <summary>
+        /// A new empty photo library in a folder of its own, with no sync records for the device.
+        /// </summary>
+        private static string NewLibrary(string deviceId)
+        {
+            File.Delete(Constant.PHOTO_LIB_PATH);
+            File.Delete(Path.Combine(Path.GetDirectoryName(Constant.PHOTO_LIB_PATH), deviceId));
+            string library = NewFolder();
+            WriteXml.SetPhotoDefaultPath(library);
+            return library;
+        }
+
+        /// <summary>
+        /// One run of the sync panel as its Sync button starts it; true when it closed itself.
+        /// </summary>
+        private static void Sync(string deviceId)
+        {
+            using (Form host = new Form())
+            {
+                UCPhotoSettings panel = new UCPhotoSettings(deviceId);
+                bool closed = false;
+                panel.CloseHanderStart += () => closed = true;
+                host.Controls.Add(panel);
+                host.Show();
+                Call(panel, "btnSave_Click", null, EventArgs.Empty);
+                PumpUntil(() => closed);
+            }
+        }
+
+        /// <summary>
+        /// The page in a window with the stand-in connected, after its phone view (Details) loaded.
+        /// </summary>
+        private static UCPhoto OpenDevicePage(Form host)
+        {
+            Assert.True(StandInPhone.ConnectOverWifi());
+            UCPhoto page = new UCPhoto();
+            page.Dock = DockStyle.Fill;
+            host.Size = new System.Drawing.Size(1000, 600);
+            host.Controls.Add(page);
+            host.Show();
+            page.ReLoad(true);
+            Field<Button>(page, "btnDevice").PerformClick();
+            PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible);
+            return page;
+        }
+
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "photos-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Answers the next modal window of type T (other than the test's own hosts) once it shows.
+        /// </summary>
+        private static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static void ClickButton(Control form, string text)
+        {
+            foreach (Control control in form.Controls)
+            {
+                if (control is Button && control.Text.Replace("&", "") == text)
+                {
+                    ((Button)control).PerformClick();
+                    return;
+                }
+                ClickButton(control, text);
+            }
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            Assert.True(Ui.PumpUntil(done, 30000), "timed out");
+        }
+    }
+}
