@@ -637,8 +637,12 @@ namespace Telrilin.DesktopManager.Apps
          */
         private void bgwSync_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Raised whether the run finished, was cancelled or ended with an error.
-            CloseHanderStart();
+            // Raised whether the run finished, was cancelled or ended with an error; after a
+            // Cancel the host may have closed the panel and dropped its handler.
+            if (CloseHanderStart != null)
+            {
+                CloseHanderStart();
+            }
         }
         #endregion
 

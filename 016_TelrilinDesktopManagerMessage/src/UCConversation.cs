@@ -21,7 +21,7 @@ namespace Telrilin.DesktopManager.Message
         /// <summary>Raised for each message deleted from the phone.</summary>
         public event doRemoveSmsFromListHandle doRemoveSmsFromList;
 
-        /// <summary>Raised to answer a message: the message and its sender as a contact.</summary>
+        /// <summary>Raised to answer a message: its sender as a contact (a message given is sent on as the text).</summary>
         public event doChatHandle openChatFormHandle;
 
         private IContainer components = null;
@@ -165,7 +165,8 @@ namespace Telrilin.DesktopManager.Message
                 contact.PhoneNumber = new List<BasePaarung>();
                 contact.PhoneNumber.Add(new BasePaarung(0, 0, "", sms.Address));
             }
-            openChatFormHandle(sms, contact);
+            // No message goes with a reply: the page would put its text in the writing box.
+            openChatFormHandle(null, contact);
         }
 
         private void btnReply_Click(object sender, EventArgs e)

@@ -1222,7 +1222,7 @@ namespace Telrilin.DesktopManager.Message
             {
                 // The search checks DisplayName, ignores case, and selects and scrolls to the
                 // first match only. With no match nothing changes.
-                if (row.Cells[1].Value.ToString().StartsWith(key, StringComparison.InvariantCultureIgnoreCase))
+                if (Convert.ToString(row.Cells[1].Value).StartsWith(key, StringComparison.InvariantCultureIgnoreCase))
                 {
                     dgvSms.FirstDisplayedScrollingRowIndex = i;
                     dgvSms.Rows[i].Selected = true;

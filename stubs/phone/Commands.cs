@@ -493,6 +493,20 @@ namespace PhoneStandIn
                     }
                     sms.Save();
                     return Reply.Bool(to.Count > 0);
+                case "insertSms":
+                    // A message of a backup (an SMS object) goes back into its box (Type) as a new one.
+                    XmlElement msg = r.Obj("SMS");
+                    if (msg == null)
+                    {
+                        return Reply.Bool(false);
+                    }
+                    Row back = sms.Add();
+                    back["box"] = Math.Max(1, Request.IntField(msg, "Type")).ToString();
+                    back["address"] = Request.Field(msg, "Address");
+                    back["date"] = Request.Field(msg, "Date");
+                    back["body"] = Request.Field(msg, "Body");
+                    sms.Save();
+                    return Reply.Bool(true);
                 case "backup":
                     string path = "/sdcard/Mobisynapse/backup/sms_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml";
                     Senders names = new Senders(st);

@@ -65,6 +65,14 @@ namespace PhoneStandIn
                     Log(st, "session " + token + " started by " + (command.Length > 14 ? command.Substring(14) : "the PC"));
                     return Reply.Str(token);
                 }
+                if (command == "cancelSyncForbraraRex")
+                {
+                    // The PC stops the running session: its token is no longer answered.
+                    Log(st, "session " + token + " cancelled by the PC");
+                    token = null;
+                    running = DateTime.MinValue;
+                    return Reply.Bool(true);
+                }
                 if (command == "SyncTimeForbraraRex")
                 {
                     return Reply.Str(DateTime.Now.ToString("yyyy-M-d-H-m-s"));
@@ -79,7 +87,8 @@ namespace PhoneStandIn
                         return Reply.Str("");
                     }
                     Log(st, "session " + token + " options (task,calendar,contact,note) " + rest.Substring(colon + 1));
-                    return Reply.Str("OK");
+                    // The PC pulls the database from the path it is given.
+                    return Reply.Str(Database);
                 }
                 if (command.StartsWith("getbraraRexPrepareProgress"))
                 {

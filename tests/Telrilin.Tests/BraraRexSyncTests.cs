@@ -31,9 +31,15 @@ namespace Telrilin.Tests
         }
     }
 
+    [CollectionDefinition("MB4Outlook add-in")]
+    public class BraraRexAddInCollection : ICollectionFixture<BraraRexAddIn>
+    {
+    }
+
     /// <summary>The bridge's side of the add-in's socket (PROTOCOL.md "Bridge ↔ MB4Outlook
     /// add-in"), as CalleDor's SyncService speaks it once the licence has let the sync through.</summary>
-    public class BraraRexSyncTests : IClassFixture<BraraRexAddIn>
+    [Collection("MB4Outlook add-in")]
+    public class BraraRexSyncTests
     {
         private static readonly string AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
         private readonly Application outlook;

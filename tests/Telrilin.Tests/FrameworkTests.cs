@@ -102,6 +102,7 @@ namespace Telrilin.Tests
         [Fact]
         public void MusicLibraryIsReadBackAsWritten()
         {
+            File.Delete(Constant.MUSIC_LIB_PATH);
             Assert.True(WriteXml.WriteBlackXmlToMusicFile());
             BaseMedia track = new BaseMedia("1", "/music/a.mp3", "Song & Co", "a.mp3", "2026-01-02 03:04:05", 1234, 180000, "Album", "Artist", "audio/mpeg", false, "");
             Assert.True(WriteXml.AppendBaseMusicMediaToXml(new List<BaseMedia> { track }, 1));

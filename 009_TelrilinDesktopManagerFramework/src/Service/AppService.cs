@@ -145,11 +145,27 @@ namespace Telrilin.DesktopManager.Framework.Service
         }
 
         /// <summary>
-        /// Returns null whatever the input is.
+        /// Pulls each app's APK into the app library folder and returns the apps copied, their
+        /// SourceDir now the PC copy.
         /// </summary>
         public static IList<App> BackupApps(IList<App> backupApps, BackgroundWorker worker)
         {
-            return null;
+            IList<App> backedUp = new List<App>();
+            string folder = Telrilin.DesktopManager.Framework.XML.ReadXml.GetDefaultAppPath();
+            foreach (App app in backupApps)
+            {
+                string localFile = System.IO.Path.Combine(folder, app.SourceDir.Substring(app.SourceDir.LastIndexOf("/") + 1));
+                try
+                {
+                    if (FileService.PullFile(app.SourceDir, localFile, worker))
+                    {
+                        app.SourceDir = localFile;
+                        backedUp.Add(app);
+                    }
+                }
+                catch { }
+            }
+            return backedUp;
         }
 
         public static bool GotoGMarket(string pckName)

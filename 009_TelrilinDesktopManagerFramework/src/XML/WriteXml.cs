@@ -2193,7 +2193,7 @@ namespace Telrilin.DesktopManager.Framework.XML
         public static bool ReWriteMusicSyncInfo(string deviceId, List<SyncInfo> s)
         {
             string syncPath = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic)
-                + "\\Brinovan\\" + deviceId;
+                + "\\Mobisynapse\\" + deviceId;
             return ReWriteSyncInfo(deviceId, s, syncPath);
         }
 
@@ -2221,7 +2221,7 @@ namespace Telrilin.DesktopManager.Framework.XML
         {
 
             string syncPath = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic)
-                + "\\Brinovan\\" + deviceId;
+                + "\\Mobisynapse\\" + deviceId;
             return ReWriteSyncInfo(deviceId, s, syncPath, n);
         }
 

@@ -31,6 +31,7 @@ namespace Telrilin.AudioPlayer
 
 
         bool isMute = false;
+        bool isTicking = false;
         #endregion
         #endregion
 
@@ -167,9 +168,9 @@ namespace Telrilin.AudioPlayer
                 if (music.Playing)
                 {
 
-                    btnStart.BackgroundImage = Resources.stop;
+                    btnStart.BackgroundImage = Resources.start;
                 }
-                else btnStart.BackgroundImage = Resources.start;
+                else btnStart.BackgroundImage = Resources.stop;
             }
             catch (Exception exe)
             {
@@ -229,7 +230,10 @@ namespace Telrilin.AudioPlayer
             try
             {
                 lblProgress.Text = Formatnum(music.CurrentPosition);
+                // The bar follows the track here; isTicking keeps its ValueChanged from seeking.
+                isTicking = true;
                 tbMusicTacker.Value = Convert.ToInt32(music.CurrentPosition);
+                isTicking = false;
                 // End of track is found by exact equality of position and duration.
                 if (music.CurrentPosition == music.Duration)
                 {
@@ -407,6 +411,7 @@ namespace Telrilin.AudioPlayer
 
         private void tbMusicTacker_ValueChanged(object sender, EventArgs e)
         {
+            if (isTicking) return;
             try
             {
                 // The slider value is in seconds, matching CurrentPosition. Errors, such as no

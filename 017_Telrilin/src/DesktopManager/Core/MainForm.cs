@@ -1384,12 +1384,8 @@ namespace Telrilin.DesktopManager.Core
                 LoadUCMain();
                 try
                 {
-                    if (bgwAuto.IsBusy)
-                    {
-                        bgwAuto.CancelAsync();
-                    }
-                    // IsBusy stays true until the worker finishes, so a running job is only asked
-                    // to cancel and is not restarted here.
+                    // A run LoadUCMain has just started for the new device goes on; the worker
+                    // starts here only when none is running.
                     if (!bgwAuto.IsBusy)
                     {
                         bgwAuto.RunWorkerAsync();

@@ -1219,7 +1219,9 @@ namespace Media.AttachedMedia.Audio
                         local.UpdateTime = device.UpdateTime;
                         info[index].SyncTime = DateTime.Now;
                     }
-                    else
+                    // Only a library file moved to .bak above is put back; without one the
+                    // library file is left as it is.
+                    else if (File.Exists(local.Path + ".bak"))
                     {
                         if (File.Exists(local.Path))
                         {

@@ -230,6 +230,7 @@ namespace Telrilin.DesktopManager.Media
             catch { }
             isChanged = false;
             lpLoadRing.Stop();
+            btnPlayRing.Enabled = btnAddRing.Enabled = btnExportRing.Enabled = tsmiDropDelete.Enabled = true;
             ;
             try
             {
@@ -366,7 +367,9 @@ namespace Telrilin.DesktopManager.Media
                 return;
             int catId = currentFolder;
             if (catId == 0) { catId = 1; };
-            FolderUtil folderUtil = new FolderUtil("/sdcard/ringtone/", "ringtone", 0);
+            // No folder: MediaService.Add uploads into the tab's own folder (/sdcard/ringtone/,
+            // /sdcard/notification/ or /sdcard/alarm/).
+            FolderUtil folderUtil = null;
             bool result = Framework.Service.MediaService.Add(currentTabId, folderUtil);
             if (result)
             {
