@@ -93,7 +93,7 @@ namespace CalleDor.Sync
                 // as it stands.
                 try
                 {
-                    return Telrilin.DesktopManager.Framework.Base64Encoder.DecodeBase64(tmpStr);
+                    return Base64Encoder.DecodeBase64(tmpStr);
                 }
                 catch
                 {

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using Telrilin.DesktopManager.Framework.Util;
 using Microsoft.Win32;
 using Telrilin.DesktopManager.Framework;
 using Constant = Telrilin.DesktopManager.Framework.Constant;
@@ -63,7 +64,7 @@ namespace CalleDor.Sync
             
             for (int i = 0; i < 3 && !success; i++)
             {
-                string rsp = WifiService.PushFile(deviceIP, localFileFullName, remoteFileName, Command.METHOD_SEND_ISARESYNC_DB + token, worker);
+                string rsp = WifiService.PushFile(deviceIP, localFileFullName, remoteFileName, Commond.METHOD_SEND_ISARESYNC_DB + token, worker);
                 if (!string.IsNullOrEmpty(rsp))
 				{
 					try{
@@ -192,7 +193,7 @@ namespace CalleDor.Sync
         {
             try
             {
-                string csoXml = WifiService.SendMessageAndReturnXML(ipAddress, Command.METHOD_CHECKMOFFICEPROTOCOLVER);
+                string csoXml = WifiService.SendMessageAndReturnXML(ipAddress, Commond.METHOD_CHECKMOFFICEPROTOCOLVER);
                 return DataUtil.XMLToString(csoXml);
             }
             catch
@@ -233,7 +234,7 @@ namespace CalleDor.Sync
         {
             try
             {
-                string csoXml = WifiService.SendMessageAndReturnXML(ipAddress, Command.METHOD_ISINSERTSDCARD);
+                string csoXml = WifiService.SendMessageAndReturnXML(ipAddress, Commond.METHOD_ISINSERTSDCARD);
                 return DataUtil.XMLToBool(csoXml);
             }
             catch
@@ -247,7 +248,7 @@ namespace CalleDor.Sync
             bool success = false;
             for (int i = 0; i < 3 && !success; i++)
             {
-				success = WifiService.SendStatusMessage(address, string.Format(Command.METHOD_ISARESYNC_INFO_TOKEN,Command.ISARESYNC_INFO_SYNCSTATUS,message,token));
+				success = WifiService.SendStatusMessage(address, string.Format(Commond.METHOD_ISARESYNC_INFO_TOKEN,Commond.ISARESYNC_INFO_SYNCSTATUS,message,token));
             }
             return success;
         }
@@ -264,7 +265,7 @@ namespace CalleDor.Sync
         /// </summary>
         public static bool SendHostInfo(string hostInfo)
         {
-            return WifiService.SendStatusMessage(CurrentDeviceAddress(), string.Format(Commond.METHOD_ISARESYNC_INFO, Command.ISARESYNC_INFO_HOSTINFO, hostInfo));
+            return WifiService.SendStatusMessage(CurrentDeviceAddress(), string.Format(Commond.METHOD_ISARESYNC_INFO, Commond.ISARESYNC_INFO_HOSTINFO, hostInfo));
         }
 
         public static bool SendSyncStatus(string token, string message)
@@ -278,7 +279,7 @@ namespace CalleDor.Sync
         /// </summary>
         public static string StartSyncToDevice(object state, string hostName)
         {
-            return WifiService.SendMessage(CurrentDeviceAddress(), Command.METHOD_START_ISARESYNC + ":" + hostName);
+            return WifiService.SendMessage(CurrentDeviceAddress(), Commond.METHOD_START_ISARESYNC + ":" + hostName);
         }
 
         /// <summary>
@@ -339,7 +340,7 @@ namespace CalleDor.Sync
                 int contactVal = (int)braraRex.Util.SettingsAccessor.SyncContact;
                 int noteVal = (int)braraRex.Util.SettingsAccessor.SyncNote;
                 string syncInfo = taskVal + "," + calVal + "," + contactVal + "," + noteVal;
-                res = WifiService.SendMessage(ipAddress, Command.METHOD_SEND_ISARESYNC_SYNCINFO + token + ":" + syncInfo);
+                res = WifiService.SendMessage(ipAddress, Commond.METHOD_SEND_ISARESYNC_SYNCINFO + token + ":" + syncInfo);
             }
             catch (Exception exp)
             {
@@ -369,7 +370,7 @@ namespace CalleDor.Sync
             {
                 try
                 {
-                    string xmlDoc = WifiService.SendMessageAndReturnXML(ipAddress, Command.METHOD_GET_ISARESYNC_DBPROGRESS + token);
+                    string xmlDoc = WifiService.SendMessageAndReturnXML(ipAddress, Commond.METHOD_GET_ISARESYNC_DBPROGRESS + token);
                     value = DataUtil.XMLToInteger(xmlDoc);
                 }
                 catch (Exception exp)
@@ -383,7 +384,7 @@ namespace CalleDor.Sync
 
         public static string GetSyncTime(string address)
         {
-            return WifiService.SendMessage(address, Command.ISARESYNC_SYNC_TIME);
+            return WifiService.SendMessage(address, Commond.ISARESYNC_SYNC_TIME);
         }
 
         private static string StartSync(string ipAddress)
@@ -393,7 +394,7 @@ namespace CalleDor.Sync
             {
                 if (string.IsNullOrEmpty(ipAddress))
                 {
-                    xml = WifiService.SendMessageAndReturnXML(ipAddress, Command.METHOD_START_ISARESYNC);
+                    xml = WifiService.SendMessageAndReturnXML(ipAddress, Commond.METHOD_START_ISARESYNC);
                 }
                 if (!string.IsNullOrEmpty(xml))
                 {

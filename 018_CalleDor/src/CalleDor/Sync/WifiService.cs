@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.ComponentModel;
 using System.IO;
+using Telrilin.DesktopManager.Framework.Util;
 using System.Windows.Forms;
 
 namespace CalleDor.Sync
