@@ -1249,9 +1249,9 @@ namespace Telrilin.DesktopManager.Media
                         // '.'.
                         media.DisplayName = media.Title + media.DisplayName.Substring(media.DisplayName.LastIndexOf('.'));
                         string path = media.Path;
-                        // The directory is cut at the last backslash, as in the FileInfo.FullName
-                        // that FileToBaseMedia stores.
-                        string desPath = path.Substring(0, path.LastIndexOf('\\') + 1) + media.DisplayName;
+                        // The directory is cut at the last directory separator, as in the
+                        // FileInfo.FullName that FileToBaseMedia stores.
+                        string desPath = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar) + 1) + media.DisplayName;
                         // An existing file at the new name is never overwritten.
                         if (File.Exists(desPath))
                         {
