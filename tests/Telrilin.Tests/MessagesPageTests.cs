@@ -173,6 +173,7 @@ namespace Telrilin.Tests
                     Assert.Equal("6 of 6 message(s) imported.", Field<Label>(form, "lblStatus").Text);
                 }
                 Assert.Equal("6,3,1,0,1,1", SMSService.GetNumbers());
+                Settings.BackupPath = "";
             }
         }
 
@@ -262,6 +263,7 @@ namespace Telrilin.Tests
                     finally
                     {
                         Settings.IsAutoBackupSMS = false;
+                        Settings.BackupPath = "";
                         Close(main);
                     }
                 }
