@@ -85,6 +85,7 @@ namespace Telrilin.DesktopManager.Core.Preferences
                 tbPhoto.Text = ReadXml.GetDefaultPhotoPath();
                 tbVideo.Text = ReadXml.GetDefaultVideoPath();
                 tbBackup.Text = Settings.BackupPath;
+                cbBackup.Checked = true;
                
                 cbScanMusic.Checked=Settings.IsAutoScanMusic;
                 tbDefaultMusicPath.Text = Settings.AutoScanMusicPath;
@@ -231,8 +232,7 @@ namespace Telrilin.DesktopManager.Core.Preferences
             }
             path = tbBackup.Text;
 
-            // The backup folder is saved only when cbBackup is checked, and Init never checks it,
-            // so it has to be ticked in each session.
+            // The backup folder is saved only when cbBackup is checked, which Init does.
             if (cbBackup.Checked)
             {
                 if (!string.IsNullOrEmpty(path.Trim()) && System.IO.Directory.Exists(path))
@@ -267,12 +267,12 @@ namespace Telrilin.DesktopManager.Core.Preferences
         {
 
             RegistryKey Lm = Registry.LocalMachine;
-            RegistryKey Key = Lm.CreateSubKey(@"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run\\");
 
             if (Started == true)
             {
                 try
                 {
+                    RegistryKey Key = Lm.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
                     Key.SetValue(name, path);
                     Lm.Close();
                 }
@@ -286,6 +286,7 @@ namespace Telrilin.DesktopManager.Core.Preferences
             {
                 try
                 {
+                    RegistryKey Key = Lm.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
                     Key.DeleteValue(name);
                     Lm.Close();
                 }
