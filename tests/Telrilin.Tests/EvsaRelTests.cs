@@ -69,6 +69,8 @@ namespace Telrilin.Tests
             finally
             {
                 relay.Kill();
+                Settings.IsCheckSecurityCode = false;
+                Settings.WifiPassword = "";
             }
         }
     

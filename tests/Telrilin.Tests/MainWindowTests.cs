@@ -74,6 +74,7 @@ namespace Telrilin.Tests
         {
             SingletonProvider<Common>.Instance.CurrentDevice = null;
             Settings.WifiIPAddress = "127.0.0.1;";
+            Settings.IsCheckSecurityCode = false;
             using (LoadDeviceForm empty = new LoadDeviceForm(true))
             {
                 Assert.Equal(DialogResult.Cancel, empty.ShowDialog());
