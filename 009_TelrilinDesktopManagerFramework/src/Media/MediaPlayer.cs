@@ -49,9 +49,8 @@ namespace Telrilin.DesktopManager.Framework.Media
         {
             for (int i = 0; i < this.filePaths.Count; i++)
             {
-                // Keeps the text after the last backslash, e.g. "C:\Music\a.mp3" gives "a.mp3".
-                // With no backslash, LastIndexOf gives -1, so the whole path is kept.
-                string filename = this.filePaths[i].Substring(this.filePaths[i].LastIndexOf('\\') + 1);
+                // Keeps the file name, e.g. "C:\Music\a.mp3" gives "a.mp3".
+                string filename = System.IO.Path.GetFileName(this.filePaths[i]);
                 ListViewItem item = new ListViewItem(filename);
                 this.lvPlayList.Items.Add(item);
             }

@@ -418,8 +418,7 @@ namespace Telrilin.DesktopManager.Framework.Service
                     }
                 }
 
-                // One dialog a file: the form's batch mode cuts names at '\' only, which a Mono
-                // path doesn't have, while Path.GetFileName handles both.
+                // One dialog a file, each shown modal in turn.
                 int uploaded = 0;
                 int failed = 0;
                 foreach (string file in files)

@@ -304,7 +304,7 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
                         for (int i = 0; i < count; i++)
                         {
                             localPath = localPaths[i];
-                            string name = localPath.Substring(localPath.LastIndexOf("\\") + 1);
+                            string name = System.IO.Path.GetFileName(localPath);
                             // remotePath must end with '/', e.g. "/sdcard/Music/" + "a.mp3".
                             string p1 = remotePath + name;
                             result = FileService.PushFile(localPath, p1, bgwLoad);
@@ -339,10 +339,9 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
                                 }
                                 else
                                 {
-                                    p = p + System.IO.Path.DirectorySeparatorChar + name;
                                     try
                                     {
-                                        System.IO.File.Copy(localPath, remotePath, true);
+                                        System.IO.File.Copy(localPath, p + System.IO.Path.DirectorySeparatorChar + name, true);
                                     }
                                     catch
                                     {
@@ -402,8 +401,8 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
         #region get file's duration and other metadata
         /// <summary>
         /// Returns null when the local file is missing. Otherwise Id is "0", Path is the remote
-        /// path and Duration is the player's value in seconds, rounded by Convert.ToInt64 (12.6
-        /// becomes 13). If the player fails, Duration keeps its default.
+        /// path and Duration is the player's value in milliseconds, as the lists expect (12.6 s
+        /// becomes 12600). If the player fails, Duration keeps its default.
         /// </summary>
         public static BaseMedia GetVedioMetaData(string filePath,string remotePath)
         {
@@ -418,7 +417,7 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
             {
                 WMPLib.WindowsMediaPlayerClass player = new WMPLib.WindowsMediaPlayerClass();
                 WMPLib.IWMPMedia wmp = player.newMedia(filePath);
-                bm.Duration = Convert.ToInt64(wmp.duration);
+                bm.Duration = Convert.ToInt64(wmp.duration * 1000);
             }
             catch
             {

@@ -274,6 +274,7 @@ namespace Telrilin.DesktopManager.Media
             this.tvDevice.Size = new System.Drawing.Size(220, 380);
             this.tvDevice.TabIndex = 42;
             this.tvDevice.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.tvDevice_NodeMouseClick);
+            this.tvDevice.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvDevice_MouseDown);
             // 
             // tlpDeviceTop
             // 
@@ -603,6 +604,7 @@ namespace Telrilin.DesktopManager.Media
             this.lvVideo.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lvVedio_MouseDown);
             this.lvVideo.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lvVedio_ItemSelectionChanged);
             this.lvVideo.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lvVedio_ItemDrag);
+            this.lvVideo.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvVedio_ColumnClick);
             // 
             // chName
             // 

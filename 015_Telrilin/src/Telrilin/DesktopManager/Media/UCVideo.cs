@@ -470,6 +470,8 @@ namespace Telrilin.DesktopManager.Media
                 }
                 else
                 {
+                    // Mono's ImageList keeps the image itself until it is drawn, so it gets a copy
+                    // of this one, which is disposed at the end of the block.
                     using (Image image = ImageUtil.MakePic((Image)e.UserState, 96, 96, "#FFFFFF"))
                     {
                         if (image == null)
@@ -485,7 +487,7 @@ namespace Telrilin.DesktopManager.Media
                         }
                         else
                         {
-                            ilPhoto.Images.Add(image);
+                            ilPhoto.Images.Add((Image)image.Clone());
                         }
                     }
                 }
@@ -919,19 +921,18 @@ namespace Telrilin.DesktopManager.Media
                     if (folder == null || "".Equals(folder.FolderId))
                     {
                         // Uploads default to /sdcard/video/. If that folder cannot be created they
-                        // go to /sdcard/. The file name is the part after the last backslash of
-                        // the local path.
+                        // go to /sdcard/. The file keeps its local name.
                         toURI = "/sdcard/" + folderName + "/";
                         MediaService _mediaService = new MediaService();
                         if (!_mediaService.AddFolder(toURI))
                         {
                             toURI = "/sdcard/";
                         }
-                        toURI += fromUri.Substring(fromUri.LastIndexOf("\\") + 1);
+                        toURI += Path.GetFileName(fromUri);
                     }
                     else
                     {
-                        toURI = folder.FolderId + fromUri.Substring(fromUri.LastIndexOf("\\") + 1);
+                        toURI = folder.FolderId + Path.GetFileName(fromUri);
                     }
                     form = new DownAndUploadVedioForm(1, 1, toURI, open.FileName);
                     form.ResultReturnStart += new DownAndUploadVedioForm.ResultReturnHandler(downloadForm_ResultReturnStart);
@@ -1147,7 +1148,7 @@ namespace Telrilin.DesktopManager.Media
             }
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                TreeNode node = tvLocal.GetNodeAt(e.X, e.Y);
+                TreeNode node = tvDevice.GetNodeAt(e.X, e.Y);
                 if (node == null)
                 {
                     tsmiRemove.Enabled = false;
@@ -1162,7 +1163,7 @@ namespace Telrilin.DesktopManager.Media
                         tsmiRemove.Enabled = false;
                         tsmiExport.Enabled = false;
                         cmsTVMenu.Show(Control.MousePosition.X, Control.MousePosition.Y);
-                        tvLocal.SelectedNode = tvLocal.Nodes[0];
+                        tvDevice.SelectedNode = tvDevice.Nodes[0];
                         return;
                     }
                 }
@@ -1170,7 +1171,7 @@ namespace Telrilin.DesktopManager.Media
                 {
                     tsmiRemove.Enabled = true;
                     tsmiExport.Enabled = true;
-                    tvLocal.SelectedNode = node;
+                    tvDevice.SelectedNode = node;
                     cmsTVMenu.Show(Control.MousePosition.X, Control.MousePosition.Y);
                 }
             }
@@ -1358,7 +1359,7 @@ namespace Telrilin.DesktopManager.Media
                         return;
                     }
                     folders.Add(new FolderUtil(toFolder, revMessage, 0));
-                    InitMediaFolder(tvLocal);
+                    InitMediaFolder(tvDevice);
                 }
             }
         }
@@ -1570,7 +1571,7 @@ namespace Telrilin.DesktopManager.Media
                     string oldPath = media.Path;
                     string extension = oldPath.Substring(oldPath.LastIndexOf('.'));
                     //new path
-                    string newpath = oldPath.Substring(0, oldPath.LastIndexOf('\\')) + "\\" + revMessage + extension;
+                    string newpath = Path.Combine(Path.GetDirectoryName(oldPath), revMessage + extension);
                     if (File.Exists(newpath))
                     {
                         MessageBoxUtility.Show("Fail to rename the media file.");
@@ -1648,7 +1649,7 @@ namespace Telrilin.DesktopManager.Media
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + "\\dll\\ffmpeg.exe";
+                p.StartInfo.FileName = "ffmpeg";
                 // -ss comes after -i, so ffmpeg decodes up to the one-minute mark and writes a
                 // single frame. -y overwrites an existing file. If no image results, callers check
                 // for the output file and fall back.
@@ -2027,7 +2028,7 @@ namespace Telrilin.DesktopManager.Media
             _FileDialog.Filter = "Video(*.3gp, *.mp4)|*.3gp;*.mp4|3GPP|*.3gp|MPEG-4|*.mp4";
             if (_FileDialog.ShowDialog() == DialogResult.OK)
             {
-                maxVideoId = WriteXml.GetPhotoMax();
+                maxVideoId = WriteXml.GetVideoMax();
                 string[] files = _FileDialog.FileNames;
                 if (files == null || files.Length == 0)
                 {
@@ -2135,7 +2136,7 @@ namespace Telrilin.DesktopManager.Media
         /// <param name="musicPath"></param>
         private void GetDefaultPath(string musicPath)
         {
-            maxVideoId = WriteXml.GetPhotoMax();
+            maxVideoId = WriteXml.GetVideoMax();
             DirectoryInfo folder1 = new DirectoryInfo(musicPath);
             if (!folder1.Exists)
             {
