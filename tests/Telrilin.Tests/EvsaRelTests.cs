@@ -44,6 +44,9 @@ namespace Telrilin.Tests
                     }
                     Assert.Equal("1234|" + Dns.GetHostName(), answer);
                 }
+                // The sync listener's accept gives up every 30 seconds and starts again; a packet
+                // after the first time-out is still taken.
+                System.Threading.Thread.Sleep(35000);
 
                 using (FakePhone phone = new FakePhone())
                 {
@@ -75,7 +78,7 @@ namespace Telrilin.Tests
         }
     
         [Fact]
-        public void SyncBehindTheLicenceChecksThePhoneThenMeetsTheAddin()
+        public void RelaySyncChecksOutlookThenAsksTheAddinForTheHostPassword()
         {
             Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE").SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
             Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook").SetValue("LoadBehavior", 3);

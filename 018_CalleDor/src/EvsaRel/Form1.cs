@@ -175,7 +175,10 @@ namespace EvsaRel
                         }
                         catch
                         {
-                            handler.Close();
+                            if (handler != null)
+                            {
+                                handler.Close();
+                            }
                         }
                     }
                     tcpSocket.Shutdown(SocketShutdown.Receive);
