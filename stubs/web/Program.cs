@@ -8,7 +8,12 @@
 //   /app/check_driver.php (USB driver look-up, 009 DeviceUtil and UCWelcome): an empty answer, no
 //     driver needed or known;
 //   /app/ticket.php (feedback page, 009 DeviceService.Feedback, which opens it in a browser): a
-//     page that says the ticket was taken.
+//     page that says the ticket was taken;
+//   /statuses/update.xml (a tweet, 016 TwitterForm), /api/uploadAndPost (a TwitPic photo, 009
+//     TwitPicForm) and /photos/upload.php (a Facebook photo, 015 FaceBookForm): asks for the account
+//     by HTTP Basic sign-in and refuses an empty user name or password; keeps the tweet's text, or
+//     the uploaded photo byte for byte with its caption, under posts/<service>/<account>/ (posts in
+//     the working folder, or --posts), prints it and answers the address of the stored post.
 // Anything else, and a CONNECT for an https address (013 FileOPert.LogToServer's upload), is
 // refused; the callers' own catch takes that.
 using System;
@@ -27,6 +32,10 @@ namespace WebStandIn
 
         private static string latestVersion = "V2.1.1.11";
 
+        private static string posts = "posts";
+
+        private static int postCount;
+
         static int Main(string[] args)
         {
             int port = 8888;
@@ -40,12 +49,17 @@ namespace WebStandIn
                 {
                     latestVersion = args[i + 1];
                 }
+                else if (args[i] == "--posts")
+                {
+                    posts = args[i + 1];
+                }
             }
-            if (args.Length % 2 != 0 || args.Where((a, i) => i % 2 == 0).Any(a => a != "--port" && a != "--version"))
+            if (args.Length % 2 != 0 || args.Where((a, i) => i % 2 == 0).Any(a => a != "--port" && a != "--version" && a != "--posts"))
             {
-                Console.Error.WriteLine("usage: mono Web.exe [--port 8888] [--version V2.1.1.11]");
+                Console.Error.WriteLine("usage: mono Web.exe [--port 8888] [--version V2.1.1.11] [--posts posts]");
                 Console.Error.WriteLine("  --port     the loopback port to listen on (the programs' http_proxy)");
                 Console.Error.WriteLine("  --version  the latest version the version server answers");
+                Console.Error.WriteLine("  --posts    the folder that keeps the tweets and photos posted");
                 return 2;
             }
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
@@ -73,12 +87,30 @@ namespace WebStandIn
                         return;
                     }
                     int length = 0;
-                    string header;
+                    string header, host = "", account = null, contentType = "";
                     while ((header = ReadLine(stream)) != "")
                     {
+                        string value = header.Substring(header.IndexOf(':') + 1).Trim();
                         if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
                         {
-                            length = int.Parse(header.Substring(15).Trim());
+                            length = int.Parse(value);
+                        }
+                        else if (header.StartsWith("Host:", StringComparison.OrdinalIgnoreCase))
+                        {
+                            host = value;
+                        }
+                        else if (header.StartsWith("Content-Type:", StringComparison.OrdinalIgnoreCase))
+                        {
+                            contentType = value;
+                        }
+                        else if (header.StartsWith("Authorization: Basic ", StringComparison.OrdinalIgnoreCase))
+                        {
+                            account = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(21).Trim()));
+                        }
+                        else if (header.StartsWith("Expect:", StringComparison.OrdinalIgnoreCase) && value.ToLowerInvariant() == "100-continue")
+                        {
+                            byte[] goOn = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
+                            stream.Write(goOn, 0, goOn.Length);
                         }
                     }
                     byte[] body = new byte[length];
@@ -95,10 +127,14 @@ namespace WebStandIn
                     int status;
                     string type, text;
                     Answer(method, target, out status, out type, out text);
+                    if (status == 404 && method == "POST" && Services.Contains(PathOf(target)))
+                    {
+                        Post(target, host, account, contentType, body, out status, out text);
+                    }
                     Console.WriteLine("{0} {1} -> {2} {3}", method, target, status, text.Length > 60 ? text.Substring(0, 60) + "..." : text);
                     byte[] content = Encoding.UTF8.GetBytes(text);
-                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\n\r\n",
-                        status, status == 200 ? "OK" : "Not Here", type, content.Length));
+                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\n{4}Connection: close\r\n\r\n",
+                        status, status == 200 ? "OK" : "Not Here", type, content.Length, status == 401 ? "WWW-Authenticate: Basic realm=\"sign in\"\r\n" : ""));
                     stream.Write(head.Concat(content).ToArray(), 0, head.Length + content.Length);
                 }
                 catch (Exception e)
@@ -112,18 +148,7 @@ namespace WebStandIn
         {
             status = 200;
             type = "text/plain";
-            // A proxy gets the whole address (http://host/path?query); a direct request the path.
-            string path = target;
-            if (path.StartsWith("http://"))
-            {
-                int slash = path.IndexOf('/', 7);
-                path = slash < 0 ? "/" : path.Substring(slash);
-            }
-            int query = path.IndexOf('?');
-            if (query >= 0)
-            {
-                path = path.Substring(0, query);
-            }
+            string path = PathOf(target);
             if (method == "CONNECT")
             {
                 status = 502;
@@ -151,6 +176,70 @@ namespace WebStandIn
                 status = 404;
                 text = "Not here.";
             }
+        }
+
+        /// <summary>The path of a request's target; a proxy gets the whole address (http://host/path?query).</summary>
+        private static string PathOf(string target)
+        {
+            string path = target;
+            if (path.StartsWith("http://"))
+            {
+                int slash = path.IndexOf('/', 7);
+                path = slash < 0 ? "/" : path.Substring(slash);
+            }
+            int query = path.IndexOf('?');
+            return query < 0 ? path : path.Substring(0, query);
+        }
+
+        private static readonly string[] Services = { "/statuses/update.xml", "/api/uploadAndPost", "/photos/upload.php" };
+
+        /// <summary>
+        /// Takes a tweet (its text in the query's status) or a photo (the multipart body's file part,
+        /// its caption in the query's message or caption) from a signed-in account and keeps it.
+        /// </summary>
+        private static void Post(string target, string host, string account, string contentType, byte[] body, out int status, out string text)
+        {
+            int colon = account == null ? -1 : account.IndexOf(':');
+            if (colon <= 0 || colon == account.Length - 1)
+            {
+                status = 401;
+                text = "Sign in with your user name and password.";
+                return;
+            }
+            string user = account.Substring(0, colon);
+            if (target.StartsWith("http://"))
+            {
+                host = target.Substring(7).Split('/')[0];
+            }
+            var query = System.Web.HttpUtility.ParseQueryString(target.Contains("?") ? target.Substring(target.IndexOf('?') + 1) : "");
+            string folder = Path.Combine(posts, host, user);
+            Directory.CreateDirectory(folder);
+            int number = Interlocked.Increment(ref postCount);
+            status = 200;
+            text = "http://" + host + "/" + user + "/" + number;
+            if (PathOf(target) == Services[0])
+            {
+                File.WriteAllText(Path.Combine(folder, number + ".txt"), query["status"] ?? "");
+                Console.WriteLine("tweet by {0}: {1}", user, query["status"]);
+                return;
+            }
+            // The file part: its headers end with a blank line, its bytes with CRLF and the boundary.
+            Encoding bytes = Encoding.GetEncoding(28591);
+            string raw = bytes.GetString(body), boundary = "--" + contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
+            int part = raw.IndexOf("filename=\"");
+            int start = part < 0 ? -1 : raw.IndexOf("\r\n\r\n", part);
+            int end = start < 0 ? -1 : raw.IndexOf("\r\n" + boundary, start);
+            if (end < 0)
+            {
+                status = 400;
+                text = "No photo in the upload.";
+                return;
+            }
+            string name = Path.GetFileName(raw.Substring(part + 10, raw.IndexOf('"', part + 10) - part - 10));
+            string caption = query["message"] ?? query["caption"] ?? "";
+            File.WriteAllBytes(Path.Combine(folder, number + "-" + name), bytes.GetBytes(raw.Substring(start + 4, end - start - 4)));
+            File.WriteAllText(Path.Combine(folder, number + "-" + name + ".txt"), caption);
+            Console.WriteLine("photo by {0} on {1}: {2} ({3} bytes), caption: {4}", user, host, name, end - start - 4, caption);
         }
 
         private static string ReadLine(Stream stream)

@@ -13,6 +13,7 @@ using Telrilin.DesktopManager.Framework.Service;
 using Telrilin.DesktopManager.Framework.Setting;
 using Telrilin.DesktopManager.Message;
 using Telrilin.DesktopManager.Util;
+using TwitterDesktop;
 using Xunit;
 
 namespace Telrilin.Tests
@@ -265,6 +266,43 @@ namespace Telrilin.Tests
                         Settings.IsAutoBackupSMS = false;
                         Settings.BackupPath = "";
                         Close(main);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void TweetOfAMessageReachesTwitterUnderTheAccount()
+        {
+            using (var phone = new StandInPhone())
+            using (var web = new StandInWeb("V2.1.1.11"))
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                using (Form host = Show())
+                {
+                    UCMessage page = (UCMessage)host.Controls[0];
+                    Row(page, "Breakfast at nine?").Selected = true;
+                    List<string> shown = new List<string>();
+                    Ui.Answer<TwitterForm>(form =>
+                    {
+                        shown.AddRange(Ui.Messages(() => Field<Button>(form, "btnTweet").PerformClick()));
+                        Field<TextBox>(form, "tbAccount").Text = "anna";
+                        Field<TextBox>(form, "tbPassword").Text = "secret";
+                        shown.AddRange(Ui.Messages(() => Field<Button>(form, "btnTweet").PerformClick()));
+                        form.Close();
+                    });
+                    try
+                    {
+                        Call(page, "twitterToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Assert.Equal(new[] { Constant.TWITTER_ACCOUNT, "1 tweet was posted." }, shown);
+                        Assert.Equal(new[] { "Breakfast at nine?" },
+                            Directory.GetFiles(Path.Combine(web.Posts, "twitter.com", "anna")).Select(File.ReadAllText));
+                        Assert.Equal(new[] { "anna", "secret" }, new[] { Settings.TwitterUserName, Settings.TwitterPassword });
+                    }
+                    finally
+                    {
+                        Settings.TwitterUserName = "";
+                        Settings.TwitterPassword = "";
                     }
                 }
             }

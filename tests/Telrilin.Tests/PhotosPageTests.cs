@@ -10,8 +10,10 @@ using Telrilin.DesktopManager.Framework.Domain;
 using Telrilin.DesktopManager.Framework.Media.ImportExport;
 using Telrilin.DesktopManager.Framework.Service;
 using Telrilin.DesktopManager.Framework.Setting;
+using Telrilin.DesktopManager.Framework.Twitter;
 using Telrilin.DesktopManager.Framework.XML;
 using Telrilin.DesktopManager.Media;
+using Telrilin.DesktopManager.Media.FaceBook;
 using Xunit;
 
 namespace Telrilin.Tests
@@ -47,7 +49,7 @@ namespace Telrilin.Tests
                 UCPhoto page = OpenDevicePage(host);
                 ListView list = Field<ListView>(page, "lvPicture");
                 list.Items[0].Checked = true;
-                Answer<EditFolderForm>(form =>
+                Ui.Answer<EditFolderForm>(form =>
                 {
                     Field<TextBox>(form, "tbName").Text = "Harbour";
                     Field<Button>(form, "btnOK").PerformClick();
@@ -57,7 +59,7 @@ namespace Telrilin.Tests
                 Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera/Harbour.png")));
 
                 list.Items[1].Checked = true;
-                Answer<Form>(form => ClickButton(form, "Yes"));
+                Ui.Answer<Form>(form => ClickButton(form, "Yes"));
                 Call(page, "tsmiDropDelete_Click", null, EventArgs.Empty);
                 PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible && list.Items.Count == 0);
                 Assert.False(Directory.GetFiles(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera")).Any());
@@ -194,27 +196,73 @@ namespace Telrilin.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
-        private static object Call(object owner, string name, params object[] args)
+        [Fact]
+        public void TwitPicPostsTheCheckedPhotosUnderTheTwitterAccount()
         {
-            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+            try
+            {
+                Assert.Equal(new[] { Constant.TWITTER_ACCOUNT, "2 photo(s) were posted to TwitPic." },
+                    Share<TwitPicForm>("tsmiTwitter_Click", "tbMessage", "twitpic.com"));
+                Assert.Equal(new[] { "anna", "secret" }, new[] { Settings.TwitterUserName, Settings.TwitterPassword });
+            }
+            finally
+            {
+                Settings.TwitterUserName = "";
+                Settings.TwitterPassword = "";
+            }
+        }
+
+        [Fact]
+        public void FacebookPostsTheCheckedPhotosWithTheCaption()
+        {
+            Assert.Equal(new[] { Constant.FACEBOOK_ACCOUNT, "2 photo(s) were posted to Facebook." },
+                Share<FaceBookForm>("tsmiFacebook_Click", "tbCaption", "www.facebook.com"));
         }
 
         /// <summary>
-        /// Answers the next modal window of type T (other than the test's own hosts) once it shows.
+        /// Opens the share form from the page's menu item with both phone photos checked, presses Post
+        /// with no account and then with one, and checks that the service got each photo with the
+        /// text; returns the messages shown.
         /// </summary>
-        private static void Answer<T>(Action<T> answer) where T : Form
+        private static List<string> Share<T>(string menuItem, string textBox, string service) where T : Form
         {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            using (StandInPhone phone = new StandInPhone())
+            using (StandInWeb web = new StandInWeb("V2.1.1.11"))
+            using (Form host = new Form())
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
-                if (form != null)
+                UCPhoto page = OpenDevicePage(host);
+                foreach (ListViewItem item in Field<ListView>(page, "lvPicture").Items)
                 {
-                    timer.Dispose();
-                    answer(form);
+                    item.Checked = true;
                 }
-            };
-            timer.Start();
+                List<string> shown = new List<string>();
+                Ui.Answer<T>(form =>
+                {
+                    Field<TextBox>(form, "tbAccount").Text = "";
+                    shown.AddRange(Ui.Messages(() => Field<Button>(form, "btnPost").PerformClick()));
+                    Field<TextBox>(form, "tbAccount").Text = "anna";
+                    Field<TextBox>(form, "tbPassword").Text = "secret";
+                    Field<TextBox>(form, textBox).Text = "Harbour at dawn";
+                    shown.AddRange(Ui.Messages(() => Field<Button>(form, "btnPost").PerformClick()));
+                    form.Close();
+                });
+                Call(page, menuItem, null, EventArgs.Empty);
+
+                string posted = Path.Combine(web.Posts, service, "anna");
+                Assert.Equal(4, Directory.GetFiles(posted).Length);
+                foreach (string photo in new[] { "IMG_0001.png", "IMG_0002.png" })
+                {
+                    string file = Directory.GetFiles(posted, "*-" + photo).Single();
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera", photo)), File.ReadAllBytes(file));
+                    Assert.Equal("Harbour at dawn", File.ReadAllText(file + ".txt"));
+                }
+                return shown;
+            }
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
         private static void ClickButton(Control form, string text)

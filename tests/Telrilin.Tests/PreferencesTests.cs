@@ -275,12 +275,15 @@ namespace Telrilin.Tests
 
         private readonly Process process;
 
+        /// <summary>The folder where the sharing services' stand-ins keep what is posted.</summary>
+        public readonly string Posts = Path.Combine(Path.GetTempPath(), "posts-" + Guid.NewGuid().ToString("N"));
+
         /// <summary>
         /// latestVersion is what the version server answers.
         /// </summary>
         public StandInWeb(string latestVersion)
         {
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + Exe + "\" --version " + latestVersion)
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + Exe + "\" --version " + latestVersion + " --posts " + Posts)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true

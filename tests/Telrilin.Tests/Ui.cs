@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Telrilin.Tests
@@ -27,6 +30,49 @@ namespace Telrilin.Tests
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Answers the next modal window of type T (other than the test's own hosts) once it shows.
+        /// </summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Runs act, closing each message box it shows; returns the boxes' texts.
+        /// </summary>
+        public static List<string> Messages(Action act)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.DialogResult == DialogResult.None).ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        shown.Add((string)text.GetValue(box));
+                        box.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            timer.Start();
+            act();
+            timer.Dispose();
+            return shown;
         }
     }
 }

@@ -1,21 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Net;
 using System.Windows.Forms;
+using Telrilin.DesktopManager.Framework.Setting;
 using Telrilin.DesktopManager.Framework.Util;
 
 namespace Telrilin.DesktopManager.Framework.Twitter
 {
     /// <summary>
     /// Shares photos on TwitPic under the user's Twitter account: shows the photos, the account
-    /// and the message to post with them. The TwitPic service is gone, so Post sends nothing and
-    /// says so.
+    /// and the message to post with them. The account is kept in the settings once posted.
     /// </summary>
     public class TwitPicForm : Form
     {
         private IContainer components = null;
         private FlowLayoutPanel flpPhotos;
         private Label lblAccount;
+        private TextBox tbAccount;
+        private Label lblPassword;
+        private TextBox tbPassword;
         private Label lblMessage;
         private TextBox tbMessage;
         private Button btnPost;
@@ -27,7 +31,8 @@ namespace Telrilin.DesktopManager.Framework.Twitter
         {
             InitializeComponent();
             this.files = files ?? new List<string>();
-            lblAccount.Text = "Twitter account: " + (string.IsNullOrEmpty(userName) ? "(not set in Preferences)" : userName);
+            tbAccount.Text = userName;
+            tbPassword.Text = password;
             foreach (string file in this.files)
             {
                 PictureBox box = new PictureBox();
@@ -59,8 +64,24 @@ namespace Telrilin.DesktopManager.Framework.Twitter
 
         private void btnPost_Click(object sender, EventArgs e)
         {
-            MessageBoxUtility.Show("The TwitPic service is no longer available, so the " + files.Count
-                + " photo(s) and the message were not posted.");
+            if (tbAccount.Text.Trim() == "" || tbPassword.Text == "")
+            {
+                MessageBoxUtility.Show(Constant.TWITTER_ACCOUNT);
+                return;
+            }
+            try
+            {
+                PhotoUpload.Post("http://twitpic.com/api/uploadAndPost?message=" + Uri.EscapeDataString(tbMessage.Text), files, tbAccount.Text.Trim(), tbPassword.Text);
+            }
+            catch (WebException ex)
+            {
+                MessageBoxUtility.Show(ex.Response == null ? "Fail to connect to TwitPic. Please make sure you have a working internet connection."
+                    : "Fail to upload the photos to TwitPic.");
+                return;
+            }
+            Settings.TwitterUserName = tbAccount.Text.Trim();
+            Settings.TwitterPassword = tbPassword.Text;
+            MessageBoxUtility.Show(files.Count + " photo(s) were posted to TwitPic.");
         }
 
         #region Windows Form Designer generated code
@@ -68,6 +89,9 @@ namespace Telrilin.DesktopManager.Framework.Twitter
         {
             this.flpPhotos = new System.Windows.Forms.FlowLayoutPanel();
             this.lblAccount = new System.Windows.Forms.Label();
+            this.tbAccount = new System.Windows.Forms.TextBox();
+            this.lblPassword = new System.Windows.Forms.Label();
+            this.tbPassword = new System.Windows.Forms.TextBox();
             this.lblMessage = new System.Windows.Forms.Label();
             this.tbMessage = new System.Windows.Forms.TextBox();
             this.btnPost = new System.Windows.Forms.Button();
@@ -81,10 +105,23 @@ namespace Telrilin.DesktopManager.Framework.Twitter
             this.flpPhotos.Location = new System.Drawing.Point(12, 12);
             this.flpPhotos.Size = new System.Drawing.Size(420, 214);
             // 
-            // lblAccount, lblMessage, tbMessage
+            // lblAccount, tbAccount, lblPassword, tbPassword, lblMessage, tbMessage
             // 
-            this.lblAccount.Location = new System.Drawing.Point(12, 234);
-            this.lblAccount.Size = new System.Drawing.Size(420, 20);
+            this.lblAccount.Location = new System.Drawing.Point(12, 237);
+            this.lblAccount.Size = new System.Drawing.Size(100, 18);
+            this.lblAccount.Text = "Twitter account:";
+            this.tbAccount.Location = new System.Drawing.Point(112, 234);
+            this.tbAccount.Name = "tbAccount";
+            this.tbAccount.Size = new System.Drawing.Size(140, 20);
+            this.tbAccount.TabIndex = 3;
+            this.lblPassword.Location = new System.Drawing.Point(260, 237);
+            this.lblPassword.Size = new System.Drawing.Size(62, 18);
+            this.lblPassword.Text = "Password:";
+            this.tbPassword.Location = new System.Drawing.Point(322, 234);
+            this.tbPassword.Name = "tbPassword";
+            this.tbPassword.PasswordChar = '*';
+            this.tbPassword.Size = new System.Drawing.Size(110, 20);
+            this.tbPassword.TabIndex = 4;
             this.lblMessage.Location = new System.Drawing.Point(12, 256);
             this.lblMessage.Size = new System.Drawing.Size(420, 20);
             this.lblMessage.Text = "Message:";
@@ -113,7 +150,7 @@ namespace Telrilin.DesktopManager.Framework.Twitter
             this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(444, 377);
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.flpPhotos, this.lblAccount, this.lblMessage, this.tbMessage, this.btnPost, this.btnClose});
+                this.flpPhotos, this.lblAccount, this.tbAccount, this.lblPassword, this.tbPassword, this.lblMessage, this.tbMessage, this.btnPost, this.btnClose});
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

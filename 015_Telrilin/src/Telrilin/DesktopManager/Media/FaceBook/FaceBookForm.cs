@@ -1,19 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Net;
 using System.Windows.Forms;
+using Telrilin.DesktopManager.Framework;
 using Telrilin.DesktopManager.Framework.Util;
 
 namespace Telrilin.DesktopManager.Media.FaceBook
 {
     /// <summary>
-    /// Shares photos on Facebook: shows the photos and the caption to post with them. The
-    /// Facebook service the program used is gone, so Post sends nothing and says so.
+    /// Shares photos on Facebook: shows the photos, the Facebook account and the caption to post
+    /// with them.
     /// </summary>
     public class FaceBookForm : Form
     {
         private IContainer components = null;
         private FlowLayoutPanel flpPhotos;
+        private Label lblAccount;
+        private TextBox tbAccount;
+        private Label lblPassword;
+        private TextBox tbPassword;
         private Label lblCaption;
         private TextBox tbCaption;
         private Button btnPost;
@@ -56,14 +62,31 @@ namespace Telrilin.DesktopManager.Media.FaceBook
 
         private void btnPost_Click(object sender, EventArgs e)
         {
-            MessageBoxUtility.Show("The Facebook service is no longer available, so the " + files.Count
-                + " photo(s) and the caption were not posted.");
+            if (tbAccount.Text.Trim() == "" || tbPassword.Text == "")
+            {
+                MessageBoxUtility.Show(Constant.FACEBOOK_ACCOUNT);
+                return;
+            }
+            try
+            {
+                PhotoUpload.Post("http://www.facebook.com/photos/upload.php?caption=" + Uri.EscapeDataString(tbCaption.Text), files, tbAccount.Text.Trim(), tbPassword.Text);
+            }
+            catch (WebException ex)
+            {
+                MessageBoxUtility.Show(ex.Response == null ? Constant.FACEBOOK_CONNECT : Constant.FAILED_PUSH_FACEBOOK);
+                return;
+            }
+            MessageBoxUtility.Show(files.Count + " photo(s) were posted to Facebook.");
         }
 
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.flpPhotos = new System.Windows.Forms.FlowLayoutPanel();
+            this.lblAccount = new System.Windows.Forms.Label();
+            this.tbAccount = new System.Windows.Forms.TextBox();
+            this.lblPassword = new System.Windows.Forms.Label();
+            this.tbPassword = new System.Windows.Forms.TextBox();
             this.lblCaption = new System.Windows.Forms.Label();
             this.tbCaption = new System.Windows.Forms.TextBox();
             this.btnPost = new System.Windows.Forms.Button();
@@ -77,14 +100,29 @@ namespace Telrilin.DesktopManager.Media.FaceBook
             this.flpPhotos.Location = new System.Drawing.Point(12, 12);
             this.flpPhotos.Size = new System.Drawing.Size(420, 214);
             // 
-            // lblCaption, tbCaption
+            // lblAccount, tbAccount, lblPassword, tbPassword, lblCaption, tbCaption
             // 
-            this.lblCaption.Location = new System.Drawing.Point(12, 234);
+            this.lblAccount.Location = new System.Drawing.Point(12, 237);
+            this.lblAccount.Size = new System.Drawing.Size(100, 18);
+            this.lblAccount.Text = "Facebook user:";
+            this.tbAccount.Location = new System.Drawing.Point(112, 234);
+            this.tbAccount.Name = "tbAccount";
+            this.tbAccount.Size = new System.Drawing.Size(140, 20);
+            this.tbAccount.TabIndex = 3;
+            this.lblPassword.Location = new System.Drawing.Point(260, 237);
+            this.lblPassword.Size = new System.Drawing.Size(62, 18);
+            this.lblPassword.Text = "Password:";
+            this.tbPassword.Location = new System.Drawing.Point(322, 234);
+            this.tbPassword.Name = "tbPassword";
+            this.tbPassword.PasswordChar = '*';
+            this.tbPassword.Size = new System.Drawing.Size(110, 20);
+            this.tbPassword.TabIndex = 4;
+            this.lblCaption.Location = new System.Drawing.Point(12, 260);
             this.lblCaption.Size = new System.Drawing.Size(420, 20);
             this.lblCaption.Text = "Caption:";
-            this.tbCaption.Location = new System.Drawing.Point(12, 256);
+            this.tbCaption.Location = new System.Drawing.Point(12, 280);
             this.tbCaption.Multiline = true;
-            this.tbCaption.Size = new System.Drawing.Size(420, 72);
+            this.tbCaption.Size = new System.Drawing.Size(420, 50);
             this.tbCaption.TabIndex = 0;
             // 
             // btnPost, btnClose
@@ -106,7 +144,7 @@ namespace Telrilin.DesktopManager.Media.FaceBook
             this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(444, 377);
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.flpPhotos, this.lblCaption, this.tbCaption, this.btnPost, this.btnClose});
+                this.flpPhotos, this.lblAccount, this.tbAccount, this.lblPassword, this.tbPassword, this.lblCaption, this.tbCaption, this.btnPost, this.btnClose});
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
