@@ -108,6 +108,7 @@ namespace Telrilin.Tests
             File.WriteAllText(notApk, "not a zip");
             Call(page, "InstallApps", new object[] { new[] { notApk } });
             PumpUntil(() => !Busy() && dialogs.Count == 1 && List().Items.Count == 2);
+            Assert.Equal("Fail to install the application.", dialogs[0].GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogs[0]));
         }
 
         [Fact]
@@ -148,6 +149,7 @@ namespace Telrilin.Tests
             Field<Button>(page, "btnMarket").PerformClick();
             Application.DoEvents();
             Assert.Empty(dialogs);
+            PumpUntil(() => { lock (phone.Output) { return phone.Output.Contains("  market page of com.example.notes"); } });
         }
 
         [Fact]

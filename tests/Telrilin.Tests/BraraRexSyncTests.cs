@@ -36,8 +36,8 @@ namespace Telrilin.Tests
     {
     }
 
-    /// <summary>The bridge's side of the add-in's socket (PROTOCOL.md "Bridge ↔ MB4Outlook
-    /// add-in"), as CalleDor's SyncService speaks it once the licence has let the sync through.</summary>
+    /// <summary>The bridge's side of the add-in's socket (the add-in's WifiSyncService answers it),
+    /// as CalleDor's SyncService speaks it once the licence has let the sync through.</summary>
     [Collection("MB4Outlook add-in")]
     public class BraraRexSyncTests
     {

@@ -31,18 +31,30 @@ namespace Telrilin.Tests
         [Fact]
         public void SettingsSavedAreReadBackFromTheFile()
         {
-            Settings.WifiPassword = "pass#word";
-            Settings.CustomerEmail = "user@example.org";
-            Settings.IsAutoBackupSMS = true;
-            Settings.AddIPAddress("127.0.0.1");
+            string password = Settings.WifiPassword, email = Settings.CustomerEmail, addresses = Settings.WifiIPAddress;
+            bool backup = Settings.IsAutoBackupSMS;
+            try
+            {
+                Settings.WifiPassword = "pass#word";
+                Settings.CustomerEmail = "user@example.org";
+                Settings.IsAutoBackupSMS = true;
+                Settings.AddIPAddress("127.0.0.1");
 
-            typeof(Settings).GetField("settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Settings.LoadSettings();
+                typeof(Settings).GetField("settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                Settings.LoadSettings();
 
-            Assert.Equal("pass#word", Settings.WifiPassword);
-            Assert.Equal("user@example.org", Settings.CustomerEmail);
-            Assert.True(Settings.IsAutoBackupSMS);
-            Assert.Contains("127.0.0.1;", Settings.WifiIPAddress);
+                Assert.Equal("pass#word", Settings.WifiPassword);
+                Assert.Equal("user@example.org", Settings.CustomerEmail);
+                Assert.True(Settings.IsAutoBackupSMS);
+                Assert.Contains("127.0.0.1;", Settings.WifiIPAddress);
+            }
+            finally
+            {
+                Settings.WifiPassword = password;
+                Settings.CustomerEmail = email;
+                Settings.IsAutoBackupSMS = backup;
+                Settings.WifiIPAddress = addresses;
+            }
         }
     }
 }

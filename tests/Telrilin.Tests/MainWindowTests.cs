@@ -45,6 +45,7 @@ namespace Telrilin.Tests
         [Fact]
         public void AccountFormChecksItsFieldsAndStaysOpenWhenActivationIsRefused()
         {
+            using (new StandInWeb("V2.1.1.11"))
             using (AccountForm form = new AccountForm("", "", "", "", "V2.1.1.11"))
             {
                 form.Show();
@@ -52,18 +53,17 @@ namespace Telrilin.Tests
                 Button activate = Ui.Find<Button>(form, "btnActivate");
 
                 activate.PerformClick();
-                Assert.NotEqual("", message.Text);
+                Assert.Equal("The e-mail address and the password are required.", message.Text);
 
                 Ui.Find<TextBox>(form, "tbEMail").Text = "not-an-address";
                 Ui.Find<TextBox>(form, "tbPassword").Text = "secret";
-                string emptyFields = message.Text;
                 activate.PerformClick();
-                Assert.NotEqual(emptyFields, message.Text);
+                Assert.Equal("Please type a valid e-mail address, such as name@example.com.", message.Text);
 
                 Ui.Find<TextBox>(form, "tbEMail").Text = "user@example.org";
                 activate.PerformClick();
                 Assert.True(Ui.PumpUntil(() => activate.Enabled, 60000));
-                Assert.NotEqual("", message.Text);
+                Assert.Equal("The activation server refused this account.", message.Text);
                 Assert.NotEqual(DialogResult.OK, form.DialogResult);
                 Assert.True(form.Visible);
             }

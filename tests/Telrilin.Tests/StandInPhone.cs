@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -20,6 +21,9 @@ namespace Telrilin.Tests
 
         public string State { get; private set; }
 
+        /// <summary>The lines the stand-in printed: the requests it answered.</summary>
+        public readonly List<string> Output = new List<string>();
+
         public StandInPhone()
         {
             State = Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N"));
@@ -29,7 +33,13 @@ namespace Telrilin.Tests
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            process.OutputDataReceived += (sender, e) => { };
+            process.OutputDataReceived += (sender, e) =>
+            {
+                lock (Output)
+                {
+                    Output.Add(e.Data);
+                }
+            };
             process.BeginOutputReadLine();
             for (int i = 0; i < 100; i++)
             {
