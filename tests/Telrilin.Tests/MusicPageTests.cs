@@ -185,6 +185,47 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void SentSongsStayInTheLibraryAndTheNextTwoWaySyncDeletesNone()
+        {
+            string dawn = MakeSong(NewFolder(), "Dawn.wav", "Dawn", "Tester", "First Light", 1);
+            WriteLibrary(dawn);
+            bool twoWay = Settings.Is2SyncForMusic, withPlaylists = Settings.IsSyncPlaylist;
+            using (StandInPhone phone = new StandInPhone())
+            using (Form form = Host(out UCSong page, out MusicPlayer player))
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                string deviceId = SingletonProvider<Common>.Instance.CurrentDevice.DeviceId;
+                string pairings = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\Mobisynapse\\" + deviceId;
+                string saved = File.Exists(pairings) ? File.ReadAllText(pairings) : null;
+                File.Delete(pairings);
+                try
+                {
+                    page.ReLoad(true);
+                    // The library goes to the phone, then a two-way sync follows.
+                    foreach (string mode in new[] { "rbAdd", "rbSync" })
+                    {
+                        Ui.Find<Button>(page, "btnSync").PerformClick();
+                        UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
+                        Ui.Find<RadioButton>(panel, mode).Checked = true;
+                        Ui.Find<Button>(panel, "btnSave").PerformClick();
+                        Ui.PumpUntil(() => panel.IsDisposed, 60000);
+                    }
+                    string dawnId = File.ReadAllLines(Path.Combine(phone.State, "db/media.tsv")).Single(l => l.Contains("/sdcard/music/Dawn.wav")).Split('\t')[0];
+                    List<BaseMedia> songs = ReadLibrary().Item1;
+                    Assert.Equal(new[] { "Dawn", "Morning", "Evening" }, songs.Select(s => s.Title));
+                    Assert.Equal(new[] { "1", dawn }, new[] { songs[0].Id, songs[0].Path });
+                    Assert.Contains(ReadXml.ReadMusicSyncInfo(deviceId), s => s.LocalId == 1 && s.PhoneId.ToString() == dawnId);
+                }
+                finally
+                {
+                    if (saved == null) File.Delete(pairings); else File.WriteAllText(pairings, saved);
+                    Settings.Is2SyncForMusic = twoWay;
+                    Settings.IsSyncPlaylist = withPlaylists;
+                }
+            }
+        }
+
+        [Fact]
         public void RingtonesAreListedByTabAndOneIsSetAsTheRingtone()
         {
             using (StandInPhone phone = new StandInPhone())

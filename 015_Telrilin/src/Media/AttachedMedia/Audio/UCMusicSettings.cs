@@ -324,16 +324,15 @@ namespace Media.AttachedMedia.Audio
                             }
                             if (FileService.PushFile(m.Path, path, bgwSync))
                             {
-                                // The library id is read before m.Id is replaced by the device id,
-                                // so the record pairs the old library id with the new device id.
+                                // The device gets a record of its own with its path, name and id;
+                                // the library song stays as it was, paired with the new device id.
                                 int id = Convert.ToInt32(m.Id);
-                                m.Path = path;
-                                m.DisplayName = new FileInfo(path).Name;
-                                int newId = mediaService.AddObject(m, currentTabId);
+                                BaseMedia mobile = new BaseMedia(m.Id, path, m.Title, new FileInfo(path).Name, m.UpdateTime, m.Size, m.Duration, m.Album, m.Artist, m.MimeType, m.IsSync, m.LocalFileName);
+                                int newId = mediaService.AddObject(mobile, currentTabId);
                                 if (newId > 0)
                                 {
-                                    m.Id = newId.ToString();
-                                    mediaObjList.Add(m);
+                                    mobile.Id = newId.ToString();
+                                    mediaObjList.Add(mobile);
                                     SyncInfo s = new SyncInfo();
                                     s.LocalId = id;
                                     s.PhoneId = newId;
