@@ -215,6 +215,15 @@ namespace Telrilin.Tests
             Assert.Empty(dialogs);
         }
 
+        [Fact]
+        public void AWifiInstallCopiesTheApkIntoTheApplicationFolderUnderItsFileName()
+        {
+            Load();
+            Call(page, "InstallApps", new object[] { new[] { Apk("com.example.hello", "Hello", "1.0") } });
+            PumpUntil(() => !Busy() && Rows().Contains("Hello|1.0"));
+            Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/application/pc-com.example.hello.apk")));
+        }
+
         /// <summary>Opens the sync panel if it is not open, presses its Sync, and waits for it to close and the list to reload.</summary>
         private void Sync()
         {

@@ -139,18 +139,20 @@ namespace Telrilin.Tests
         }
 
         [Fact]
-        public void ExportWritesEachContactsNamePhonesAndEmails()
+        public void ExportWritesEachContactsNamePhonesEmailsAddressAndCompany()
         {
             string file = Path.Combine(phone.State, "contacts.vcf");
-            ExportForm form = new ExportForm(file, new List<Contact> { (Contact)Row("Anna Berg").Tag, (Contact)Row("Carlos Diaz").Tag });
+            ExportForm form = new ExportForm(file, new List<Contact> { (Contact)Row("Anna Berg").Tag, (Contact)Row("Carlos Diaz").Tag, (Contact)Row("Mei Lin").Tag });
             form.Show();
             Assert.True(Ui.PumpUntil(() => form.IsDisposed, 20000));
 
             string[] lines = File.ReadAllLines(file);
-            Assert.Equal(2, lines.Count(l => l == "BEGIN:VCARD"));
+            Assert.Equal(3, lines.Count(l => l == "BEGIN:VCARD"));
             Assert.Contains("FN:Anna Berg", lines);
             Assert.Contains(lines, l => l.StartsWith("TEL") && l.EndsWith(":+46701234567"));
             Assert.Contains(lines, l => l.StartsWith("EMAIL") && l.EndsWith(":anna.berg@example.com"));
+            Assert.Contains(lines, l => l.StartsWith("ADR") && l.EndsWith(":;;Storgatan 1;Uppsala;;75320;Sweden"));
+            Assert.Contains("ORG:Lin Design", lines);
             Assert.Contains("FN:Carlos Diaz", lines);
             Assert.Contains(lines, l => l.StartsWith("TEL") && l.EndsWith(":5550101"));
             Assert.Contains(lines, l => l.StartsWith("TEL") && l.EndsWith(":5550199"));

@@ -235,6 +235,7 @@ namespace Telrilin.Tests
             AddFolderToLibrary(second);
 
             Assert.Equal(new[] { "a", "b" }, Titles());
+            Assert.Equal(new[] { "0:0:2", "0:0:2" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
             Assert.Equal(new[] { "1", "2" }, list.Items.Cast<ListViewItem>().Select(i => ((BaseMedia)i.Tag).Id));
             Assert.Equal(2, WriteXml.GetVideoMax());
         }

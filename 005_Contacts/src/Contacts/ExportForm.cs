@@ -155,7 +155,7 @@ namespace Contacts
                     }
                     if (c.Organization != null && c.Organization.Count > 0)
                     {
-                        vc.Organization = c.Organization[0].Content;
+                        vc.Organization = c.Organization[0].Title;
                     }
                     if (c.PostalAddress != null && c.PostalAddress.Count > 0)
                     {
@@ -181,8 +181,8 @@ namespace Contacts
                                 addr.Street = values.Length > 0 ? values[0] : "";
                                 addr.City = values.Length > 1 ? values[1] : "";
                                 addr.Region = values.Length > 2 ? values[2] : "";
-                                addr.Country = values.Length > 3 ? values[3] : "";
-                                addr.PostalCode = values.Length > 4 ? values[4] : "";
+                                addr.Country = values.Length > 4 ? values[4] : "";
+                                addr.PostalCode = values.Length > 3 ? values[3] : "";
                                 vc.DeliveryAddresses.Add(addr);
                             }
                         }

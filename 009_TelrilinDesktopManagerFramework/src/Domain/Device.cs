@@ -281,15 +281,14 @@ namespace Telrilin.DesktopManager.Framework.Domain
                 string appFolder = "/sdcard/application/";
                 string appTempFile;
                 // The package goes into the application folder when that folder can be made,
-                // otherwise into the storage root, under the file name cut from after the last
-                // backslash.
+                // otherwise into the storage root, under the path's file name.
                 if (FileService.AddDeviceFolder(appFolder))
                 {
-                    appTempFile = appFolder + appPath.Substring(appPath.LastIndexOf('\\') + 1);
+                    appTempFile = appFolder + System.IO.Path.GetFileName(appPath);
                 }
                 else
                 {
-                    appTempFile = "/sdcard/" + appPath.Substring(appPath.LastIndexOf('\\') + 1);
+                    appTempFile = "/sdcard/" + System.IO.Path.GetFileName(appPath);
                 }
 
                 // 安装中...
@@ -341,7 +340,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
             else
             {
                 // 安装应用路径
-                string appTempFile = "/sdcard/" + appPath.Substring(appPath.LastIndexOf('\\') + 1);
+                string appTempFile = "/sdcard/" + System.IO.Path.GetFileName(appPath);
                 // Unlike InstallApp, the Wi-Fi copy always goes to the storage root with no
                 // progress reporting.
                 bRet = this.InstallByWifi(appPath, appTempFile, null);
@@ -385,7 +384,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
             else
             {
                 // 安装应用路径
-                string appTempFile = "/sdcard/" + appPath.Substring(appPath.LastIndexOf('\\') + 1);
+                string appTempFile = "/sdcard/" + System.IO.Path.GetFileName(appPath);
                 bRet = this.InstallByWifi(appPath, appTempFile, null);
             }
             return bRet;

@@ -578,13 +578,13 @@ namespace Telrilin.DesktopManager.Framework.Service
         }
 
         /// <summary>
-        /// Length of a PC video file in milliseconds, read by TagLib; 0 when it can't be read.
+        /// Length of a PC video file in milliseconds, read by TagLib as MPEG-4 (.3gp too); 0 when it can't be read.
         /// </summary>
         public static long GetVideoDuration(string localPath)
         {
             try
             {
-                using (TagLib.File file = TagLib.File.Create(localPath))
+                using (TagLib.File file = TagLib.File.Create(localPath, "video/mp4", TagLib.ReadStyle.Average))
                 {
                     return (long)file.Properties.Duration.TotalMilliseconds;
                 }
