@@ -109,7 +109,8 @@ namespace WMPLib
             {
                 if (!File.Exists(path))
                     return 0;
-                using (TagLib.File file = TagLib.File.Create(path))
+                // A .3gp file is MPEG-4 inside, which TagLibSharp reads when told so.
+                using (TagLib.File file = TagLib.File.Create(path, path.EndsWith(".3gp", StringComparison.OrdinalIgnoreCase) ? "video/mp4" : null, TagLib.ReadStyle.Average))
                 {
                     return file.Properties == null ? 0 : file.Properties.Duration.TotalSeconds;
                 }

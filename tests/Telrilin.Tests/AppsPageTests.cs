@@ -86,6 +86,8 @@ namespace Telrilin.Tests
             Call(page, "InstallApps", new object[] { new[] { Apk("com.example.hello", "Hello", "1.0") } });
             PumpUntil(() => !Busy() && Rows().Contains("Hello|1.0"));
             Assert.Empty(dialogs);
+            // Over Wi-Fi the APK is copied into the application folder under its file name.
+            Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/application/pc-com.example.hello.apk")));
         }
 
         [Fact]
@@ -215,15 +217,6 @@ namespace Telrilin.Tests
             Application.DoEvents();
             Assert.Equal(2, List().Items.Count);
             Assert.Empty(dialogs);
-        }
-
-        [Fact]
-        public void AWifiInstallCopiesTheApkIntoTheApplicationFolderUnderItsFileName()
-        {
-            Load();
-            Call(page, "InstallApps", new object[] { new[] { Apk("com.example.hello", "Hello", "1.0") } });
-            PumpUntil(() => !Busy() && Rows().Contains("Hello|1.0"));
-            Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/application/pc-com.example.hello.apk")));
         }
 
         /// <summary>Opens the sync panel if it is not open, presses its Sync, and waits for it to close and the list to reload.</summary>

@@ -197,7 +197,7 @@ namespace Telrilin.Tests
             Click("btnDevice");
 
             Assert.Equal(11, list.Items.Count);
-            Assert.Equal(new[] { "Harbour", "0.1KB", "0:0:12", "2024-03-05 16:30:00" }, Row("Harbour").SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
+            Assert.Equal(new[] { "Harbour", "2.2KB", "0:0:3", "2024-03-05 16:30:00" }, Row("Harbour").SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
             Assert.Equal("0:1:5", Row("m19").SubItems[2].Text);
             Assert.Equal(new[] { "All Videos(11)", "video(1)", "Movies(10)" }, Ui.Find<TreeView>(page, "tvDevice").Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
