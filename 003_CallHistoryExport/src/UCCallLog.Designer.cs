@@ -274,6 +274,7 @@ namespace Telrilin.DesktopManager.CallHistory
             this.dgvCallLog.Size = new System.Drawing.Size(622, 476);
             this.dgvCallLog.TabIndex = 1;
             this.dgvCallLog.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvCallLog_CellClick);
+            this.dgvCallLog.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(Telrilin.DesktopManager.Framework.Util.CheckColumnPainter.CellPainting);
             // 
             // chkBxSelect
             // 

@@ -141,6 +141,7 @@ namespace Telrilin.DesktopManager.Message
             this.dgvSms.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSms_CellDoubleClick);
             this.dgvSms.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvSms_CellMouseDown);
             this.dgvSms.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dgvSms_CellPainting);
+            this.dgvSms.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(Telrilin.DesktopManager.Framework.Util.CheckColumnPainter.CellPainting);
             this.dgvSms.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSms_CellClick);
             this.dgvSms.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgvSms_CurrentCellDirtyStateChanged);
             // 

@@ -190,15 +190,8 @@ namespace Telrilin.Tests
             using (StandInPhone phone = new StandInPhone())
             using (Form form = Host(out UCSong page, out MusicPlayer player))
             {
-                File.WriteAllBytes(Path.Combine(phone.State, "fs/sdcard/ringtone/Bell.ogg"), new byte[] { 1, 2, 3 });
-                File.AppendAllText(Path.Combine(phone.State, "db/media.tsv"), "8\t3\t/sdcard/ringtone/Bell.ogg\tBell\tBell.ogg\taudio/ogg\t2000\t\t\t2024-01-11 08:00:00\n");
-                Assert.True(StandInPhone.ConnectOverWifi());
-                page.ReLoad(true);
-
-                Ui.Find<Button>(page, "btnRing").PerformClick();
-                UCRing ring = Ui.Find<UCRing>(page, "UCRing");
+                UCRing ring = OpenRingtones(phone, page);
                 DataGridView grid = Ui.Find<DataGridView>(ring, "dgvRingDataGridView");
-                Ui.PumpUntil(() => grid.Rows.Count == 2, 20000);
                 Assert.Equal(new object[] { "Chime", "Bell" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
                 Assert.True(Ui.Find<Button>(ring, "btnAddRing").Enabled);
 
@@ -322,6 +315,54 @@ namespace Telrilin.Tests
             int maxTrack = 0, maxPlaylist = 0;
             ReadXml.ReadXmlFromMusicFile(ref songs, ref playlists, ref maxTrack, ref maxPlaylist);
             return Tuple.Create(songs, playlists);
+        }
+
+        [Fact]
+        public void TickedRingtoneIsExportedAndThePageClosesAfterAnotherTab()
+        {
+            string folder = NewFolder();
+            using (StandInPhone phone = new StandInPhone())
+            using (Form form = Host(out UCSong page, out MusicPlayer player))
+            {
+                UCRing ring = OpenRingtones(phone, page);
+                DataGridView grid = Ui.Find<DataGridView>(ring, "dgvRingDataGridView");
+
+                // The mouse's click on Bell's box.
+                System.Drawing.Rectangle box = grid.GetCellDisplayRectangle(0, 1, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+                foreach (string step in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                {
+                    typeof(DataGridView).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+                }
+                Assert.Equal(new object[] { "0", "1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+
+                VideosPageTests.ChooseFolder(folder);
+                Ui.Find<Button>(ring, "btnExportRing").PerformClick();
+                Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(folder, "Bell.ogg")) && !Application.OpenForms.OfType<Telrilin.DesktopManager.Framework.Media.ImportExport.ExportFilesForm>().Any(), 20000));
+                Assert.Single(Directory.GetFiles(folder));
+
+                // Notifications reload the list; the library then closes the page.
+                ClickNode(Ui.Find<TreeView>(ring, "tvRingTreeView").Nodes[1]);
+                Ui.PumpUntil(() => grid.Rows.Count == 0, 20000);
+                Ui.Find<Button>(page, "btnLib").PerformClick();
+                Assert.True(ring.IsDisposed);
+            }
+        }
+
+        /// <summary>
+        /// Gives the phone a second ringtone, Bell, after the sample's Chime, connects and opens the
+        /// Ringtones page once it lists both.
+        /// </summary>
+        private static UCRing OpenRingtones(StandInPhone phone, UCSong page)
+        {
+            File.WriteAllBytes(Path.Combine(phone.State, "fs/sdcard/ringtone/Bell.ogg"), new byte[] { 1, 2, 3 });
+            File.AppendAllText(Path.Combine(phone.State, "db/media.tsv"), "8\t3\t/sdcard/ringtone/Bell.ogg\tBell\tBell.ogg\taudio/ogg\t2000\t\t\t2024-01-11 08:00:00\n");
+            Assert.True(StandInPhone.ConnectOverWifi());
+            page.ReLoad(true);
+            Ui.Find<Button>(page, "btnRing").PerformClick();
+            UCRing ring = Ui.Find<UCRing>(page, "UCRing");
+            Ui.PumpUntil(() => Ui.Find<DataGridView>(ring, "dgvRingDataGridView").Rows.Count == 2, 20000);
+            return ring;
         }
     }
 }

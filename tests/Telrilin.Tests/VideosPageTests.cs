@@ -119,7 +119,7 @@ namespace Telrilin.Tests
         }
 
         /// <summary>Picks the folder in the next folder dialog and presses OK.</summary>
-        private static void ChooseFolder(string path)
+        internal static void ChooseFolder(string path)
         {
             Answer(f => f.GetType().Name == "DialogForm" && Owner(f) is FolderBrowserDialog, f =>
             {

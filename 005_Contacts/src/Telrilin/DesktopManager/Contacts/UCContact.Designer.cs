@@ -261,6 +261,7 @@ namespace Telrilin.DesktopManager.Contacts
             this.dgvContact.Size = new System.Drawing.Size(842, 476);
             this.dgvContact.TabIndex = 1;
             this.dgvContact.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvContact_CellClick);
+            this.dgvContact.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(Telrilin.DesktopManager.Framework.Util.CheckColumnPainter.CellPainting);
             this.dgvContact.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvContact_CellDoubleClick);
             // 
             // chkBxSelect

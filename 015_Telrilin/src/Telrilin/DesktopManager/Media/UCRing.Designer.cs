@@ -384,6 +384,7 @@ namespace Telrilin.DesktopManager.Media
             this.dgvRingDataGridView.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvRingDataGridView_CellDoubleClick);
             this.dgvRingDataGridView.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvRingDataGridView_CellMouseDown);
             this.dgvRingDataGridView.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dgvRingDataGridView_CellPainting);
+            this.dgvRingDataGridView.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(Telrilin.DesktopManager.Framework.Util.CheckColumnPainter.CellPainting);
             this.dgvRingDataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvRingDataGridView_CellClick);
             this.dgvRingDataGridView.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgvRingDataGridView_CurrentCellDirtyStateChanged);
             // 
@@ -393,6 +394,7 @@ namespace Telrilin.DesktopManager.Media
             this.chkBxSelect.FillWeight = 30F;
             this.chkBxSelect.HeaderText = "";
             this.chkBxSelect.Name = "chkBxSelect";
+            this.chkBxSelect.ReadOnly = true;
             this.chkBxSelect.TrueValue = "1";
             this.chkBxSelect.Width = 30;
             // 

@@ -554,7 +554,8 @@ namespace Telrilin.DesktopManager.Media
 
         /// <summary>
         /// Clicking the column 0 header flips every row's tick. isChecked holds the state of the
-        /// last flip and is separate from the header checkbox counter.
+        /// last flip and is separate from the header checkbox counter. The box column is read-only,
+        /// so a click on a row's box flips its "1"/"0" here, which raises CellValueChanged.
         /// </summary>
         private void dgvRingDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -567,6 +568,8 @@ namespace Telrilin.DesktopManager.Media
                 }
                 isChecked = !isChecked;
             }
+            else if (e.ColumnIndex == 0)
+                dgvRingDataGridView.Rows[e.RowIndex].Cells[0].Value = "1".Equals(dgvRingDataGridView.Rows[e.RowIndex].Cells[0].Value.ToString()) ? "0" : "1";
         }
 
         /// <summary>
