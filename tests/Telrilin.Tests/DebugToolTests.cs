@@ -13,8 +13,14 @@ namespace Telrilin.Tests
         {
             // .ci/run points HOME and MONO_REGISTRY_PATH at the test run's own folders.
             const string outlookFolder = @"C:\Program Files\Microsoft Office\Office14\";
-            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\Addins\ZenvoNo").SetValue("LoadBehavior", 2);
-            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE").SetValue("Path", outlookFolder);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\Addins\ZenvoNo"))
+            {
+                key.SetValue("LoadBehavior", 2);
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE"))
+            {
+                key.SetValue("Path", outlookFolder);
+            }
 
             Assembly.Load("DebugTool").GetType("DebugTool.Program")
                 .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);

@@ -80,8 +80,14 @@ namespace Telrilin.Tests
         [Fact]
         public void RelaySyncChecksOutlookThenAsksTheAddinForTheHostPassword()
         {
-            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE").SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
-            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook").SetValue("LoadBehavior", 3);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE"))
+            {
+                key.SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
+            }
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook"))
+            {
+                key.SetValue("LoadBehavior", 3);
+            }
             string outlook = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "OUTLOOK");
             Directory.CreateDirectory(Path.GetDirectoryName(outlook));
             File.Copy("/bin/sleep", outlook);

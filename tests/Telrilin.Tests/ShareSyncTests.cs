@@ -33,8 +33,14 @@ namespace Telrilin.Tests
         [Fact]
         public void SyncWithTheCurrentPhoneChangesBothSidesAndTheTabsCancelStopsIt()
         {
-            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE").SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
-            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook").SetValue("LoadBehavior", 3);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE"))
+            {
+                key.SetValue("Path", @"C:\Program Files\Microsoft Office\Office14\");
+            }
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\Outlook\AddIns\MB4Outlook"))
+            {
+                key.SetValue("LoadBehavior", 3);
+            }
             string outlookProgram = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "OUTLOOK");
             Directory.CreateDirectory(Path.GetDirectoryName(outlookProgram));
             File.Copy("/bin/sleep", outlookProgram);
