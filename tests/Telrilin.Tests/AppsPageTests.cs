@@ -110,7 +110,7 @@ namespace Telrilin.Tests
             File.WriteAllText(notApk, "not a zip");
             Call(page, "InstallApps", new object[] { new[] { notApk } });
             PumpUntil(() => !Busy() && dialogs.Count == 1 && List().Items.Count == 2);
-            Assert.Equal("Fail to install the application.", dialogs[0].GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogs[0]));
+            Assert.Equal("Fail to install the application.", Ui.MessageText(dialogs[0]));
         }
 
         [Fact]

@@ -229,12 +229,12 @@ namespace Telrilin.Tests
         {
             return (form, messages) =>
             {
-                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                string text = Ui.MessageText(form);
                 if (text == null)
                 {
                     return false;
                 }
-                messages.Add((string)text.GetValue(form));
+                messages.Add(text);
                 form.DialogResult = result;
                 return true;
             };

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Telrilin.DesktopManager;
@@ -252,12 +251,12 @@ namespace Telrilin.Tests
         /// </summary>
         private static void Answer(Form open, DialogResult result, List<string> shown)
         {
-            FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            string text = Ui.MessageText(open);
             if (open.Visible && (text != null || open is AccountForm) && open.DialogResult == DialogResult.None)
             {
                 if (text != null)
                 {
-                    shown.Add((string)text.GetValue(open));
+                    shown.Add(text);
                 }
                 open.DialogResult = result;
             }

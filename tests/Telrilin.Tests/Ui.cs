@@ -61,10 +61,10 @@ namespace Telrilin.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.DialogResult == DialogResult.None).ToList())
                 {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    string text = MessageText(box);
                     if (text != null)
                     {
-                        shown.Add((string)text.GetValue(box));
+                        shown.Add(text);
                         box.DialogResult = DialogResult.OK;
                     }
                 }
@@ -73,6 +73,15 @@ namespace Telrilin.Tests
             act();
             timer.Dispose();
             return shown;
+        }
+
+        /// <summary>
+        /// The text of a message box (Mono's message box form); null for any other window.
+        /// </summary>
+        public static string MessageText(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text == null ? null : (string)text.GetValue(form);
         }
     }
 }
