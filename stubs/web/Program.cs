@@ -126,10 +126,14 @@ namespace WebStandIn
                     string method = request[0], target = request.Length > 1 ? request[1] : "/";
                     int status;
                     string type, text;
-                    Answer(method, target, out status, out type, out text);
-                    if (status == 404 && method == "POST" && Services.Contains(PathOf(target)))
+                    if (method == "POST" && Services.Contains(PathOf(target)))
                     {
+                        type = "text/plain";
                         Post(target, host, account, contentType, body, out status, out text);
+                    }
+                    else
+                    {
+                        Answer(method, target, out status, out type, out text);
                     }
                     Console.WriteLine("{0} {1} -> {2} {3}", method, target, status, text.Length > 60 ? text.Substring(0, 60) + "..." : text);
                     byte[] content = Encoding.UTF8.GetBytes(text);
