@@ -280,7 +280,11 @@ namespace Telrilin.DesktopManager.Apps
                         }
                     }
                 }
-                catch { }
+                catch
+                {
+                    bgwSync.ReportProgress(0, "Load apps from device failed.");
+                    return;
+                }
             }
 
             // for symchronizing apk files
@@ -519,8 +523,16 @@ namespace Telrilin.DesktopManager.Apps
                     string newver2 = this.GetVersionString(ver2);
 
                     // compare
-                    v1 = new Version(newver1);
-                    v2 = new Version(newver2);
+                    try
+                    {
+                        v1 = new Version(newver1.TrimEnd('.'));
+                        v2 = new Version(newver2.TrimEnd('.'));
+                    }
+                    catch
+                    {
+                        // problem
+                        return true;
+                    }
 
                     string sufix2 = ver2.Replace(newver2, "_").ToLower();
                     string sufix1 = ver1.Replace(newver1, "_").ToLower();
