@@ -145,10 +145,12 @@ namespace SyncService.Domain
                     {
                         cmd.CommandText = "SELECT * FROM v_calendar_google WHERE calendar_id = ?";
                         cmd.Parameters.Add("calendar_id", System.Data.DbType.Int32).Value = calendarId;
-                        System.Data.SQLite.SQLiteDataReader dataReader = cmd.ExecuteReader();
-                        if (dataReader.Read())
+                        using (System.Data.SQLite.SQLiteDataReader dataReader = cmd.ExecuteReader())
                         {
-                            DoPackage(dataReader, this);
+                            if (dataReader.Read())
+                            {
+                                DoPackage(dataReader, this);
+                            }
                         }
                     }
                 }
@@ -185,8 +187,8 @@ namespace SyncService.Domain
             calendar.item.GcId = calendar.gcId;
             // A calendar with no linked account reads as account 0 and item 0.
             calendar.item.GoogleAccountId = Rallelia.Util.SQLiteUtil.GetInt32(dataReader, dataReader.GetOrdinal("google_account_id"), 0);
-            calendar.item.GoogleItemId = calendar.calendarId;
-            calendar.item.ItemId = Rallelia.Util.SQLiteUtil.GetInt32(dataReader, dataReader.GetOrdinal("google_item_id"), 0);
+            calendar.item.GoogleItemId = Rallelia.Util.SQLiteUtil.GetInt32(dataReader, dataReader.GetOrdinal("google_item_id"), 0);
+            calendar.item.ItemId = calendar.calendarId;
             calendar.item.Type = 0;
             return calendar;
         }
@@ -297,13 +299,15 @@ namespace SyncService.Domain
                         cmd.Parameters.Add("guid", System.Data.DbType.String).Value = guid;
                         cmd.Parameters.Add("gc_id", System.Data.DbType.String).Value = gcId;
                     }
-                    System.Data.SQLite.SQLiteDataReader dataReader = cmd.ExecuteReader();
-                    if (dataReader.Read())
+                    using (System.Data.SQLite.SQLiteDataReader dataReader = cmd.ExecuteReader())
                     {
-                        // The match overwrites this object's fields, including the name; nothing
-                        // is written back.
-                        DoPackage(dataReader, this);
-                        isUpdate = true;
+                        if (dataReader.Read())
+                        {
+                            // The match overwrites this object's fields, including the name; nothing
+                            // is written back.
+                            DoPackage(dataReader, this);
+                            isUpdate = true;
+                        }
                     }
                 }
             }
