@@ -117,8 +117,8 @@ namespace braraRex.BaseSync
                 project.item = new SyncService.GoogleItem();
                 project.item.GcId = project.gcId;
                 project.item.GoogleAccountId = dataReader.GetInt32(dataReader.GetOrdinal("google_account_id"));
-                project.item.GoogleItemId = project.projectId;
-                project.item.ItemId = dataReader.GetInt32(dataReader.GetOrdinal("google_item_id"));
+                project.item.GoogleItemId = dataReader.GetInt32(dataReader.GetOrdinal("google_item_id"));
+                project.item.ItemId = project.projectId;
                 project.item.Type = SyncItem.SYNC_ITEM_TYPE_PROJECT;
             }
             catch { }
