@@ -143,14 +143,16 @@ namespace braraRex.BaseSync
                     // overwrites this object's id, name and update time.
                     cmd.CommandText = "SELECT * FROM tag WHERE name like ?";
                     cmd.Parameters.Add("name", System.Data.DbType.String).Value = name;
-                    SQLiteDataReader dataReader = cmd.ExecuteReader();
-                    if (dataReader != null && dataReader.Read())
+                    using (SQLiteDataReader dataReader = cmd.ExecuteReader())
                     {
-                        //现有数据包含，则不需要再添加
-                        DoPackage(dataReader, this);
-                        // When a match is found no update happens, so a changed update time is not
-                        // written.
-                        return true;
+                        if (dataReader != null && dataReader.Read())
+                        {
+                            //现有数据包含，则不需要再添加
+                            DoPackage(dataReader, this);
+                            // When a match is found no update happens, so a changed update time is not
+                            // written.
+                            return true;
+                        }
                     }
                 }
 
