@@ -587,6 +587,7 @@ namespace braraRex.BaseSync
         private bool DoSaveTask()
         {
             bool doSaveRecurrenceFinished = false;
+            bool isNewTask = taskId <= 0;
             // The flag is copied before DoSave runs, so the decision at the end reflects what the
             // caller changed, not what DoSave normalises. Setters raise isChanged only for date,
             // repeat, interval, end-date and remind changes, so a subject-only edit leaves it
@@ -622,13 +623,13 @@ namespace braraRex.BaseSync
                 }
             }
 
-            // Any failure here deletes the task row and its recurrence rows when taskId is
-            // positive. That covers a rejected DoSave, a failed Delete4Task or SaveToTask, and a
-            // repeating task with no recurrence loaded. It applies to an existing task as well as
-            // a just-inserted one, and the method then returns false.
+            // Any failure here deletes the task row and its recurrence rows when the row was
+            // inserted by this call. That covers a rejected DoSave, a failed Delete4Task or SaveToTask, and a
+            // repeating task with no recurrence loaded. It applies only to a just-inserted task,
+            // and the method then returns false.
             if (!doSaveRecurrenceFinished)
             {
-                if (taskId > 0)
+                if (isNewTask && taskId > 0)
                 {
                     String sql = String.Format("delete from recurrence where task_id={0};" +
                             "delete from task where task_id={0}", taskId);
