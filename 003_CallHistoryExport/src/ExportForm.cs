@@ -76,7 +76,10 @@ namespace CallHistory.Export
                         DateTime.Now.ToString("yyyyMMddHHmmss"))));
                     excelWriter.WriteDateToExcel(fileName, contacts, "A1", "E1");
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    this.Invoke(new MethodInvoker(delegate { MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+                }
                 this.Invoke(closeFormHandle);
             }
             catch { excelWriter.DisposeCurrent(); }
