@@ -63,8 +63,15 @@ namespace Contacts
         {
             try
             {
-                lblStatus.Text = count + "/" +count;
-                pbImportStatus.Value = count;
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message);
+                }
+                else if (!e.Cancelled)
+                {
+                    lblStatus.Text = count + "/" +count;
+                    pbImportStatus.Value = count;
+                }
             }
             catch { }
             
@@ -98,11 +105,17 @@ namespace Contacts
         private void Export_DoWork(object sender, DoWorkEventArgs e)
         {
             if (contacts == null || contacts.Count == 0) { return; }
+            TextWriter tw = null;
             try
             {
-                TextWriter tw = new StreamWriter(path, true);
+                tw = new StreamWriter(path, true);
                 for (int i = 0; i < contacts.Count; i ++)
                 {
+                    if (download.CancellationPending)
+                    {
+                        e.Cancel = true;
+                        break;
+                    }
                     Contact c = Telrilin.DesktopManager.Framework.Service.ContactService.GetContact(contacts[i].Id, 0);
                     c.Name = contacts[i].Name;
                     c.Group = contacts[i].Group;
@@ -194,7 +207,11 @@ namespace Contacts
                 }
                 tw.Close();
             }
-            catch { }
+            catch
+            {
+                if (tw != null) { tw.Close(); }
+                throw;
+            }
         }
 
         private void ExportForm_FormClosed(object sender, FormClosedEventArgs e)
