@@ -755,7 +755,7 @@ namespace Telrilin.DesktopManager.Contacts
                             case 2:
                                 if (type2 > IM_TYPES.Length)
                                 {
-                                    type2 = -1;
+                                    type = -1;
                                 }
                                 if (j < oc_counts[i])
                                 {
@@ -781,26 +781,28 @@ namespace Telrilin.DesktopManager.Contacts
                                 // "Engineer"; "Acme" gives Title "Acme" and empty Content; "A-B-C"
                                 // gives Title "A" and empty Content.
                                 String[] org = newValue.Trim().Split("-".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                int orgIndex = j;
                                 if (j >= oc_counts[i])
                                 {
                                     if (!newValue.Equals(""))
                                     {
                                         // A new organisation is created only for a non-blank row.
+                                        orgIndex = contact.Organization.Count;
                                         contact.Organization.Add(new Organization()); //创建对象.
                                     }
                                 }
 
-                                if (contact.Organization.Count > j)
+                                if (contact.Organization.Count > orgIndex)
                                 {
                                     // Organisation fields are used differently from the other
                                     // kinds: Label holds the numeric type, Type the combo title,
                                     // Title the company and Content the position.
-                                    contact.Organization[j].Label = type2;
-                                    contact.Organization[j].Type = title;
-                                    contact.Organization[j].Content = org.Length == 2 ? org[1] : "";
+                                    contact.Organization[orgIndex].Label = type2;
+                                    contact.Organization[orgIndex].Type = title;
+                                    contact.Organization[orgIndex].Content = org.Length == 2 ? org[1] : "";
                                     // The blank check keeps org[0] from being read when the text
                                     // is empty.
-                                    contact.Organization[j].Title = "".Equals(newValue) ? "" : org[0];
+                                    contact.Organization[orgIndex].Title = "".Equals(newValue) ? "" : org[0];
                                 }
 
                                 break;
@@ -976,6 +978,7 @@ namespace Telrilin.DesktopManager.Contacts
             }
             // With an original photo, clearing counts as a change. When no file is chosen, save
             // passes that flag to ContactService.Update.
+            photoFilePath = null;
             isChangedPhoto = true;
         }
 
@@ -1270,6 +1273,7 @@ namespace Telrilin.DesktopManager.Contacts
             }
             catch
             {
+                btnSave.Enabled = false;
             }
             if (isEdit == 0)
             {
@@ -1337,7 +1341,7 @@ namespace Telrilin.DesktopManager.Contacts
         private void bgwSave_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
              // On failure the dialog stays open with the edits, so Save can be pressed again.
-             if (!saveResult)
+             if (e.Error != null || !saveResult)
              {
                  MessageBoxUtility.Show("Fail to add or update a contact.");
                  lpLoad.Stop();
