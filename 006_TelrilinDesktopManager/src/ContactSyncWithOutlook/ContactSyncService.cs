@@ -403,9 +403,11 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
             }
             catch (Exception ex)
             {
-                // Any exception ends the pass here with its message written to the log. Progress
-                // 100 is still reported below.
+                // Any exception ends the pass here with its message written to the log, and the
+                // pass is reported as failed.
                 FileOPert.Append(FILE_NAME, "Failed:002015" + ex.Message);
+                bgwSyns.ReportProgress(100, ContactSync.Properties.Resources.SYNC_FAILED);
+                return;
             }
             bgwSyns.ReportProgress(100, "Sync contacts successfully.");
         }
@@ -449,9 +451,9 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
         {
             bool flag = false;
             // The dirty value holds the ids of changed phone contacts, each followed by a comma,
-            // as in "12,57,". A contact is marked dirty when its id and a comma occur in that
+            // as in "12,57,". A contact is marked dirty when its id occurs as a whole entry in that
             // string. An empty or null string leaves every contact clean.
-            if (string.IsNullOrEmpty(this.dirty) || !this.dirty.Contains(s.Id + ","))
+            if (string.IsNullOrEmpty(this.dirty) || !("," + this.dirty).Contains("," + s.Id + ","))
             {
                 s.Dirty = 0;
             }
@@ -544,6 +546,8 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
             d.BusinessAddressStreet = "";
             d.BusinessFaxNumber = "";
             d.BusinessTelephoneNumber = "";
+            d.Business2TelephoneNumber = "";
+            d.CompanyMainTelephoneNumber = "";
             d.CallbackTelephoneNumber = "";
             d.CarTelephoneNumber = "";
             d.Home2TelephoneNumber = "";
@@ -573,8 +577,7 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
         private bool SaveAddressEntryByContact(Telrilin.DesktopManager.Framework.Domain.Contact s, RDOContactItem d)
         {
             // All Outlook contact fields are blanked first, so a field the phone no longer has is
-            // cleared rather than left with its old value. Business2 and company-main numbers are
-            // not in the blanking list.
+            // cleared rather than left with its old value.
             ClearRDOContactItem(ref d);
             bool flag = false;
             try
@@ -843,7 +846,10 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
                 }
                 // The Outlook save happens before the phone e-mails are updated. A failure in the
                 // e-mail update is ignored and still counts as success.
-                outlookItem.Save(d);
+                if (!outlookItem.Save(d))
+                {
+                    return flag;
+                }
                 try
                 {
                     if (saved)
@@ -1876,9 +1882,9 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
                             {
                                 POS[i] = s.PostalAddress[j].Content;
                                 // The split expects four comma-separated parts, as this method
-                                // builds them. A street that itself contains a comma moves every
-                                // later part along by one.
-                                String[] newPOS = POS[i].Split(",".ToCharArray());
+                                // builds them; missing parts are padded as empty. A street that
+                                // itself contains a comma moves every later part along by one.
+                                String[] newPOS = (POS[i] + ",,,").Split(",".ToCharArray());
                                 if (i == 0)
                                 {
                                     item.HomeAddressStreet = newPOS[0];
@@ -2044,10 +2050,10 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook
             {
                 if (!string.IsNullOrEmpty(entry.Email1Address) || !string.IsNullOrEmpty(entry.Email2Address) || !string.IsNullOrEmpty(entry.Email3Address))
                 {
-                    string flags = ";" + entry.Email1Address + ";" + entry.Email2Address + ";" + entry.Email3Address;
+                    string flags = ";" + entry.Email1Address + ";" + entry.Email2Address + ";" + entry.Email3Address + ";";
                     foreach (Telrilin.DesktopManager.Framework.Domain.BasePaarung ba in s.Email)
                     {
-                        if (flags.Contains(";" + ba.Content))
+                        if (!string.IsNullOrEmpty(ba.Content) && flags.Contains(";" + ba.Content + ";"))
                         {
                             flag = true;
                             break;
