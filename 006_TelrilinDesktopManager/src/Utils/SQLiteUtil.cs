@@ -300,12 +300,13 @@ namespace Telrilin.DesktopManager.Utils
         }
 
         /// <summary>
-        /// "zz" writes the hour offset and "00" adds literal minutes, e.g. UTC+2 gives "2024-01-05
-        /// 13:04:09 +0200". Offsets with minutes such as +05:30 lose their minutes.
+        /// The offset is written as hours and minutes without a colon, e.g. UTC+2 gives "2024-01-05
+        /// 13:04:09 +0200". Offsets with minutes such as +05:30 give "+0530".
         /// </summary>
         public static String toDbTimeString(DateTime dateTime)
         {
-            return dateTime.ToString("yyyy-MM-dd HH:mm:ss zz00");
+            string s = dateTime.ToString("yyyy-MM-dd HH:mm:ss zzz", CultureInfo.InvariantCulture);
+            return s.Remove(s.Length - 3, 1);
         }
 
         /// <summary>
