@@ -73,15 +73,10 @@ namespace DebugTool
 						// it sees error alerts turned on.
 						fw.WriteLine(@"set VSTO_SUPPRESSDISPLAYALERTS=0");
 
-						Microsoft.Win32.RegistryKey reg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software")
-							.OpenSubKey("Microsoft")
-							.OpenSubKey("Windows")
-							.OpenSubKey("CurrentVersion")
-							.OpenSubKey(@"App Paths")
-							.OpenSubKey(@"OUTLOOK.EXE");
+						Microsoft.Win32.RegistryKey reg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE");
+						object pathValue = reg != null ? reg.GetValue("Path") : null;
 
-
-						string strPath = System.IO.Path.Combine(reg.GetValue("Path").ToString(), "OUTLOOK.EXE");
+						string strPath = pathValue != null ? System.IO.Path.Combine(pathValue.ToString(), "OUTLOOK.EXE") : "OUTLOOK.EXE";
 
 						// The path is quoted because it may contain spaces.
 						fw.WriteLine("\"" + strPath + "\"");
