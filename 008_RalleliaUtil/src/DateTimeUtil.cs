@@ -589,12 +589,12 @@ namespace Rallelia.Util
         /// <returns></returns>
         public static DateTime dateFromUTCString(string UTCString)
         {
-            // A parse failure falls back to DateTime.Now, which is then treated as UTC and shifted
-            // again.
+            // A parse failure falls back to DateTime.Now, which is already local and is returned
+            // as is.
             DateTime dt = getDateTimeByString(UTCString, "yyyyMMdd'T'HHmmss'Z'");
             //取出的时间是utc时间，需要加上时区时间
 
-            return TimeZoneInfo.ConvertTimeFromUtc(dt, TimeZoneInfo.Local);
+            return dt.Kind == DateTimeKind.Local ? dt : TimeZoneInfo.ConvertTimeFromUtc(dt, TimeZoneInfo.Local);
         }
 
         /// <summary>
