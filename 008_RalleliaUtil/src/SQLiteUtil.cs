@@ -514,15 +514,25 @@ namespace Rallelia.Util
             int result = -1;
 
             // Inside a transaction this reuses the shared connection; otherwise the opened
-            // connection is not closed here.
+            // connection is closed here.
             SQLiteConnection connection = (SQLiteConnection)GetConnection();
-            using (SQLiteCommand command = new SQLiteCommand(connection))
+            try
             {
-                command.CommandText = sql;
+                using (SQLiteCommand command = new SQLiteCommand(connection))
+                {
+                    command.CommandText = sql;
 
-                //执行SQL
-                result = command.ExecuteNonQuery();
+                    //执行SQL
+                    result = command.ExecuteNonQuery();
 
+                }
+            }
+            finally
+            {
+                if (connection != SQLiteUtil.connection)
+                {
+                    connection.Dispose();
+                }
             }
             return result;
         }
@@ -544,13 +554,23 @@ namespace Rallelia.Util
             // ExecuteNonQuery returns -1 for statements that change no rows count, so only
             // exceptions make this fail; callers must catch them.
             SQLiteConnection connection = (SQLiteConnection)GetConnection();
-            using (SQLiteCommand command = new SQLiteCommand(connection))
+            try
             {
-                command.CommandText = sql;
+                using (SQLiteCommand command = new SQLiteCommand(connection))
+                {
+                    command.CommandText = sql;
 
-                //执行SQL
-                result = command.ExecuteNonQuery() >= 0 ? true : false;
+                    //执行SQL
+                    result = command.ExecuteNonQuery() >= 0 ? true : false;
 
+                }
+            }
+            finally
+            {
+                if (connection != SQLiteUtil.connection)
+                {
+                    connection.Dispose();
+                }
             }
             return result;
 
