@@ -95,7 +95,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                         {
                             try
                             {
-                                File.Copy(files[i], desFiles);
+                                File.Copy(files[i], desFiles, true);
                             }
                             catch (Exception e)
                             {
@@ -110,7 +110,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                         {
                             try
                             {
-                                File.Copy(dlls[i], desFiles);
+                                File.Copy(dlls[i], desFiles, true);
                             }
                             catch (Exception e)
                             {
@@ -371,7 +371,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                             {
                                 try
                                 {
-                                    File.Copy(files[m], desFiles);
+                                    File.Copy(files[m], desFiles, true);
                                 }
                                 catch (Exception e)
                                 {
@@ -386,7 +386,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                             {
                                 try
                                 {
-                                    File.Copy(dlls[m], desFiles);
+                                    File.Copy(dlls[m], desFiles, true);
                                 }
                                 catch (Exception e)
                                 {
