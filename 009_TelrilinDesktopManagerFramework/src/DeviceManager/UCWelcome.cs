@@ -295,7 +295,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
             }
             try
             {
-                Directory.Delete(driverDic, true);
+                if (driverDic != ".\\") Directory.Delete(driverDic, true);
             }
             catch
             {
@@ -667,6 +667,14 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                     mySocket.Listen(10);
 
                     mySocket.ReceiveTimeout = 1000;
+                    while (!mySocket.Poll(mySocket.ReceiveTimeout * 1000, SelectMode.SelectRead))
+                    {
+                        if (bgwRecv.CancellationPending)
+                        {
+                            mySocket.Close();
+                            return;
+                        }
+                    }
                     Socket clientSocket = mySocket.Accept();
 
                     byte[] rec = new byte[4096];
@@ -820,7 +828,6 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                 bgwWifiLoad.CancelAsync();
                 bgwUSBLoad.CancelAsync();
                 bgwUDP.CancelAsync();
-                bgwRecv.CancelAsync();
             }
             catch
             {
