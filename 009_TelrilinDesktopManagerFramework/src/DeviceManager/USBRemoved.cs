@@ -77,6 +77,10 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
 
         private void bgwWifiLoad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (SingletonProvider<Common>.Instance.CurrentDevice == null && this.bgwUSBLoad.IsBusy)
+            {
+                return;
+            }
             ToHomePage();
         }
 
