@@ -378,7 +378,7 @@ namespace Telrilin.DesktopManager.Framework.Domain
                 else//1光升级不行,需要卸载后再安装
                 {
                     UninstallApp(package);
-                    InstallApp(appPath);
+                    bRet = InstallApp(appPath);
                 }
             }
             else
