@@ -65,6 +65,7 @@ namespace Telrilin.DesktopManager.Framework.Media
             {
                 // Inserted at position 0 so the new file comes first in the playlist.
                 this.axMusicWindowsMediaPlayer.currentPlaylist.insertItem(0, this.axMusicWindowsMediaPlayer.newMedia(filePath));
+                this.lvPlayList.Items.Insert(0, new ListViewItem(System.IO.Path.GetFileName(filePath)));
                 this.axMusicWindowsMediaPlayer.Ctlcontrols.play();
             }
             catch
