@@ -81,11 +81,13 @@ namespace Telrilin.DesktopManager.Framework.Network
             }
             socket.Send(commondBuffer);
             int readcount = socket.Receive(buffer);
+            Decoder decoder = Encoding.UTF8.GetDecoder();
+            char[] chars = new char[Encoding.UTF8.GetMaxCharCount(socketBufferSize)];
             while (readcount > 0)
             {
-                // UTF-8 is decoded per chunk. A multi-byte character split across two reads would
-                // decode incorrectly.
-                message += Encoding.UTF8.GetString(buffer, 0, readcount);
+                // UTF-8 is decoded through one decoder, so a multi-byte character split across two
+                // reads is carried over into the next chunk.
+                message += new string(chars, 0, decoder.GetChars(buffer, 0, readcount, chars, 0));
                 readcount = socket.Receive(buffer);
             }
             socket.Shutdown(SocketShutdown.Both);
@@ -143,6 +145,12 @@ namespace Telrilin.DesktopManager.Framework.Network
                 {
                     message = Encoding.UTF8.GetString(buffer, 0, readCount).Replace("\n", "");
                 }
+                else
+                {
+                    fileStream.Close();
+                    socket.Close();
+                    throw new SocketException();
+                }
             }
 
             byte[] sendBuffer1 = new byte[socketBufferSize];
@@ -164,10 +172,12 @@ namespace Telrilin.DesktopManager.Framework.Network
 
 
             readCount = socket.Receive(buffer);
-            // Blocks until the device sends a non-empty reply after the file data.
-            while (readCount <= 0)
+            // Fails if the device closes without sending a reply after the file data.
+            if (readCount <= 0)
             {
-                readCount = socket.Receive(buffer);
+                fileStream.Close();
+                socket.Close();
+                throw new SocketException();
             }
             message = Encoding.UTF8.GetString(buffer, 0, readCount).Replace("\n", "");
             if (message.Equals(PLEASE_SEND_COMMOND))
@@ -231,6 +241,11 @@ namespace Telrilin.DesktopManager.Framework.Network
                 {
                     message = Encoding.UTF8.GetString(buffer, 0, readCount).Replace("\n", "");
                     remoteInfo = message.Split(':');
+                }
+                else
+                {
+                    socket.Close();
+                    return false;
                 }
             }
             long length = 0;
@@ -316,6 +331,11 @@ namespace Telrilin.DesktopManager.Framework.Network
                             message = Encoding.UTF8.GetString(buffer, 0, readCount).Replace("\n", "");
                             remoteInfo = message.Split(':');
                         }
+                        else
+                        {
+                            socket.Close();
+                            return false;
+                        }
                     }
                     long length = 0;
                     long.TryParse(remoteInfo[0], out length);
@@ -382,9 +402,11 @@ namespace Telrilin.DesktopManager.Framework.Network
                 // the connection.
                 byte[] buffer = new byte[40960];
                 int readcount = socket.Receive(buffer);
+                Decoder decoder = Encoding.UTF8.GetDecoder();
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buffer.Length)];
                 while (readcount > 0)
                 {
-                    response += Encoding.UTF8.GetString(buffer, 0, readcount);
+                    response += new string(chars, 0, decoder.GetChars(buffer, 0, readcount, chars, 0));
                     readcount = socket.Receive(buffer);
                 }
             }
@@ -440,6 +462,11 @@ namespace Telrilin.DesktopManager.Framework.Network
                 if (readCount > 0)
                 {
                     message = Encoding.UTF8.GetString(buffer, 0, readCount).Replace("\n", "");
+                }
+                else
+                {
+                    socket.Close();
+                    return bitmap;
                 }
             }
             long length = 0;
