@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Security;
 using System.Xml;
 using Telrilin.DesktopManager.Framework.Domain;
 using System.Text;
@@ -520,7 +521,7 @@ namespace Telrilin.DesktopManager.Framework.Service
                 StringBuilder sb = new StringBuilder();
                 string typeName = type.Name;
                 sb.Append("<" + typeName + ">");
-                sb.Append(o == null ? "" : o.ToString());
+                sb.Append(o == null ? "" : SecurityElement.Escape(o.ToString()));
                 sb.Append("</" + typeName + ">");
                 rtnString = sb.ToString();
             }
@@ -531,7 +532,7 @@ namespace Telrilin.DesktopManager.Framework.Service
                 if (type.Name.Contains("List"))
                 {
                     StringBuilder xml = new StringBuilder();
-                    string typeName = type.Name;
+                    string typeName = type.Name.Split('`')[0];
                     xml.Append("<" + typeName + ">");
 
                     // 存入List
@@ -626,6 +627,13 @@ namespace Telrilin.DesktopManager.Framework.Service
                                 = (List<BasePaarung>)o;
 
                             foreach (BasePaarung obj in dataList)
+                            {
+                                xml.Append(ObjToXml(obj));
+                            }
+                        }
+                        else if (o is IEnumerable)
+                        {
+                            foreach (object obj in (IEnumerable)o)
                             {
                                 xml.Append(ObjToXml(obj));
                             }
@@ -780,7 +788,7 @@ namespace Telrilin.DesktopManager.Framework.Service
                                 if (o1 != null)
                                 {
                                     xml.Append(xmlValueBegin
-                                            + ObjToXml(o1) + xmlValueEnd + "</property>"
+                                            + ObjToXml(o1).Replace("]]>", "]]]]><![CDATA[>") + xmlValueEnd + "</property>"
                                             );
                                 }
                                 else
