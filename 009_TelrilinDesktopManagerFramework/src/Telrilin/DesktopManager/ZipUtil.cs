@@ -26,7 +26,7 @@ namespace Telrilin.DesktopManager
             {
                 //创建当前文件夹   
                 //去掉根目录
-                entry = new ZipEntry(Path.Combine(ParentFolderName, Path.GetFileName(FolderToZip) + "/"));   //加上 “/” 才会当成是文件夹创建   
+                entry = new ZipEntry(Path.Combine(ParentFolderName, Path.GetFileName(FolderToZip) + "/").Replace(Path.DirectorySeparatorChar, '/'));   //加上 “/” 才会当成是文件夹创建   
                 s.PutNextEntry(entry);
                 s.Flush();
 
@@ -42,7 +42,7 @@ namespace Telrilin.DesktopManager
                     byte[] buffer = new byte[fs.Length];
                     fs.Read(buffer, 0, buffer.Length);
                     //去掉根目录
-                    entry = new ZipEntry(Path.Combine(ParentFolderName, Path.GetFileName(FolderToZip) + "/" + Path.GetFileName(file)));
+                    entry = new ZipEntry(Path.Combine(ParentFolderName, Path.GetFileName(FolderToZip) + "/" + Path.GetFileName(file)).Replace(Path.DirectorySeparatorChar, '/'));
                     entry.DateTime = DateTime.Now;
                     entry.Size = fs.Length;
 
