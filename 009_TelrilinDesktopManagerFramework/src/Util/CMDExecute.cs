@@ -31,14 +31,14 @@ namespace Telrilin.DesktopManager.Framework.Util
             Process process = Process.Start(startInfo);
             StreamReader stdout = process.StandardOutput;
 
-            // Stdout is only read after the process exits. Output large enough to fill the pipe
-            // buffer could block the child process before it exits.
+            // Stdout is read to the end before waiting, so a full pipe buffer cannot block the
+            // child process before it exits.
+            string output = stdout.ReadToEnd();
             process.WaitForExit();
 
             int? result = null;
             if (expectValues != null)
             {
-                string output = stdout.ReadToEnd();
                 if (output != null)
                 {
                     string[] lines = output.Split(new string[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -96,13 +96,14 @@ namespace Telrilin.DesktopManager.Framework.Util
 
         /// <summary>
         /// Returns only the first output line, or null if there is none. The rest of the output is
-        /// not read before WaitForExit.
+        /// read and discarded before WaitForExit.
         /// </summary>
         public static string GetADBExecResultFirstList(string args)
         {
             Process process = GetStartedADBProcess(args);
             StreamReader stdout = process.StandardOutput;
             string outline = stdout.ReadLine();
+            stdout.ReadToEnd();
             process.WaitForExit();
             process.Close();
             stdout.Close();
