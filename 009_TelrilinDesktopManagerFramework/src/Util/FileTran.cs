@@ -27,6 +27,7 @@ namespace Telrilin.DesktopManager.Framework.Util
         long sentSuccessfulLength;
         private string currentLocalDir = "";
         private bool isDMFile = false;
+        private bool expandFailed = false;
         #endregion
         #region Constructor
         public FileTran(string sorceFile, string targetFile, int direction)
@@ -185,8 +186,8 @@ namespace Telrilin.DesktopManager.Framework.Util
         private void bgwSendFile_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Setting DialogResult closes the modal dialog. The result is OK only when the success
-            // count equals sourceFiles.Count, and No otherwise.
-            if (this.sentSuccessfulCount == sourceFiles.Count)
+            // count equals needSendCount for paired lists, and No otherwise.
+            if (this.sentSuccessfulCount == needSendCount && sourceFiles.Count == targetFiles.Count)
             {
                 this.DialogResult = DialogResult.OK;
             }
@@ -199,6 +200,7 @@ namespace Telrilin.DesktopManager.Framework.Util
         private void bgwGetFile_DoWork(object sender, DoWorkEventArgs e)
         {
             sentSuccessfulCount = 0;
+            expandFailed = false;
             // Starts at 1 so the percent division cannot divide by zero before the real count is
             // known.
             needSendCount = 1;
@@ -291,7 +293,10 @@ namespace Telrilin.DesktopManager.Framework.Util
                     IList<DMFile> files = FileService.GetDeviceFiles(sf.FullName);
                     GetFiles(files, currentDir);
                 }
-                catch { }
+                catch
+                {
+                    expandFailed = true;
+                }
             }
         }
 
@@ -321,7 +326,7 @@ namespace Telrilin.DesktopManager.Framework.Util
         {
             // This blocks the UI thread for 1.5 seconds before the dialog closes.
             Thread.CurrentThread.Join(1500);
-            if (this.sentSuccessfulCount == sourceFiles.Count)
+            if (this.sentSuccessfulCount == sourceFiles.Count && !expandFailed)
             {
                 this.DialogResult = DialogResult.OK;
             }
