@@ -150,9 +150,9 @@ namespace Telrilin.DesktopManager.Framework.Util.Music
                 //否则用路径截取生成
                 else
                 {
-                    // Cuts at the first dot, not the last, so "a.b.mp3" gives "a"; a name without
-                    // any dot makes Substring throw.
-                    audio.Title = info.Name.Substring(0, info.Name.IndexOf('.'));
+                    // Drops only the last extension, so "a.b.mp3" gives "a.b"; a name without
+                    // any dot is used as it is.
+                    audio.Title = Path.GetFileNameWithoutExtension(info.Name);
                 }
 
                 //获取对应的mimetype
