@@ -40,11 +40,11 @@ namespace Telrilin.DesktopManager.Framework.Util
             }
             set
             {
-                // Setting null throws here because value.Size is read.
+                // Setting null clears the stored image size.
                 if (this.Image != value)
                 {
                     this.imageValue = value;
-                    this.imageSize = value.Size;
+                    this.imageSize = value != null ? value.Size : Size.Empty;
                     if (this.InheritedStyle != null)
                     {
                         Padding inheritedPadding = this.InheritedStyle.Padding;
