@@ -92,16 +92,16 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    // The file is read in 40960-byte chunks. temp counts the bytes before the
+                    // The whole file is read into one buffer. temp counts the bytes before the
                     // marker and str1 collects the text from the marker to the end of the file.
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         // The marker here is the closing tag, so new tracks go after the existing
                         // ones. Once found, every later chunk is copied whole into str1.
@@ -271,10 +271,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 // back into place.
                 file.CopyTo(Constant.MUSIC_LIB_PATH + ".bak", true);
                 file.Delete();
+                FileStream fs = null;
                 try
                 {
 
-                    FileStream fs = file.Create();
+                    fs = file.Create();
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                     sw.Write(stringBuilder.ToString());
                     sw.Close();
@@ -282,8 +283,13 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    // Move only works because the original was already deleted. If the partial
-                    // file from Create still exists, the Move throws out of this method.
+                    if (fs != null)
+                    {
+                        try { fs.Close(); } catch { }
+                    }
+                    File.Delete(Constant.MUSIC_LIB_PATH);
+                    // Move only works because the original and any partial file from Create
+                    // were already deleted.
                     File.Move(Constant.MUSIC_LIB_PATH + ".bak", Constant.MUSIC_LIB_PATH);
                     result = false;
                 }
@@ -339,14 +345,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 bool isAppend = false;
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         // The marker is the opening "<Tracks>\n", so the collected tail covers all
                         // tracks and everything after them.
@@ -424,14 +430,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Tracks>");
                         if (isFind)
@@ -529,10 +535,11 @@ namespace Telrilin.DesktopManager.Framework.XML
 
                 file.CopyTo(Constant.MUSIC_LIB_PATH + ".bak", true);
                 file.Delete();
+                FileStream fs = null;
                 try
                 {
 
-                    FileStream fs = file.Create();
+                    fs = file.Create();
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                     sw.Write(stringBuilder.ToString());
                     sw.Close();
@@ -540,6 +547,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
+                    if (fs != null)
+                    {
+                        try { fs.Close(); } catch { }
+                    }
+                    File.Delete(Constant.MUSIC_LIB_PATH);
                     File.Move(Constant.MUSIC_LIB_PATH + ".bak", Constant.MUSIC_LIB_PATH);
                     result = false;
                 }
@@ -579,14 +591,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"</PlayLists>");
                         if (isFind)
@@ -709,14 +721,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 bool isAppend = false;
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<PlayLists>" + "\n");
                         if (isFind)
@@ -795,14 +807,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                     FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                     try
                     {
-                        byte[] buffer = new byte[40960];
+                        byte[] buffer = new byte[fs.Length];
                         int count = 1;
                         int temp = 0;
                         bool isFind = false;
                         string str1 = "";
                         while (count > 0)
                         {
-                            count = fs.Read(buffer, 0, 40960);
+                            count = fs.Read(buffer, 0, buffer.Length);
                             string str = Encoding.UTF8.GetString(buffer, 0, count);
                             int index = str.IndexOf(@"<PlayLists>");
                             if (isFind)
@@ -888,12 +900,12 @@ namespace Telrilin.DesktopManager.Framework.XML
                     string str1 = "";
                     try
                     {
-                        byte[] buffer = new byte[40960];
+                        byte[] buffer = new byte[fs.Length];
                         int count = 1;
                         bool isFind = false;
                         while (count > 0)
                         {
-                            count = fs.Read(buffer, 0, 40960);
+                            count = fs.Read(buffer, 0, buffer.Length);
                             string str = Encoding.UTF8.GetString(buffer, 0, count);
                             // Chunks before the start label are skipped without counting bytes,
                             // because only the text is needed here.
@@ -1134,14 +1146,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 bool isAppend = false;
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Photos>" + "\n");
                         if (isFind)
@@ -1211,14 +1223,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Photos>");
                         if (isFind)
@@ -1278,14 +1290,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"</Photos>");
                         if (isFind)
@@ -1384,10 +1396,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 // into place.
                 file.CopyTo(Constant.PHOTO_LIB_PATH + ".bak", true);
                 file.Delete();
+                FileStream fs = null;
                 try
                 {
 
-                    FileStream fs = file.Create();
+                    fs = file.Create();
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                     sw.Write(stringBuilder.ToString());
                     sw.Close();
@@ -1395,6 +1408,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
+                    if (fs != null)
+                    {
+                        try { fs.Close(); } catch { }
+                    }
+                    File.Delete(Constant.PHOTO_LIB_PATH);
                     File.Move(Constant.PHOTO_LIB_PATH + ".bak", Constant.PHOTO_LIB_PATH);
                     result = false;
                 }
@@ -1506,14 +1524,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 bool isAppend = false;
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Apps>" + "\n");
                         if (isFind)
@@ -1580,14 +1598,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Apps>");
                         if (isFind)
@@ -1641,14 +1659,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"</Apps>");
                         if (isFind)
@@ -1737,10 +1755,11 @@ namespace Telrilin.DesktopManager.Framework.XML
 
                 file.CopyTo(Constant.APP_LIB_PATH + ".bak", true);
                 file.Delete();
+                FileStream fs = null;
                 try
                 {
 
-                    FileStream fs = file.Create();
+                    fs = file.Create();
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                     sw.Write(stringBuilder.ToString());
                     sw.Close();
@@ -1748,6 +1767,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
+                    if (fs != null)
+                    {
+                        try { fs.Close(); } catch { }
+                    }
+                    File.Delete(Constant.APP_LIB_PATH);
                     File.Move(Constant.APP_LIB_PATH + ".bak", Constant.APP_LIB_PATH);
                 }
             }
@@ -1837,14 +1861,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 bool isAppend = false;
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Videos>" + "\n");
                         if (isFind)
@@ -1911,14 +1935,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"<Videos>");
                         if (isFind)
@@ -1975,14 +1999,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"</Videos>");
                         if (isFind)
@@ -2079,10 +2103,11 @@ namespace Telrilin.DesktopManager.Framework.XML
 
                 file.CopyTo(Constant.VIDEO_LIB_PATH + ".bak", true);
                 file.Delete();
+                FileStream fs = null;
                 try
                 {
 
-                    FileStream fs = file.Create();
+                    fs = file.Create();
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                     sw.Write(stringBuilder.ToString());
                     sw.Close();
@@ -2090,6 +2115,11 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
+                    if (fs != null)
+                    {
+                        try { fs.Close(); } catch { }
+                    }
+                    File.Delete(Constant.VIDEO_LIB_PATH);
                     File.Move(Constant.VIDEO_LIB_PATH + ".bak", Constant.VIDEO_LIB_PATH);
                     result = false;
                 }
@@ -2282,14 +2312,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         // Sync files have no section tag, so </Dict> itself is the insertion
                         // point.
@@ -2398,14 +2428,14 @@ namespace Telrilin.DesktopManager.Framework.XML
                 FileStream fs = file.Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 try
                 {
-                    byte[] buffer = new byte[40960];
+                    byte[] buffer = new byte[fs.Length];
                     int count = 1;
                     int temp = 0;
                     bool isFind = false;
                     string str1 = "";
                     while (count > 0)
                     {
-                        count = fs.Read(buffer, 0, 40960);
+                        count = fs.Read(buffer, 0, buffer.Length);
                         string str = Encoding.UTF8.GetString(buffer, 0, count);
                         int index = str.IndexOf(@"</Dict>");
                         if (isFind)
