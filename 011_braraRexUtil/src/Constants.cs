@@ -11,7 +11,7 @@ namespace braraRex.Util
         public static readonly double HOST_PROTOCOL_VER = 1.1;
         public static readonly string SERVER_URL = "http://www.app-vendor.example/app/";
         public static readonly string VALIDATE_URL = Constants.SERVER_URL + "active.php";
-        public static readonly string GET_APP_URL = Constants.SERVER_URL + "update.php\u001D";
+        public static readonly string GET_APP_URL = Constants.SERVER_URL + "update.php";
         public static readonly string GET_VERSION_URL = Constants.SERVER_URL + "check_update.php";
         /// <summary>
         /// Resolves to the same address as VALIDATE_URL, but the two are separate fields, so
