@@ -485,9 +485,8 @@ namespace braraRex.Util
             if (EnableProxy)
             {
                 webproxy = new WebProxy(ProxyIP, ProxyPort);
-                // ProxyName defaults to "NULL" and not "", so credentials are still attached when
-                // no name was entered.
-                if (!"".Equals(ProxyName))
+                // ProxyName defaults to "NULL" and not "", so both count as no name entered.
+                if (!"".Equals(ProxyName) && !"NULL".Equals(ProxyName))
                 {
                     webproxy.Credentials = new NetworkCredential(ProxyName, ProxyPassword);
                 }
