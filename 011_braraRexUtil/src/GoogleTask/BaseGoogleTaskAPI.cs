@@ -170,9 +170,11 @@ namespace braraRex.Util.GoogleTask
                 Dictionary<string, object> dicToken = DictionaryBaseToDictionary(tokenJson);
                 //access_token, expires_in, refresh_token, token_type
                 ApiAccessToken = dicToken["access_token"].ToString();
-                // A reply without "refresh_token" throws KeyNotFoundException here, and the call
-                // fails even though the access token has already been saved.
-                ApiRefreshToken = dicToken["refresh_token"].ToString();
+                // A reply without "refresh_token" keeps the refresh token already stored.
+                if (dicToken.ContainsKey("refresh_token"))
+                {
+                    ApiRefreshToken = dicToken["refresh_token"].ToString();
+                }
                 string expires_in = dicToken["expires_in"].ToString();
                 if (apiExpiresIn != null)
                 {
