@@ -8,7 +8,10 @@
  * shared flock on the object, and a creator that finds the name already taken but unlocked (left
  * by a process that ended) starts it afresh, zero-filled, as a new mapping. Handle values and view
  * addresses are never reused, so a second CloseHandle or UnmapViewOfFile of the same value fails
- * as on Windows instead of closing someone else's view or handle. */
+ * as on Windows instead of closing someone else's view or handle.
+ *
+ * Mono gives a call declared with SetLastError the errno that the call leaves as
+ * Marshal.GetLastWin32Error, so CreateFileMapping leaves its error code in errno as well. */
 #include <errno.h>
 #include <fcntl.h>
 #include <pthread.h>
@@ -98,9 +101,10 @@ intptr_t CreateFileMapping(int hFile, void *attributes, uint32_t protect, uint32
     char path[256];
     off_t size = (off_t)(((uint64_t)sizeHigh << 32) | sizeLow);
     int fd, existed = 0;
+    intptr_t handle;
     /* Only named mappings on the paging file are called for. */
     if (hFile != INVALID_HANDLE_VALUE || name == NULL || size == 0) {
-        last_error = ERROR_INVALID_PARAMETER;
+        errno = last_error = ERROR_INVALID_PARAMETER;
         return 0;
     }
     shm_path(name, path, sizeof path);
@@ -115,17 +119,19 @@ intptr_t CreateFileMapping(int hFile, void *attributes, uint32_t protect, uint32
             ftruncate(fd, 0); /* no handle holds it: a leftover, zero-filled again below */
     }
     if (fd < 0) {
-        last_error = ERROR_INVALID_PARAMETER;
+        errno = last_error = ERROR_INVALID_PARAMETER;
         return 0;
     }
     if (!existed && ftruncate(fd, size) != 0) {
         close(fd);
-        last_error = ERROR_NOT_ENOUGH_MEMORY;
+        errno = last_error = ERROR_NOT_ENOUGH_MEMORY;
         return 0;
     }
     flock(fd, LOCK_SH);
     last_error = existed ? ERROR_ALREADY_EXISTS : 0;
-    return new_handle(fd);
+    handle = new_handle(fd);
+    errno = last_error;
+    return handle;
 }
 
 /* A successful open leaves the last error as it was, as ShareMemory expects after it. */

@@ -67,6 +67,10 @@ namespace Innovation.Memory
     public static extern IntPtr CreateFileMapping(int hFile, IntPtr lpAttributes, uint flProtect,
        uint dwMaxSizeHi, uint dwMaxSizeLow, string lpName);
 
+    [DllImport("Kernel32.dll", EntryPoint = "CreateFileMapping", CharSet = CharSet.Auto, SetLastError = true)]
+    private static extern IntPtr CreateFileMapping(IntPtr hFile, IntPtr lpAttributes, uint flProtect,
+       uint dwMaxSizeHi, uint dwMaxSizeLow, string lpName);
+
     /// <summary> 打开映射对象的函数</summary>
     /// <param name="dwDesiredAccess">对对象的访问权限</param>
     /// <param name="bInheritHandle">是否由返回的句柄创建一个进程，如果不是则为false</param>
@@ -143,13 +147,14 @@ namespace Innovation.Memory
       if (strName.Length > 0)
       {
         //Create file mapping
-        m_hSharedMemoryFile = CreateFileMapping(INVALID_HANDLE_VALUE,
+        m_hSharedMemoryFile = CreateFileMapping(new IntPtr(INVALID_HANDLE_VALUE),
         IntPtr.Zero, PAGE_READWRITE,
         0, (uint)lngSize, strName);
+        int lastError = Marshal.GetLastWin32Error();
 
         // ERROR_ALREADY_EXISTS means another process created the mapping first. That process's
         // header must be kept, so the flag stops the reset below.
-        if (GetLastError() == ERROR_ALREADY_EXISTS)
+        if (lastError == ERROR_ALREADY_EXISTS)
         {
           m_bAlreadyExist = true;
           //Already Exist then Open
@@ -163,7 +168,7 @@ namespace Innovation.Memory
           return RESULT_OUTFLOW;
         }
 
-        if (GetLastError() == ERROR_ALREADY_EXISTS)
+        if (lastError == ERROR_ALREADY_EXISTS)
         {
           m_bAlreadyExist = true;
         }
@@ -217,6 +222,7 @@ namespace Innovation.Memory
       {
         UnmapViewOfFile(m_pwData);
         CloseHandle(m_hSharedMemoryFile);
+        m_bInit = false;
       }
     }
 
@@ -288,11 +294,11 @@ namespace Innovation.Memory
     /// <returns>Result</returns>
     public int WriteLengthAndCount(int length, int count)
     {//将长度和计数拼接后写回内存
-      semWriteLength.WaitOne();
       if (infoSize > m_MemSize)
       {
         return RESULT_OUTFLOW;
       }
+      semWriteLength.WaitOne();
       try
       {
         // For length 120 and count 3 this writes "120\03", which is 5 chars or 10 bytes. That is
@@ -382,8 +388,8 @@ namespace Innovation.Memory
         // refused because 50 + 8388500 + 100 > 8388608.
         if (m_length < 0 || lngSize < 0 || (long)infoSize + m_length + lngSize > m_MemSize)
         {
-          System.Windows.Forms.MessageBox.Show("Share memory is full. " + (m_length + lngSize) + ">" + m_MemSize);
           semWrite.Release();
+          System.Windows.Forms.MessageBox.Show("Share memory is full. " + (m_length + lngSize) + ">" + m_MemSize);
           return RESULT_OUTFLOW;
         }
 
@@ -435,9 +441,16 @@ namespace Innovation.Memory
     /// <returns>Result</returns>
     public int Clear()
     {
+      System.Threading.Semaphore sem = semWrite;
+      if (sem != null)
+        sem.WaitOne();
       ReadLengthAndCount();
       if (m_length < 0 || (long)infoSize + m_length > m_MemSize)
+      {
+        if (sem != null)
+          sem.Release();
         return RESULT_OUTFLOW;
+      }
 
       if (m_bInit)
       {
@@ -461,6 +474,8 @@ namespace Innovation.Memory
         }
       }
 
+      if (sem != null)
+        sem.Release();
       return RESULT_OK;
     }
   }
