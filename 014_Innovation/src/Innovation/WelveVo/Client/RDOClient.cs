@@ -45,7 +45,7 @@ namespace Innovation.WelveVo.Client
             string mem = ReadNext();
             // The reply begins at the last Q1: header. If the text equals the request, the server
             // has not overwritten it, and the call gives STATUS_AFTER_REPONSE with a count of 0.
-            mem = mem.Substring(mem.LastIndexOf(s));
+            mem = mem.LastIndexOf(s) < 0 ? "" : mem.Substring(mem.LastIndexOf(s));
             if (mem.Equals(sresult))
             {
                 status = Constant.STATUS_AFTER_REPONSE;
@@ -98,7 +98,7 @@ namespace Innovation.WelveVo.Client
                     }
                     sresult = mem;
                     // A reply with nothing after the prefix, such as a failed lookup on the
-                    // server, leads to another try without adding to count. The loop ends only on
+                    // server, or an item that cannot be parsed, also counts once. The loop ends only on
                     // a parsed item or after 10 counted failures.
                     if (sresult.StartsWith(s) && sresult.Length > s.Length)
                     {
@@ -106,9 +106,11 @@ namespace Innovation.WelveVo.Client
                         if (item != null)
                             break;
                     }
+                    count++;
                 }
                 catch
                 {
+                    count++;
                 }
             }
             if (count < 10)
@@ -131,7 +133,7 @@ namespace Innovation.WelveVo.Client
             string sresult = s + folderName;
             int rescode = memory.ClearAndWrite(sresult);
             string mem = ReadNext();
-            mem = mem.Substring(mem.LastIndexOf(s));
+            mem = mem.LastIndexOf(s) < 0 ? "" : mem.Substring(mem.LastIndexOf(s));
             if (mem.Equals(sresult))
             {
                 status = Constant.STATUS_AFTER_REPONSE;
@@ -180,8 +182,10 @@ namespace Innovation.WelveVo.Client
                                 {
                                     items.Add(item);
                                     index++;
+                                    continue;
                                 }
                             }
+                            failTime++;
                         }
                         if (failTime < 10)
                             status = Constant.STATUS_START;
