@@ -15,6 +15,11 @@ namespace Innovation.WelveVo
 
             try
             {
+                var directory = Path.GetDirectoryName(filePath);
+                if (!string.IsNullOrEmpty(directory))
+                {
+                    Directory.CreateDirectory(directory);
+                }
                 // Opening with OpenOrCreate creates an empty file if none exists and leaves an
                 // existing one unchanged; the handle is closed at once.
                 File.Open(filePath, FileMode.OpenOrCreate).Close();
