@@ -1078,125 +1078,125 @@ namespace Innovation.WelveVo {
                 // matches no tag is skipped silently. If a tag appears twice, the later segment
                 // overwrites the earlier one.
                 if (temp.StartsWith(strName[0]))
-                    item.FullName = temp.Substring(strName[i].Length);
+                    item.FullName = temp.Substring(strName[0].Length);
                 else if (temp.StartsWith(strName[1]))
-                    item.Subject = temp.Substring(strName[i].Length);
+                    item.Subject = temp.Substring(strName[1].Length);
                 else if (temp.StartsWith(strName[2]))
-                    item.LastName = temp.Substring(strName[i].Length);
+                    item.LastName = temp.Substring(strName[2].Length);
                 else if (temp.StartsWith(strName[3]))
-                    item.LastModificationTime = System.DateTime.Parse(temp.Substring(strName[i].Length));
+                    item.LastModificationTime = System.DateTime.Parse(temp.Substring(strName[3].Length));
                 else if (temp.StartsWith(strName[4]))
-                    item.FirstName = temp.Substring(strName[i].Length);
+                    item.FirstName = temp.Substring(strName[4].Length);
                 else if (temp.StartsWith(strName[5]))
-                    item.EntryID = temp.Substring(strName[i].Length);
+                    item.EntryID = temp.Substring(strName[5].Length);
                 else if (temp.StartsWith(strName[6]))
-                    item.AssistantTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.AssistantTelephoneNumber = temp.Substring(strName[6].Length);
                 else if (temp.StartsWith(strName[7]))
-                    item.Business2TelephoneNumber = temp.Substring(strName[i].Length);
+                    item.Business2TelephoneNumber = temp.Substring(strName[7].Length);
                 else if (temp.StartsWith(strName[8]))
-                    item.BusinessAddress = temp.Substring(strName[i].Length);
+                    item.BusinessAddress = temp.Substring(strName[8].Length);
                 else if (temp.StartsWith(strName[9]))
-                    item.BusinessAddressCity = temp.Substring(strName[i].Length);
+                    item.BusinessAddressCity = temp.Substring(strName[9].Length);
                 else if (temp.StartsWith(strName[10]))
-                    item.BusinessAddressCountry = temp.Substring(strName[i].Length);
+                    item.BusinessAddressCountry = temp.Substring(strName[10].Length);
                 else if (temp.StartsWith(strName[11]))
-                    item.BusinessAddressPostalCode = temp.Substring(strName[i].Length);
+                    item.BusinessAddressPostalCode = temp.Substring(strName[11].Length);
                 else if (temp.StartsWith(strName[12]))
-                    item.BusinessAddressPostOfficeBox = temp.Substring(strName[i].Length);
+                    item.BusinessAddressPostOfficeBox = temp.Substring(strName[12].Length);
                 else if (temp.StartsWith(strName[13]))
-                    item.BusinessAddressState = temp.Substring(strName[i].Length);
+                    item.BusinessAddressState = temp.Substring(strName[13].Length);
                 else if (temp.StartsWith(strName[14]))
-                    item.BusinessAddressStreet = temp.Substring(strName[i].Length);
+                    item.BusinessAddressStreet = temp.Substring(strName[14].Length);
                 else if (temp.StartsWith(strName[15]))
-                    item.BusinessFaxNumber = temp.Substring(strName[i].Length);
+                    item.BusinessFaxNumber = temp.Substring(strName[15].Length);
                 else if (temp.StartsWith(strName[16]))
-                    item.BusinessTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.BusinessTelephoneNumber = temp.Substring(strName[16].Length);
                 else if (temp.StartsWith(strName[17]))
-                    item.CallbackTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.CallbackTelephoneNumber = temp.Substring(strName[17].Length);
                 else if (temp.StartsWith(strName[18]))
-                    item.CarTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.CarTelephoneNumber = temp.Substring(strName[18].Length);
                 else if (temp.StartsWith(strName[19]))
-                    item.CompanyMainTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.CompanyMainTelephoneNumber = temp.Substring(strName[19].Length);
                 else if (temp.StartsWith(strName[20]))
-                    item.CompanyName = temp.Substring(strName[i].Length);
+                    item.CompanyName = temp.Substring(strName[20].Length);
                 else if (temp.StartsWith(strName[21]))
-                    item.Email1Address = temp.Substring(strName[i].Length);
+                    item.Email1Address = temp.Substring(strName[21].Length);
                 else if (temp.StartsWith(strName[22]))
-                    item.Email1AddressType = temp.Substring(strName[i].Length);
+                    item.Email1AddressType = temp.Substring(strName[22].Length);
                 else if (temp.StartsWith(strName[23]))
-                    item.Email1DisplayName = temp.Substring(strName[i].Length);
+                    item.Email1DisplayName = temp.Substring(strName[23].Length);
                 else if (temp.StartsWith(strName[24]))
-                    item.Email1EntryID = temp.Substring(strName[i].Length);
+                    item.Email1EntryID = temp.Substring(strName[24].Length);
                 else if (temp.StartsWith(strName[25]))
-                    item.Email2Address = temp.Substring(strName[i].Length);
+                    item.Email2Address = temp.Substring(strName[25].Length);
                 else if (temp.StartsWith(strName[26]))
-                    item.Email2AddressType = temp.Substring(strName[i].Length);
+                    item.Email2AddressType = temp.Substring(strName[26].Length);
                 else if (temp.StartsWith(strName[27]))
-                    item.Email2DisplayName = temp.Substring(strName[i].Length);
+                    item.Email2DisplayName = temp.Substring(strName[27].Length);
                 else if (temp.StartsWith(strName[28]))
-                    item.Email2EntryID = temp.Substring(strName[i].Length);
+                    item.Email2EntryID = temp.Substring(strName[28].Length);
                 else if (temp.StartsWith(strName[29]))
-                    item.Email3Address = temp.Substring(strName[i].Length);
+                    item.Email3Address = temp.Substring(strName[29].Length);
                 else if (temp.StartsWith(strName[30]))
-                    item.Email3AddressType = temp.Substring(strName[i].Length);
+                    item.Email3AddressType = temp.Substring(strName[30].Length);
                 else if (temp.StartsWith(strName[31]))
-                    item.Email3DisplayName = temp.Substring(strName[i].Length);
+                    item.Email3DisplayName = temp.Substring(strName[31].Length);
                 else if (temp.StartsWith(strName[32]))
-                    item.Email3EntryID = temp.Substring(strName[i].Length);
+                    item.Email3EntryID = temp.Substring(strName[32].Length);
                 else if (temp.StartsWith(strName[33]))
-                    item.Home2TelephoneNumber = temp.Substring(strName[i].Length);
+                    item.Home2TelephoneNumber = temp.Substring(strName[33].Length);
                 else if (temp.StartsWith(strName[34]))
-                    item.HomeAddress = temp.Substring(strName[i].Length);
+                    item.HomeAddress = temp.Substring(strName[34].Length);
                 else if (temp.StartsWith(strName[35]))
-                    item.HomeAddressCity = temp.Substring(strName[i].Length);
+                    item.HomeAddressCity = temp.Substring(strName[35].Length);
                 else if (temp.StartsWith(strName[36]))
-                    item.HomeAddressCountry = temp.Substring(strName[i].Length);
+                    item.HomeAddressCountry = temp.Substring(strName[36].Length);
                 else if (temp.StartsWith(strName[37]))
-                    item.HomeAddressPostalCode = temp.Substring(strName[i].Length);
+                    item.HomeAddressPostalCode = temp.Substring(strName[37].Length);
                 else if (temp.StartsWith(strName[38]))
-                    item.HomeAddressPostOfficeBox = temp.Substring(strName[i].Length);
+                    item.HomeAddressPostOfficeBox = temp.Substring(strName[38].Length);
                 else if (temp.StartsWith(strName[39]))
-                    item.HomeAddressState = temp.Substring(strName[i].Length);
+                    item.HomeAddressState = temp.Substring(strName[39].Length);
                 else if (temp.StartsWith(strName[40]))
-                    item.HomeAddressStreet = temp.Substring(strName[i].Length);
+                    item.HomeAddressStreet = temp.Substring(strName[40].Length);
                 else if (temp.StartsWith(strName[41]))
-                    item.HomeFaxNumber = temp.Substring(strName[i].Length);
+                    item.HomeFaxNumber = temp.Substring(strName[41].Length);
                 else if (temp.StartsWith(strName[42]))
-                    item.HomeTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.HomeTelephoneNumber = temp.Substring(strName[42].Length);
                 else if (temp.StartsWith(strName[43]))
-                    item.IMAddress = temp.Substring(strName[i].Length);
+                    item.IMAddress = temp.Substring(strName[43].Length);
                 else if (temp.StartsWith(strName[44]))
-                    item.ISDNNumber = temp.Substring(strName[i].Length);
+                    item.ISDNNumber = temp.Substring(strName[44].Length);
                 else if (temp.StartsWith(strName[45]))
-                    item.MobileTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.MobileTelephoneNumber = temp.Substring(strName[45].Length);
                 else if (temp.StartsWith(strName[46]))
-                    item.OtherAddress = temp.Substring(strName[i].Length);
+                    item.OtherAddress = temp.Substring(strName[46].Length);
                 else if (temp.StartsWith(strName[47]))
-                    item.OtherAddressCity = temp.Substring(strName[i].Length);
+                    item.OtherAddressCity = temp.Substring(strName[47].Length);
                 else if (temp.StartsWith(strName[48]))
-                    item.OtherAddressCountry = temp.Substring(strName[i].Length);
+                    item.OtherAddressCountry = temp.Substring(strName[48].Length);
                 else if (temp.StartsWith(strName[49]))
-                    item.OtherAddressPostalCode = temp.Substring(strName[i].Length);
+                    item.OtherAddressPostalCode = temp.Substring(strName[49].Length);
                 else if (temp.StartsWith(strName[50]))
-                    item.OtherAddressPostOfficeBox = temp.Substring(strName[i].Length);
+                    item.OtherAddressPostOfficeBox = temp.Substring(strName[50].Length);
                 else if (temp.StartsWith(strName[51]))
-                    item.OtherAddressState = temp.Substring(strName[i].Length);
+                    item.OtherAddressState = temp.Substring(strName[51].Length);
                 else if (temp.StartsWith(strName[52]))
-                    item.OtherAddressStreet = temp.Substring(strName[i].Length);
+                    item.OtherAddressStreet = temp.Substring(strName[52].Length);
                 else if (temp.StartsWith(strName[53]))
-                    item.OtherFaxNumber = temp.Substring(strName[i].Length);
+                    item.OtherFaxNumber = temp.Substring(strName[53].Length);
                 else if (temp.StartsWith(strName[54]))
-                    item.OtherTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.OtherTelephoneNumber = temp.Substring(strName[54].Length);
                 else if (temp.StartsWith(strName[55]))
-                    item.PagerNumber = temp.Substring(strName[i].Length);
+                    item.PagerNumber = temp.Substring(strName[55].Length);
                 else if (temp.StartsWith(strName[56]))
-                    item.PrimaryTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.PrimaryTelephoneNumber = temp.Substring(strName[56].Length);
                 else if (temp.StartsWith(strName[57]))
-                    item.RadioTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.RadioTelephoneNumber = temp.Substring(strName[57].Length);
                 else if (temp.StartsWith(strName[58]))
-                    item.TelexNumber = temp.Substring(strName[i].Length);
+                    item.TelexNumber = temp.Substring(strName[58].Length);
                 else if (temp.StartsWith(strName[59]))
-                    item.TTYTDDTelephoneNumber = temp.Substring(strName[i].Length);
+                    item.TTYTDDTelephoneNumber = temp.Substring(strName[59].Length);
             }
 
             // Returned even when no segment matched a tag. In that case every string field is
