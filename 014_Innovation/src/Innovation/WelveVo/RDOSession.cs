@@ -111,9 +111,11 @@ namespace Innovation.WelveVo
                 outlookItem = GetContactItemFromEntryId(item.EntryID);
                 if (outlookItem != null)
                 {
-                    // Unlike Delete(string), this overload leaves the deleted item in
+                    // As in Delete(string), the deleted item is also removed from
                     // contactItems.
                     outlookItem.Delete();
+                    if (contactItems != null)
+                        contactItems.Remove(outlookItem);
                     result = true;
                 }
             }
@@ -165,19 +167,21 @@ namespace Innovation.WelveVo
             {
                 MAPIFolder mapiFolder = applicationObject.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
                 _ContactItem contact;
-                // The cast to _ContactItem fails on non-contact items such as distribution lists;
-                // that error surfaces as an ApplicationException with only the message kept.
-                foreach (_ContactItem contactItem in mapiFolder.Items)
+                // Non-contact items such as distribution lists are skipped; any other error
+                // surfaces as an ApplicationException with only the message kept.
+                foreach (object contactItem in mapiFolder.Items)
                 {
-                    contact = contactItem;
-                    contactItems.Add(contact);
+                    contact = contactItem as _ContactItem;
+                    if (contact != null)
+                        contactItems.Add(contact);
                 }
                 foreach (MAPIFolder child in mapiFolder.Folders)
                 {
-                    foreach (_ContactItem item in child.Items)
+                    foreach (object item in child.Items)
                     {
-                        contact = item;
-                        contactItems.Add(contact);
+                        contact = item as _ContactItem;
+                        if (contact != null)
+                            contactItems.Add(contact);
                     }
                 }
             }
@@ -219,8 +223,9 @@ namespace Innovation.WelveVo
                 if (outlookItem == null) //若未找到，则遍历所有contact
                 {
                     MAPIFolder mapiFolder = applicationObject.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
-                    foreach (_ContactItem item in mapiFolder.Items)
+                    foreach (object entry in mapiFolder.Items)
                     {
+                        _ContactItem item = entry as _ContactItem;
                         if (item != null)
                         {
                             if (string.IsNullOrEmpty(item.EntryID))
@@ -236,8 +241,9 @@ namespace Innovation.WelveVo
                     {
                         foreach (MAPIFolder child in mapiFolder.Folders)
                         {
-                            foreach (_ContactItem item in child.Items)
+                            foreach (object entry in child.Items)
                             {
+                                _ContactItem item = entry as _ContactItem;
                                 if (item != null)
                                 {
                                     if (string.IsNullOrEmpty(item.EntryID))
