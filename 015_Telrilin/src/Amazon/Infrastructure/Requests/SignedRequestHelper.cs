@@ -28,7 +28,8 @@ namespace Amazon.Infrastructure.Requests
         }
 
         /// <summary>
-        /// query is "Name=value&amp;Name=value..." with values not yet encoded.
+        /// query is "Name=value&amp;Name=value..."; a value may be percent-encoded, as it must be
+        /// where it holds '&amp;', and is decoded before it is encoded again for the request.
         /// </summary>
         public string Sign(string query)
         {
@@ -46,7 +47,7 @@ namespace Amazon.Infrastructure.Requests
                 }
                 else
                 {
-                    parameters[pair.Substring(0, equals)] = pair.Substring(equals + 1);
+                    parameters[pair.Substring(0, equals)] = Uri.UnescapeDataString(pair.Substring(equals + 1));
                 }
             }
             parameters["AWSAccessKeyId"] = accessKeyId;

@@ -42,9 +42,12 @@ namespace Amazon.Infrastructure.Themes
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
 
                 Stream s = res.GetResponseStream();
-                // The stream is closed right after decoding; an image built by Image.FromStream
-                // can need its source stream to stay open for later use.
-                Image image = Image.FromStream(s);
+                // The response is copied into memory and that copy stays open with the image,
+                // since an image built by Image.FromStream can need its source stream later.
+                MemoryStream ms = new MemoryStream();
+                s.CopyTo(ms);
+                ms.Position = 0;
+                Image image = Image.FromStream(ms);
                 s.Close();
                 res.Close();
                 return image;
@@ -110,9 +113,9 @@ namespace Amazon.Infrastructure.Themes
             SignedRequestHelper helper = new SignedRequestHelper( MY_AWS_ACCESS_KEY_ID,
              MY_AWS_SECRET_KEY,
             DESTINATION);
-            // The artist name is concatenated without escaping, and the page number goes in as
+            // The artist name is percent-escaped, and the page number goes in as
             // given; the signing helper receives this query string exactly as built.
-            string Request = "Service=AWSECommerceService&Version=2010-11-01&Operation=ItemSearch&Artist=" + name + "&SearchIndex=Music&ResponseGroup=ItemAttributes&ItemPage=" + page;
+            string Request = "Service=AWSECommerceService&Version=2010-11-01&Operation=ItemSearch&Artist=" + Uri.EscapeDataString(name) + "&SearchIndex=Music&ResponseGroup=ItemAttributes&ItemPage=" + page;
             String requestUrl = helper.Sign(Request);
             return Fetch(requestUrl, ref totalCount, ref pageCount, ref tracks);
         }
@@ -138,7 +141,14 @@ namespace Amazon.Infrastructure.Themes
                 // With the resolver cleared, the response is parsed without fetching any external
                 // DTD or entity it names.
                 xmlResponse.XmlResolver = null;
-                xmlResponse.Load(webResponse.GetResponseStream());
+                try
+                {
+                    xmlResponse.Load(webResponse.GetResponseStream());
+                }
+                finally
+                {
+                    webResponse.Close();
+                }
                 // Any Message element in the service namespace is treated as an error reply, and
                 // the method returns false before counts or tracks are touched.
                 XmlNodeList queryErrorNodes = xmlResponse.GetElementsByTagName("Message", NAMESPACE);
