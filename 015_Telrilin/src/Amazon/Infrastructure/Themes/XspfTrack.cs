@@ -191,7 +191,7 @@ namespace Amazon.Infrastructure.Themes
                 // The location text must be an absolute URI; a relative or malformed value makes
                 // the Uri constructor throw and aborts construction of the whole track.
                 this.Location = new Uri(tmp.ToString());
-                string query = this.Location.Query;
+                string query = this.Location.Query.StartsWith("?") ? this.Location.Query.Substring(1) : this.Location.Query;
 
                 string URL;
 
