@@ -257,7 +257,7 @@ namespace Media.AttachedMedia.Audio.Playlist
                     res = int.TryParse(tmp, out i) ? i : long.Parse(tmp);
                     break;
                 case "real":
-                    res = Double.Parse(readString(reader));
+                    res = Double.Parse(readString(reader), CultureInfo.InvariantCulture);
                     break;
                 case "date":
                     string dateString = readString(reader);
