@@ -553,6 +553,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             lblReleaseDate.Text = "Release Date:  " + album.ReleaseDate.ToString("M/d/yyyy");
             lblCopyright.Visible = true;
             lblCopyright.Text = "Copyright @ " + album.Copyright;
+            this.Tag = album;
             // An empty or missing track list with the worker already busy skips the reload. In
             // every other case a new lookup is started.
             if ((album.TrackList == null || album.TrackList.Count == 0))
@@ -684,8 +685,9 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
         public event BuyHander Buy_Music_Click;
         private void btnBuy_Click(object sender, EventArgs e)
         {
-            // Tag holds the Track in track mode and the looked-up Album once an album's track list
-            // has loaded, so the handler receives whichever object is current.
+            // Tag holds the Track in track mode and the Album in album mode, replaced by the
+            // looked-up Album once its track list has loaded, so the handler receives whichever
+            // object is current.
             Buy_Music_Click(isTrack, this.Tag);
         }
 
