@@ -485,8 +485,10 @@ namespace Telrilin.DesktopManager.Media
         {
             if (bgwRefresh.IsBusy)
                 return;
-            // This needs at least one highlighted row. Play does nothing, and an unknown type
+            // With no highlighted row this does nothing. Play does nothing, and an unknown type
             // returns without acting.
+            if (dgvRingDataGridView.SelectedRows.Count == 0)
+                return;
             object tagObj = dgvRingDataGridView.SelectedRows[0].Tag;
             if (tagObj != null)
             {
