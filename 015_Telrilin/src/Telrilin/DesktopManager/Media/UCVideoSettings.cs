@@ -327,17 +327,25 @@ namespace Telrilin.DesktopManager.Media
                             // the last id read from the XML; for example, a stored maximum of 41
                             // gives 42.
                             st.LocalId = maxVideoId = ++maxVideoId;
-                            // The phone id must be read here, before v.Id is overwritten with the
-                            // local id just below.
+                            // The phone id is read from the device record, which keeps its own id.
                             st.PhoneId = Convert.ToInt32(v.Id);
                             st.SyncTime = DateTime.Now;
                             info.Add(st);
 
-                            // From here on v carries the local id and local path, so it no longer
-                            // matches the device record it came from.
-                            v.Id = maxVideoId.ToString();
-                            v.Path = path;
-                            newVideo.Add(v);
+                            // A separate local entry carries the local id and local path, so the
+                            // device record it came from is left as it is.
+                            BaseMedia lv = new BaseMedia();
+                            lv.Id = maxVideoId.ToString();
+                            lv.Path = path;
+                            lv.DisplayName = v.DisplayName;
+                            lv.Title = v.Title;
+                            lv.Size = v.Size;
+                            lv.UpdateTime = v.UpdateTime;
+                            lv.MimeType = v.MimeType;
+                            lv.Duration = v.Duration;
+                            lv.Artist = v.Artist;
+                            lv.Album = v.Album;
+                            newVideo.Add(lv);
                         }
                     }
                     else
@@ -364,7 +372,7 @@ namespace Telrilin.DesktopManager.Media
                 }
                 for (int i = 0; i < newVideo.Count; i++)
                 {
-                    deviceVideos.Add(newVideo[i]);
+                    localVideos.Add(newVideo[i]);
                 }
                 WriteXml.AppendBaseVideoMediaToXml(newVideo, maxVideoId);
             }
