@@ -566,6 +566,7 @@ namespace Telrilin.DesktopManager.Message
             if (conversation != null && this.tlpRight.Contains(conversation))
             {
                 this.tlpRight.Controls.Remove(conversation);
+                currentBox = 0;
             }
 
             // A folder refresh returns to page 0 and disables the page button. It stays disabled
@@ -608,7 +609,7 @@ namespace Telrilin.DesktopManager.Message
 
         private void bgwRefresh_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.UseWaitCursor = true;
+            this.Invoke((MethodInvoker)delegate { this.UseWaitCursor = true; });
             try
             {
                 if (isRefreshFolder)
@@ -949,7 +950,18 @@ namespace Telrilin.DesktopManager.Message
                 return;
             }
 
-            Export(SMSService.GetSMS(tvSms.SelectedNode.Index, iters));
+            IList<SMS> all = new List<SMS>();
+            int batch = 0;
+            IList<SMS> part;
+            while ((part = SMSService.GetSMS(tvSms.SelectedNode.Index, batch)) != null && part.Count > 0)
+            {
+                foreach (SMS temp in part)
+                {
+                    all.Add(temp);
+                }
+                batch++;
+            }
+            Export(all);
         }
 
         private void Export(IList<SMS> s)
