@@ -1878,6 +1878,10 @@ namespace Telrilin.DesktopManager.Core
                 {
                     try
                     {
+                        if (sender != null)
+                        {
+                            sender.Close();
+                        }
                         if (Common.CONNTYPE_BLUETOOTH == SingletonProvider<Common>.Instance.ConnType)
                         {
                             InTheHand.Net.Sockets.BluetoothClient client = new InTheHand.Net.Sockets.BluetoothClient();
@@ -1972,10 +1976,11 @@ namespace Telrilin.DesktopManager.Core
 
                                         // The body length is the sum of the four lengths, so the
                                         // example gives 5 + 12 + 7 + 8 = 32. Reading goes on until
-                                        // at least that many bytes have arrived after the header
+                                        // at least that many characters have arrived after the header
                                         // packet.
                                         long count = addressLength + phoneNumberLength + peopleNameLength + dateLength;
                                         int leng = 0;
+                                        MemoryStream body = new MemoryStream();
 
                                         while (count > 0 && leng < count)
                                         {
@@ -1988,8 +1993,9 @@ namespace Telrilin.DesktopManager.Core
                                                 // on empty reads.
                                                 throw new SocketException((int)SocketError.ConnectionReset);
                                             }
-                                            leng += bytesRec;
-                                            content += Encoding.UTF8.GetString(bytes, 0, bytesRec);
+                                            body.Write(bytes, 0, bytesRec);
+                                            content = Encoding.UTF8.GetString(body.ToArray());
+                                            leng = content.Length;
                                         }
 
                                         // The fields are cut by character offset in a fixed order.
