@@ -143,6 +143,12 @@ namespace CalleDor.Sync
                 {
                     result = Encoding.UTF8.GetString(buffer, 0, len).Replace("\n", "");
                 }
+                else
+                {
+                    fileStream.Close();
+                    socket.Close();
+                    return null;
+                }
             }
 
             byte[] tmpBuffer = new byte[socketBufferSize];
@@ -162,9 +168,11 @@ namespace CalleDor.Sync
                 
             int retCode = socket.Receive(buffer);
 
-            while (retCode <= 0)
+            if (retCode <= 0)
             {
-                retCode = socket.Receive(buffer);
+                fileStream.Close();
+                socket.Close();
+                return null;
             }
 
             result = Encoding.UTF8.GetString(buffer, 0, retCode).Replace("\n", "");
@@ -177,9 +185,11 @@ namespace CalleDor.Sync
 
 
                 retCode = socket.Receive(buffer);
-                while (retCode <= 0)
+                if (retCode <= 0)
                 {
-                    retCode = socket.Receive(buffer);
+                    fileStream.Close();
+                    socket.Close();
+                    return null;
                 }
 
             }
@@ -214,8 +224,8 @@ namespace CalleDor.Sync
             }
             else
             {
-                // Spins until a non-empty reply arrives; Split always returns at least one
-                // element, so one reply ends the loop.
+                // Reads until a non-empty reply arrives, and a closed connection ends the pull;
+                // Split always returns at least one element, so one reply ends the loop.
                 while (params1 == null || params1.Length < 1)
                 {
                     len = socket.Receive(buffer);
@@ -223,6 +233,11 @@ namespace CalleDor.Sync
                     {
                         retStr = Encoding.UTF8.GetString(buffer, 0, len).Replace("\n", "");
                         params1 = retStr.Split(':');
+                    }
+                    else
+                    {
+                        socket.Close();
+                        return false;
                     }
                 }
             }
