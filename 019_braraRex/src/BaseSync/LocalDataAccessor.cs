@@ -389,8 +389,8 @@ namespace braraRex.BaseSync
             GuidDao.MoveDeletedItemToDeletedGuid();
 
             // From here on, guid inserts and deletes share one store transaction, which is
-            // committed only after the deleted ones have been moved. An early null return leaves
-            // the transaction open.
+            // committed only after the deleted ones have been moved. After an early null return
+            // BeforeSync rolls it back.
             GuidDao.BeginTransaction();
 
             List<SyncItem> guidItemList = GuidDao.GetAllNormalGuids(syncSettingsInfo.SyncCalendar, syncSettingsInfo.SyncTask, syncSettingsInfo.SyncNote, syncSettingsInfo.SyncContact);
@@ -780,6 +780,7 @@ namespace braraRex.BaseSync
             List<SyncItem> guidItemList = this.UpdateGuidDBAndGetAllGuid();
             if (guidItemList == null)
             {
+                GuidDao.Rollback();
                 Rallelia.Util.LogUtil.AppendLog("remote does not response");
                 return false;
             }
@@ -1066,6 +1067,7 @@ namespace braraRex.BaseSync
             newItem.LastModificationTime = remoteItem.LastModificationTime;
             newItem.IsDeleted = remoteItem.IsDeleted;
             newItem.Type = remoteItem.Type;
+            int newGuidId = 0;
 
             switch (newItem.Type)
             {
@@ -1084,6 +1086,8 @@ namespace braraRex.BaseSync
                     appointmentItem.Save();
                     newItem.PrivateId = appointmentItem.EntryID;
                     newItem.Object = appointmentItem;
+                    GuidDao.Add(newItem.Guid, newItem.PrivateId, newItem.Type, ref newGuidId);
+                    newItem.GuidId = newGuidId;
 
                     result = WriteNewItemToOldItem(remoteItem, newItem);
                     break;
@@ -1098,6 +1102,8 @@ namespace braraRex.BaseSync
                     taskItem.Save();
                     newItem.PrivateId = taskItem.EntryID;
                     newItem.Object = taskItem;
+                    GuidDao.Add(newItem.Guid, newItem.PrivateId, newItem.Type, ref newGuidId);
+                    newItem.GuidId = newGuidId;
 
                     result = WriteNewItemToOldItem(remoteItem, newItem);
                     break;
@@ -1142,9 +1148,10 @@ namespace braraRex.BaseSync
                     return false;
             }
 
-            if (result)
+            if (result && newItem.GuidId == 0)
             {
-                // The guid row is written only after the client item was written successfully.
+                // Calendar items and tasks already have their guid row. For the others it is
+                // written only after the client item was written successfully.
                 result = GuidDao.Add(newItem.Guid, newItem.PrivateId, newItem.Type);
             }
 
@@ -1178,6 +1185,10 @@ namespace braraRex.BaseSync
                                 return false;
                             }
                         }
+                    }
+                    else
+                    {
+                        ((Outlook._NoteItem)noteItem).Save();
                     }
                 }
                 catch
@@ -2275,7 +2286,7 @@ namespace braraRex.BaseSync
             {
                 if (!string.IsNullOrEmpty(localPhoneNumbers1[i]))
                 {
-                    int findedIndex = IsExistedPhoneNumber(contact.PhoneNumber, localPhoneNumbers1[i]);
+                    int findedIndex = contact.PhoneNumber == null ? -1 : IsExistedPhoneNumber(contact.PhoneNumber, localPhoneNumbers1[i]);
                     // Any client number not present on the remote contact is cleared, so removals
                     // on the remote side carry over.
                     if (findedIndex < 0)
@@ -2355,7 +2366,7 @@ namespace braraRex.BaseSync
                 BasePaarung postalAddress = contact.PostalAddress[i];
                 // Postal content is comma-separated as street, city, state and postal code, and
                 // the four parts are read by position.
-                string[] address = postalAddress.Content.Split(",".ToCharArray());
+                string[] address = (postalAddress.Content + ",,,").Split(",".ToCharArray());
 
                 switch (postalAddress.Type)
                 {
