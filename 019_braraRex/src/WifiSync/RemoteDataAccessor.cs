@@ -560,7 +560,7 @@ namespace braraRex.WifiSync
                     break;
             }
 
-            return true;
+            return result;
         }
 
         /// <summary>
@@ -2904,7 +2904,7 @@ namespace braraRex.WifiSync
                         // Device postal addresses are stored as "street,city,state,postcode", the
                         // same comma-joined form that is built above. Splitting on the comma gives
                         // the four Outlook fields back in that order.
-                        string[] strArray = paarung.Content.Split(",".ToCharArray());
+                        string[] strArray = (paarung.Content + ",,,").Split(",".ToCharArray());
                         switch (paarung.Type)
                         {
                             case BaseContact.StructuredPostal.TYPE_HOME:
