@@ -205,6 +205,20 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ALibraryVersionWithALetterAfterADotDoesNotStopTheSync()
+        {
+            string mobisynapse = Apk("com.telrilin.mobisynapse", "Mobisynapse", "2.0.m2");
+            WriteXml.UpdateApp(new App { PackageName = "com.telrilin.mobisynapse", Name = "Mobisynapse", Version = "2.0.m2", SourceDir = mobisynapse });
+            Settings.IsExportNewAppFromPhone = true;
+            Settings.IsInstallAppFromLib = false;
+            Load();
+
+            Sync();
+
+            Assert.Equal(new[] { "com.telrilin.mobisynapse", "com.example.notes" }, LibraryApps().Select(a => a.PackageName));
+        }
+
+        [Fact]
         public void ACancelledSyncClosesThePanel()
         {
             Load();
