@@ -154,6 +154,25 @@ namespace Telrilin.Tests
             Assert.Equal(new byte[] { 255, 27 }, new[] { saved[0], saved[1] });
         }
 
+        [Fact]
+        public void ARejectedSaveOfAStoredTaskKeepsIt()
+        {
+            string phone = Path.GetTempFileName();
+            using (SQLiteConnection db = Open(phone))
+            {
+                Execute(db, File.ReadAllText("brararex.sql"));
+            }
+            Rallelia.Util.SQLiteUtil.DbPath = phone;
+            braraRex.BaseSync.Task task = new braraRex.BaseSync.Task();
+            task.Subject = "Dentist";
+            Assert.True(task.Save4Sync());
+
+            task.Subject = " ";
+
+            Assert.False(task.Save4Sync());
+            Assert.Equal(new[] { "Dentist" }, Query(phone, "SELECT subject FROM task"));
+        }
+
         /// <summary>Runs one SYNC on a copy of the phone's database and gives the path of the
         /// database the add-in hands back.</summary>
         private static string Sync(string phone)
