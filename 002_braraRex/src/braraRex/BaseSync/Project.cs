@@ -80,11 +80,12 @@ namespace braraRex.BaseSync
                         cmd.CommandText = "SELECT * FROM v_project_google WHERE project_id = ?";
                         cmd.Parameters.Add("project_id",DbType.Int32).Value =projectId;
 
-                        // This reader is not disposed here, unlike the one in ExistProjectByName.
-                        SQLiteDataReader sqlDataReader = cmd.ExecuteReader();
-                        if (sqlDataReader.Read())
+                        using (SQLiteDataReader sqlDataReader = cmd.ExecuteReader())
                         {
-                            DoPackage(sqlDataReader, this);
+                            if (sqlDataReader.Read())
+                            {
+                                DoPackage(sqlDataReader, this);
+                            }
                         }
                     }
                 }
@@ -229,11 +230,13 @@ namespace braraRex.BaseSync
                         cmd.Parameters.Add("guid", DbType.String).Value = guid;
                         cmd.Parameters.Add("gc_id", DbType.String).Value = gcId;
                     }
-                    SQLiteDataReader sqlDataReader = cmd.ExecuteReader();
-                    if (sqlDataReader.Read())
+                    using (SQLiteDataReader sqlDataReader = cmd.ExecuteReader())
                     {
-                        DoPackage(sqlDataReader, this);
-                        exist = true;
+                        if (sqlDataReader.Read())
+                        {
+                            DoPackage(sqlDataReader, this);
+                            exist = true;
+                        }
                     }
                 }
             }
