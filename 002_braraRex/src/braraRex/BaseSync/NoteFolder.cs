@@ -112,10 +112,12 @@ namespace braraRex.BaseSync
                         // call.
                         cmd.CommandText = "SELECT * FROM note_folder WHERE note_folder_id = ?";
                         cmd.Parameters.Add("note_folder_id", System.Data.DbType.Int32).Value = noteFolderId;
-                        SQLiteDataReader reader = (SQLiteDataReader)cmd.ExecuteReader();
-                        if (reader.Read())
+                        using (SQLiteDataReader reader = (SQLiteDataReader)cmd.ExecuteReader())
                         {
-                            DoPackage(reader, this);
+                            if (reader.Read())
+                            {
+                                DoPackage(reader, this);
+                            }
                         }
                     }
                 }
@@ -246,11 +248,13 @@ namespace braraRex.BaseSync
                     // this object and true is returned without saving.
                     cmd.CommandText = "SELECT * FROM note_folder WHERE guid = ? ";
                     cmd.Parameters.Add("guid", System.Data.DbType.String).Value = this.guid;
-                    SQLiteDataReader reader = cmd.ExecuteReader();
-                    if (reader.Read())
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
                     {
-                        DoPackage(reader, this);
-                        isExited = true;
+                        if (reader.Read())
+                        {
+                            DoPackage(reader, this);
+                            isExited = true;
+                        }
                     }
                 }
             }
