@@ -171,14 +171,14 @@ namespace braraRex.BaseSync
                     {
                         cmd.CommandText = "SELECT * FROM recurrence WHERE task_id = ?";
                         cmd.Parameters.Add("task_id", System.Data.DbType.Int32).Value = taskId;
-                        // The reader is not disposed here; it is released with the command or the
-                        // connection.
-                        SQLiteDataReader dataReader = cmd.ExecuteReader();
-                        // Only the first matching row is read; if none exists the defaults stay
-                        // and IsChanged stays true.
-                        if (dataReader.Read())
+                        using (SQLiteDataReader dataReader = cmd.ExecuteReader())
                         {
-                            this.DoPackage(dataReader);
+                            // Only the first matching row is read; if none exists the defaults
+                            // stay and IsChanged stays true.
+                            if (dataReader.Read())
+                            {
+                                this.DoPackage(dataReader);
+                            }
                         }
                     }
                 }
