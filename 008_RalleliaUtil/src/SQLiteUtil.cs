@@ -449,9 +449,10 @@ namespace Rallelia.Util
         /// <returns></returns>
         public static String ToDbTimeString(DateTime dateTime)
         {
-            // "zz00" writes the hour offset plus a literal "00", e.g. +08:00 gives "2015-01-26
-            // 03:37:44 +0800".
-            return dateTime.ToString("yyyy-MM-dd HH:mm:ss zz00");
+            // The offset is written as hours and minutes without a colon, e.g. +08:00 gives
+            // "2015-01-26 03:37:44 +0800" and +05:30 gives "+0530".
+            string s = dateTime.ToString("yyyy-MM-dd HH:mm:ss zzz", CultureInfo.InvariantCulture);
+            return s.Remove(s.Length - 3, 1);
         }
 
         /// <summary>
