@@ -157,6 +157,19 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void AnExportIntoAMissingFolderIsReported()
+        {
+            ExportForm form = new ExportForm(Path.Combine(phone.State, "missing"), grid.Rows.Cast<DataGridViewRow>().Select(r => (CallLog)r.Tag).ToList());
+            List<string> shown = Ui.Messages(() =>
+            {
+                form.Show();
+                Assert.True(Ui.PumpUntil(() => form.IsDisposed, 20000));
+            });
+
+            Assert.Single(shown);
+        }
+
+        [Fact]
         public void SendGivesEachTickedCallerAsAContactWithItsNumber()
         {
             List<Contact> sent = null;
