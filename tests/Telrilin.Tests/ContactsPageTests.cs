@@ -115,6 +115,22 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ACompanyTypedInAnAddedRowBelowABlankOneIsSaved()
+        {
+            Save(new ViewForm(null, 1, false), view =>
+            {
+                Ui.Find<TextBox>(view, "ptbFirstName").Text = "Tom";
+                Ui.Find<Button>(view, "btnAddOrg").PerformClick();
+                // Phone, e-mail, IM and company have one row each, under their headers; the added company row is 8.
+                Ui.Find<TableLayoutPanel>(view, "tlpEdit").GetControlFromPosition(1, 8).Text = "Acme";
+            });
+
+            page.ReLoad(true);
+            WaitForList();
+            Assert.Equal("Acme", ContactService.GetContact(((Contact)Row("Tom").Tag).Id, 0).Organization.Single().Title);
+        }
+
+        [Fact]
         public void DeleteRemovesTheTickedContactsAfterTheQuestion()
         {
             Row("Carlos Diaz").Cells[0].Value = "1";
