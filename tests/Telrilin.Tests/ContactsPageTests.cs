@@ -260,6 +260,26 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void AnOutlookAddressThatOnlyBeginsWithThePhonesAddressIsAnotherPerson()
+        {
+            OutlookContact other = addIn.AddContact(addIn.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts), "Anna Berg", "anna.berg@example.com.au");
+            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            worker.DoWork += (sender, e) =>
+            {
+                ContactSyncService service = new ContactSyncService(deviceId, true);
+                service.DoSync(worker);
+                service.CloseOutlookItem();
+            };
+            Run(worker);
+            string otherEntryId = other.EntryID, annaEntryId = PairingOf(1).AddressEntryId;
+            // Both go again, so the other tests find one Anna Berg in Outlook at most.
+            other.Delete();
+            ((OutlookContact)addIn.Outlook.Session.GetItemFromID(annaEntryId))?.Delete();
+
+            Assert.NotEqual(otherEntryId, annaEntryId);
+        }
+
+        [Fact]
         public void ADeletionOnEitherSideReachesTheOther()
         {
             BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
