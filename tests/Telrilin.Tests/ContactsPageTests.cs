@@ -280,6 +280,24 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ASyncTimeSavedUnderAFinnishCultureReadsBack()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            // Finnish writes times as 9.10.00.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            try
+            {
+                DateTime time = new DateTime(2024, 3, 5, 9, 10, 0);
+                Assert.True(new SyncManager { ContactId = 1, AddressEntryId = "A", DeviceId = deviceId, SyncTime = time }.Save());
+                Assert.Equal(time, PairingOf(1).SyncTime);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ADeletionOnEitherSideReachesTheOther()
         {
             BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
