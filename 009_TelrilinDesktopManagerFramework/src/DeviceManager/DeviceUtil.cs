@@ -189,7 +189,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
             }
             try
             {
-                Directory.Delete(tmpFolder, true);
+                if (tmpFolder != @".\") Directory.Delete(tmpFolder, true);
             }
             catch
             {
@@ -419,7 +419,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
             }
             try
             {
-                Directory.Delete(tmpFolder, true);
+                if (tmpFolder != @".\") Directory.Delete(tmpFolder, true);
             }
             catch
             {
