@@ -30,5 +30,17 @@ namespace Telrilin.Tests
             Assert.Contains("set VSTO_SUPPRESSDISPLAYALERTS=0", batch);
             Assert.Contains("\"" + Path.Combine(outlookFolder, "OUTLOOK.EXE") + "\"", batch);
         }
+
+        [Fact]
+        public void ResetStillWritesTheBatchWithoutOutlooksAppPath()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"Software\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.EXE", false);
+
+            Assembly.Load("DebugTool").GetType("DebugTool.Program")
+                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+
+            string batch = File.ReadAllText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\MB4Outlook\debug.bat");
+            Assert.Contains("\"OUTLOOK.EXE\"", batch);
+        }
     }
 }
