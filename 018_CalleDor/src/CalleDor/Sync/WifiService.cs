@@ -74,10 +74,12 @@ namespace CalleDor.Sync
                     string xmlStr = "";
                     byte[] buffer = new byte[socketBufferSize * 5];
                     int len = socket.Receive(buffer);
+                    Decoder decoder = Encoding.UTF8.GetDecoder();
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buffer.Length)];
 
                     while (len > 0)
                     {
-                        xmlStr += Encoding.UTF8.GetString(buffer, 0, len);
+                        xmlStr += new string(chars, 0, decoder.GetChars(buffer, 0, len, chars, 0));
                         len = socket.Receive(buffer);
                     }
                     result = xmlStr;
