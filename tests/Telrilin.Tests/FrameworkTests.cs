@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Telrilin.DesktopManager;
 using Telrilin.DesktopManager.Framework;
 using Telrilin.DesktopManager.Framework.Command;
@@ -96,6 +98,27 @@ namespace Telrilin.Tests
                 Assert.True(SingletonProvider<NetworkFactory>.Instance.GetNetworkConn().PullFile("/sdcard/x.bin", copy, null));
                 pull.Wait();
                 Assert.Equal(content, File.ReadAllBytes(copy));
+            }
+        }
+
+        [Fact]
+        public void PushFailsWhenThePhoneClosesWithoutAnAnswer()
+        {
+            SingletonProvider<Common>.Instance.ConnType = Common.CONNTYPE_WIFI;
+            string local = Path.GetTempFileName();
+            File.WriteAllBytes(local, new byte[100]);
+            using (FakePhone phone = new FakePhone())
+            {
+                var answer = phone.Answer(socket =>
+                {
+                    FakePhone.Read(socket);
+                    FakePhone.Send(socket, "RECEIVE_READY\n");
+                    FakePhone.ReadBytes(socket, 100);
+                });
+                Task<string> push = Task.Run(() => SingletonProvider<NetworkFactory>.Instance.GetNetworkConn().PushFile(local, "/sdcard/x.bin", null, null));
+                answer.Wait();
+                Assert.True(((IAsyncResult)push).AsyncWaitHandle.WaitOne(10000));
+                Assert.IsType<SocketException>(push.Exception.InnerException);
             }
         }
 
