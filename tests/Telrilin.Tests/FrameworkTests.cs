@@ -123,6 +123,32 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void MusicLibraryKeepsNonAsciiTitlesPastTheFirst40960BytesOnDelete()
+        {
+            Func<int, string> title = i => new string('音', 100) + i;
+            List<BaseMedia> songs = Enumerable.Range(1, 100).Select(i => new BaseMedia(i.ToString(), "/music/" + i + ".mp3", title(i), i + ".mp3",
+                "2026-01-02 03:04:05", 1234, 180000, "Album", "Artist", "audio/mpeg", false, "")).ToList();
+            // The library's head grows a byte a time until a title's character straddles byte 40960.
+            for (int pad = 0; ; pad++)
+            {
+                File.WriteAllText(Constant.MUSIC_LIB_PATH, Declaration + "<Dict>\n<DefaultLibPath>" + new string('x', pad) + "</DefaultLibPath>\n"
+                    + "<Tracks>\n</Tracks>\n<PlayLists>\n</PlayLists>\n<MaxTrack>0</MaxTrack>\n<MaxPlayList>0</MaxPlayList>\n</Dict>\n");
+                Assert.True(WriteXml.AppendBaseMusicMediaToXml(songs, 100));
+                if ((File.ReadAllBytes(Constant.MUSIC_LIB_PATH)[40960] & 0xC0) == 0x80)
+                {
+                    break;
+                }
+            }
+            Assert.True(WriteXml.DeleteMusic(1));
+
+            List<BaseMedia> tracks = new List<BaseMedia>();
+            List<AudioPlaylistMembers> playlists = new List<AudioPlaylistMembers>();
+            int maxTrack = 0, maxPlayList = 0;
+            ReadXml.ReadXmlFromMusicFile(ref tracks, ref playlists, ref maxTrack, ref maxPlayList);
+            Assert.Equal(Enumerable.Range(2, 99).Select(title), tracks.Select(t => t.Title));
+        }
+
+        [Fact]
         public void MusicLibraryIsReadBackAsWritten()
         {
             File.Delete(Constant.MUSIC_LIB_PATH);
