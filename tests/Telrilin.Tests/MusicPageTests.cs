@@ -60,6 +60,13 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void UntaggedSongIsTitledByItsNameWithoutTheExtension()
+        {
+            string song = MakeSong(NewFolder(), "01. Dawn.wav", null, null, null, 1);
+            Assert.Equal("01. Dawn", Telrilin.DesktopManager.Framework.Util.Music.MusicMetaData.GetMusicMetaData(new FileInfo(song), 1).Title);
+        }
+
+        [Fact]
         public void LibraryAndPhoneSongsAndPlaylistsAreListedAndFiltered()
         {
             WriteLibrary(MakeSong(NewFolder(), "Dawn.wav", "Dawn", "Tester", "First Light", 1));
