@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using Innovation.WelveVo;
 using Innovation.WelveVo.Client;
 using Microsoft.Office.Interop.Outlook;
@@ -106,6 +107,15 @@ namespace Telrilin.Tests
                 Assert.Equal(contacts[i].FullName, item.FullName);
                 Assert.Equal(contacts[i].Email1Address, item.Email1Address);
             }
+        }
+
+        [Fact]
+        public void GetByAnIndexPastTheCountGivesNoContact()
+        {
+            int count = client.GetContactCount("", ref status);
+            Task<RDOContactItem> get = Task.Run(() => client.GetContactItem("", ref status, count));
+            Assert.True(get.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Null(get.Result);
         }
 
         [Fact]
