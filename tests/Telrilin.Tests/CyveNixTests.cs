@@ -119,6 +119,25 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void CountAndDeleteSkipAnItemThatIsNotAContact()
+        {
+            MAPIFolder contacts = addIn.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
+            int before = client.GetContactCount("", ref status);
+            NoteItem note = (NoteItem)contacts.Items.Add("IPM.StickyNote");
+            note.Save();
+            try
+            {
+                Assert.Equal(before, client.GetContactCount("", ref status));
+                ContactItem contact = addIn.AddContact(contacts, "Gil Hart", "gil@example.com");
+                Assert.True(client.Delete(contact.EntryID));
+            }
+            finally
+            {
+                note.Delete();
+            }
+        }
+
+        [Fact]
         public void CreateAddsTheContactToContactsAndGivesItsEntryID()
         {
             int before = client.GetContactCount("", ref status);
