@@ -185,9 +185,11 @@ namespace Telrilin.DesktopManager.Framework.Network
                 commondByteBuffer = Encoding.UTF8.GetBytes(commondStr);
                 socket.Send(commondByteBuffer);
                 readCount = socket.Receive(buffer);
-                while (readCount <= 0)
+                if (readCount <= 0)
                 {
-                    readCount = socket.Receive(buffer);
+                    fileStream.Close();
+                    socket.Close();
+                    throw new SocketException();
                 }
             }
 
