@@ -217,6 +217,7 @@ namespace Telrilin.DesktopManager.Media
                 return;
             lpLoadRing.Start();
             lblLoadStatus.Text = "loading...";
+            this.UseWaitCursor = true;
             bgwRefresh.RunWorkerAsync();
         }
 
@@ -241,7 +242,6 @@ namespace Telrilin.DesktopManager.Media
 
         private void bgwRefresh_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.UseWaitCursor = true;
             RefreshDate();
         }
 
