@@ -284,6 +284,7 @@ namespace Telrilin.DesktopManager.Media
             pbLoad.Value = 0;
             this.ilPhoto.Images.Clear();
             lvPicture.Items.Clear();
+            this.UseWaitCursor = true;
             bgwRefresh.RunWorkerAsync();
         }
 
@@ -320,7 +321,6 @@ namespace Telrilin.DesktopManager.Media
 
         private void bgwRefresh_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            this.UseWaitCursor = true;
             RefreshDateAndView();
         }
 
