@@ -382,6 +382,7 @@ namespace Telrilin.DesktopManager.Media
             ilPhoto.Images.Clear();
             this.lvVideo.Items.Clear();
             lpLoadVideo.Start();
+            this.UseWaitCursor = true;
             this.bgwRefresh.RunWorkerAsync();
         }
         private void LoadEnd()
@@ -416,7 +417,6 @@ namespace Telrilin.DesktopManager.Media
 
         private void bgwRefresh_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.UseWaitCursor = true;
             RefreshDateAndView();
         }
         private void bgwRefresh_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
