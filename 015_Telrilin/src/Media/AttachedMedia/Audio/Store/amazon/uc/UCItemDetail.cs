@@ -512,6 +512,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             {
                 // In track mode the lookup is by the track's album ASIN, to find its parent album,
                 // not to fill the grid. A request made while the worker is busy is dropped.
+                this.UseWaitCursor = true;
                 bgwLoadTrackList.RunWorkerAsync(track.AlbumASIN);
             }
             // "M/d/yyyy" leaves month and day unpadded, and "/" becomes the current culture's date
@@ -562,6 +563,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             }
             lpLoad.Visible = true;
             lpLoad.Start();
+            this.UseWaitCursor = true;
             bgwLoadTrackList.RunWorkerAsync(album.ASIN);
         }
 
@@ -618,7 +620,6 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
         {
             try
             {
-                this.UseWaitCursor = true;
                 // The argument is always an ASIN string from LoadTrack or LoadAlbum.
                 string asin = (string)e.Argument;
                 ThemeManager.Album album = ThemeManager.LookupAlbum(asin, ThemeManager.AssociateTag);
