@@ -220,6 +220,7 @@ namespace Telrilin.DesktopManager.Contacts
             // The spinner stays until bgwLoadContact_RunWorkerCompleted stops it.
             lpLoad.Visible = true;
             lpLoad.Start();
+            UseWaitCursor = true;
             bgwLoadContact.RunWorkerAsync();
         }
 
@@ -1006,7 +1007,6 @@ namespace Telrilin.DesktopManager.Contacts
 
         private void bgwLoadContact_DoWork(object sender, DoWorkEventArgs e)
         {
-            UseWaitCursor = true;
             // A new contact gets an empty object here, so save always has one to fill.
             if (contact == null)//添加.
             {
