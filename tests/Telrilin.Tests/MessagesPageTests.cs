@@ -236,6 +236,33 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ALongIncomingMessageInCyrillicArrivesWhole()
+        {
+            using (var phone = new StandInPhone())
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                using (MainForm main = new MainForm())
+                {
+                    try
+                    {
+                        Call(main, "ucWelcome1_ConnectReturnStart", false);
+                        Pump(main, () => Field<string>(main, "deviceSerialNumber") != "");
+                        // 4799 characters are 8399 bytes in UTF-8, more than one read of the push channel.
+                        string body = string.Concat(Enumerable.Repeat("Привет! ", 600)).Trim();
+                        File.WriteAllText(Path.Combine(phone.State, "inbox/c.sms"), "address=5550101\nbody=" + body + "\n");
+                        Pump(main, () => Application.OpenForms.OfType<NewMessageForm>().Any());
+                        ListViewItem item = Field<ListView>(Application.OpenForms.OfType<NewMessageForm>().Single(), "lvMessages").Items.Cast<ListViewItem>().Single();
+                        Assert.Equal(new[] { "Carlos Diaz", body }, new[] { item.SubItems[0].Text, item.SubItems[1].Text });
+                    }
+                    finally
+                    {
+                        Close(main);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void ConnectingBacksTheMessagesUpIntoAZip()
         {
             using (var phone = new StandInPhone())
