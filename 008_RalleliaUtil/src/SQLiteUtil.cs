@@ -449,9 +449,10 @@ namespace Rallelia.Util
         /// <returns></returns>
         public static String ToDbTimeString(DateTime dateTime)
         {
-            // "zz00" writes the hour offset plus a literal "00", e.g. +08:00 gives "2015-01-26
-            // 03:37:44 +0800".
-            return dateTime.ToString("yyyy-MM-dd HH:mm:ss zz00");
+            // The offset is written as hours and minutes without a colon, e.g. +08:00 gives
+            // "2015-01-26 03:37:44 +0800" and +05:30 gives "+0530".
+            string s = dateTime.ToString("yyyy-MM-dd HH:mm:ss zzz", CultureInfo.InvariantCulture);
+            return s.Remove(s.Length - 3, 1);
         }
 
         /// <summary>
@@ -514,15 +515,25 @@ namespace Rallelia.Util
             int result = -1;
 
             // Inside a transaction this reuses the shared connection; otherwise the opened
-            // connection is not closed here.
+            // connection is closed here.
             SQLiteConnection connection = (SQLiteConnection)GetConnection();
-            using (SQLiteCommand command = new SQLiteCommand(connection))
+            try
             {
-                command.CommandText = sql;
+                using (SQLiteCommand command = new SQLiteCommand(connection))
+                {
+                    command.CommandText = sql;
 
-                //执行SQL
-                result = command.ExecuteNonQuery();
+                    //执行SQL
+                    result = command.ExecuteNonQuery();
 
+                }
+            }
+            finally
+            {
+                if (connection != SQLiteUtil.connection)
+                {
+                    connection.Dispose();
+                }
             }
             return result;
         }
@@ -544,13 +555,23 @@ namespace Rallelia.Util
             // ExecuteNonQuery returns -1 for statements that change no rows count, so only
             // exceptions make this fail; callers must catch them.
             SQLiteConnection connection = (SQLiteConnection)GetConnection();
-            using (SQLiteCommand command = new SQLiteCommand(connection))
+            try
             {
-                command.CommandText = sql;
+                using (SQLiteCommand command = new SQLiteCommand(connection))
+                {
+                    command.CommandText = sql;
 
-                //执行SQL
-                result = command.ExecuteNonQuery() >= 0 ? true : false;
+                    //执行SQL
+                    result = command.ExecuteNonQuery() >= 0 ? true : false;
 
+                }
+            }
+            finally
+            {
+                if (connection != SQLiteUtil.connection)
+                {
+                    connection.Dispose();
+                }
             }
             return result;
 

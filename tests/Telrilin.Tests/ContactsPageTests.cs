@@ -115,6 +115,22 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ACompanyTypedInAnAddedRowBelowABlankOneIsSaved()
+        {
+            Save(new ViewForm(null, 1, false), view =>
+            {
+                Ui.Find<TextBox>(view, "ptbFirstName").Text = "Tom";
+                Ui.Find<Button>(view, "btnAddOrg").PerformClick();
+                // Phone, e-mail, IM and company have one row each, under their headers; the added company row is 8.
+                Ui.Find<TableLayoutPanel>(view, "tlpEdit").GetControlFromPosition(1, 8).Text = "Acme";
+            });
+
+            page.ReLoad(true);
+            WaitForList();
+            Assert.Equal("Acme", ContactService.GetContact(((Contact)Row("Tom").Tag).Id, 0).Organization.Single().Title);
+        }
+
+        [Fact]
         public void DeleteRemovesTheTickedContactsAfterTheQuestion()
         {
             Row("Carlos Diaz").Cells[0].Value = "1";
@@ -241,6 +257,44 @@ namespace Telrilin.Tests
             // Every other contact on either side got a partner on the other.
             Assert.Equal(addIn.Contacts().Count, SyncManager.GetSyncInfoFromContactId(deviceId).Count);
             Assert.Equal(addIn.Contacts().Count, ContactService.GetAllBaseContact().Count);
+        }
+
+        [Fact]
+        public void AnOutlookAddressThatOnlyBeginsWithThePhonesAddressIsAnotherPerson()
+        {
+            OutlookContact other = addIn.AddContact(addIn.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts), "Anna Berg", "anna.berg@example.com.au");
+            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            worker.DoWork += (sender, e) =>
+            {
+                ContactSyncService service = new ContactSyncService(deviceId, true);
+                service.DoSync(worker);
+                service.CloseOutlookItem();
+            };
+            Run(worker);
+            string otherEntryId = other.EntryID, annaEntryId = PairingOf(1).AddressEntryId;
+            // Both go again, so the other tests find one Anna Berg in Outlook at most.
+            other.Delete();
+            ((OutlookContact)addIn.Outlook.Session.GetItemFromID(annaEntryId))?.Delete();
+
+            Assert.NotEqual(otherEntryId, annaEntryId);
+        }
+
+        [Fact]
+        public void ASyncTimeSavedUnderAFinnishCultureReadsBack()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            // Finnish writes times as 9.10.00.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            try
+            {
+                DateTime time = new DateTime(2024, 3, 5, 9, 10, 0);
+                Assert.True(new SyncManager { ContactId = 1, AddressEntryId = "A", DeviceId = deviceId, SyncTime = time }.Save());
+                Assert.Equal(time, PairingOf(1).SyncTime);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using Innovation.WelveVo;
 using Innovation.WelveVo.Client;
 using Microsoft.Office.Interop.Outlook;
@@ -105,6 +106,34 @@ namespace Telrilin.Tests
                 Assert.Equal(contacts[i].EntryID, item.EntryID);
                 Assert.Equal(contacts[i].FullName, item.FullName);
                 Assert.Equal(contacts[i].Email1Address, item.Email1Address);
+            }
+        }
+
+        [Fact]
+        public void GetByAnIndexPastTheCountGivesNoContact()
+        {
+            int count = client.GetContactCount("", ref status);
+            Task<RDOContactItem> get = Task.Run(() => client.GetContactItem("", ref status, count));
+            Assert.True(get.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Null(get.Result);
+        }
+
+        [Fact]
+        public void CountAndDeleteSkipAnItemThatIsNotAContact()
+        {
+            MAPIFolder contacts = addIn.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
+            int before = client.GetContactCount("", ref status);
+            NoteItem note = (NoteItem)contacts.Items.Add("IPM.StickyNote");
+            note.Save();
+            try
+            {
+                Assert.Equal(before, client.GetContactCount("", ref status));
+                ContactItem contact = addIn.AddContact(contacts, "Gil Hart", "gil@example.com");
+                Assert.True(client.Delete(contact.EntryID));
+            }
+            finally
+            {
+                note.Delete();
             }
         }
 

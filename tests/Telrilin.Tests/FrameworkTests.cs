@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Telrilin.DesktopManager;
 using Telrilin.DesktopManager.Framework;
 using Telrilin.DesktopManager.Framework.Command;
@@ -97,6 +99,53 @@ namespace Telrilin.Tests
                 pull.Wait();
                 Assert.Equal(content, File.ReadAllBytes(copy));
             }
+        }
+
+        [Fact]
+        public void PushFailsWhenThePhoneClosesWithoutAnAnswer()
+        {
+            SingletonProvider<Common>.Instance.ConnType = Common.CONNTYPE_WIFI;
+            string local = Path.GetTempFileName();
+            File.WriteAllBytes(local, new byte[100]);
+            using (FakePhone phone = new FakePhone())
+            {
+                var answer = phone.Answer(socket =>
+                {
+                    FakePhone.Read(socket);
+                    FakePhone.Send(socket, "RECEIVE_READY\n");
+                    FakePhone.ReadBytes(socket, 100);
+                });
+                Task<string> push = Task.Run(() => SingletonProvider<NetworkFactory>.Instance.GetNetworkConn().PushFile(local, "/sdcard/x.bin", null, null));
+                answer.Wait();
+                Assert.True(((IAsyncResult)push).AsyncWaitHandle.WaitOne(10000));
+                Assert.IsType<SocketException>(push.Exception.InnerException);
+            }
+        }
+
+        [Fact]
+        public void MusicLibraryKeepsNonAsciiTitlesPastTheFirst40960BytesOnDelete()
+        {
+            Func<int, string> title = i => new string('音', 100) + i;
+            List<BaseMedia> songs = Enumerable.Range(1, 100).Select(i => new BaseMedia(i.ToString(), "/music/" + i + ".mp3", title(i), i + ".mp3",
+                "2026-01-02 03:04:05", 1234, 180000, "Album", "Artist", "audio/mpeg", false, "")).ToList();
+            // The library's head grows a byte a time until a title's character straddles byte 40960.
+            for (int pad = 0; ; pad++)
+            {
+                File.WriteAllText(Constant.MUSIC_LIB_PATH, Declaration + "<Dict>\n<DefaultLibPath>" + new string('x', pad) + "</DefaultLibPath>\n"
+                    + "<Tracks>\n</Tracks>\n<PlayLists>\n</PlayLists>\n<MaxTrack>0</MaxTrack>\n<MaxPlayList>0</MaxPlayList>\n</Dict>\n");
+                Assert.True(WriteXml.AppendBaseMusicMediaToXml(songs, 100));
+                if ((File.ReadAllBytes(Constant.MUSIC_LIB_PATH)[40960] & 0xC0) == 0x80)
+                {
+                    break;
+                }
+            }
+            Assert.True(WriteXml.DeleteMusic(1));
+
+            List<BaseMedia> tracks = new List<BaseMedia>();
+            List<AudioPlaylistMembers> playlists = new List<AudioPlaylistMembers>();
+            int maxTrack = 0, maxPlayList = 0;
+            ReadXml.ReadXmlFromMusicFile(ref tracks, ref playlists, ref maxTrack, ref maxPlayList);
+            Assert.Equal(Enumerable.Range(2, 99).Select(title), tracks.Select(t => t.Title));
         }
 
         [Fact]

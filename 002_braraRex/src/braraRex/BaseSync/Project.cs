@@ -80,11 +80,12 @@ namespace braraRex.BaseSync
                         cmd.CommandText = "SELECT * FROM v_project_google WHERE project_id = ?";
                         cmd.Parameters.Add("project_id",DbType.Int32).Value =projectId;
 
-                        // This reader is not disposed here, unlike the one in ExistProjectByName.
-                        SQLiteDataReader sqlDataReader = cmd.ExecuteReader();
-                        if (sqlDataReader.Read())
+                        using (SQLiteDataReader sqlDataReader = cmd.ExecuteReader())
                         {
-                            DoPackage(sqlDataReader, this);
+                            if (sqlDataReader.Read())
+                            {
+                                DoPackage(sqlDataReader, this);
+                            }
                         }
                     }
                 }
@@ -117,8 +118,8 @@ namespace braraRex.BaseSync
                 project.item = new SyncService.GoogleItem();
                 project.item.GcId = project.gcId;
                 project.item.GoogleAccountId = dataReader.GetInt32(dataReader.GetOrdinal("google_account_id"));
-                project.item.GoogleItemId = project.projectId;
-                project.item.ItemId = dataReader.GetInt32(dataReader.GetOrdinal("google_item_id"));
+                project.item.GoogleItemId = dataReader.GetInt32(dataReader.GetOrdinal("google_item_id"));
+                project.item.ItemId = project.projectId;
                 project.item.Type = SyncItem.SYNC_ITEM_TYPE_PROJECT;
             }
             catch { }
@@ -229,11 +230,13 @@ namespace braraRex.BaseSync
                         cmd.Parameters.Add("guid", DbType.String).Value = guid;
                         cmd.Parameters.Add("gc_id", DbType.String).Value = gcId;
                     }
-                    SQLiteDataReader sqlDataReader = cmd.ExecuteReader();
-                    if (sqlDataReader.Read())
+                    using (SQLiteDataReader sqlDataReader = cmd.ExecuteReader())
                     {
-                        DoPackage(sqlDataReader, this);
-                        exist = true;
+                        if (sqlDataReader.Read())
+                        {
+                            DoPackage(sqlDataReader, this);
+                            exist = true;
+                        }
                     }
                 }
             }

@@ -74,10 +74,12 @@ namespace CalleDor.Sync
                     string xmlStr = "";
                     byte[] buffer = new byte[socketBufferSize * 5];
                     int len = socket.Receive(buffer);
+                    Decoder decoder = Encoding.UTF8.GetDecoder();
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buffer.Length)];
 
                     while (len > 0)
                     {
-                        xmlStr += Encoding.UTF8.GetString(buffer, 0, len);
+                        xmlStr += new string(chars, 0, decoder.GetChars(buffer, 0, len, chars, 0));
                         len = socket.Receive(buffer);
                     }
                     result = xmlStr;
@@ -143,6 +145,12 @@ namespace CalleDor.Sync
                 {
                     result = Encoding.UTF8.GetString(buffer, 0, len).Replace("\n", "");
                 }
+                else
+                {
+                    fileStream.Close();
+                    socket.Close();
+                    return null;
+                }
             }
 
             byte[] tmpBuffer = new byte[socketBufferSize];
@@ -162,9 +170,11 @@ namespace CalleDor.Sync
                 
             int retCode = socket.Receive(buffer);
 
-            while (retCode <= 0)
+            if (retCode <= 0)
             {
-                retCode = socket.Receive(buffer);
+                fileStream.Close();
+                socket.Close();
+                return null;
             }
 
             result = Encoding.UTF8.GetString(buffer, 0, retCode).Replace("\n", "");
@@ -177,9 +187,11 @@ namespace CalleDor.Sync
 
 
                 retCode = socket.Receive(buffer);
-                while (retCode <= 0)
+                if (retCode <= 0)
                 {
-                    retCode = socket.Receive(buffer);
+                    fileStream.Close();
+                    socket.Close();
+                    return null;
                 }
 
             }
@@ -214,8 +226,8 @@ namespace CalleDor.Sync
             }
             else
             {
-                // Spins until a non-empty reply arrives; Split always returns at least one
-                // element, so one reply ends the loop.
+                // Reads until a non-empty reply arrives, and a closed connection ends the pull;
+                // Split always returns at least one element, so one reply ends the loop.
                 while (params1 == null || params1.Length < 1)
                 {
                     len = socket.Receive(buffer);
@@ -223,6 +235,11 @@ namespace CalleDor.Sync
                     {
                         retStr = Encoding.UTF8.GetString(buffer, 0, len).Replace("\n", "");
                         params1 = retStr.Split(':');
+                    }
+                    else
+                    {
+                        socket.Close();
+                        return false;
                     }
                 }
             }

@@ -217,6 +217,7 @@ namespace Telrilin.DesktopManager.Media
                 return;
             lpLoadRing.Start();
             lblLoadStatus.Text = "loading...";
+            this.UseWaitCursor = true;
             bgwRefresh.RunWorkerAsync();
         }
 
@@ -241,7 +242,6 @@ namespace Telrilin.DesktopManager.Media
 
         private void bgwRefresh_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.UseWaitCursor = true;
             RefreshDate();
         }
 
@@ -485,8 +485,10 @@ namespace Telrilin.DesktopManager.Media
         {
             if (bgwRefresh.IsBusy)
                 return;
-            // This needs at least one highlighted row. Play does nothing, and an unknown type
+            // With no highlighted row this does nothing. Play does nothing, and an unknown type
             // returns without acting.
+            if (dgvRingDataGridView.SelectedRows.Count == 0)
+                return;
             object tagObj = dgvRingDataGridView.SelectedRows[0].Tag;
             if (tagObj != null)
             {

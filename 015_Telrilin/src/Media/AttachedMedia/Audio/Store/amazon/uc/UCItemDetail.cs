@@ -512,6 +512,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             {
                 // In track mode the lookup is by the track's album ASIN, to find its parent album,
                 // not to fill the grid. A request made while the worker is busy is dropped.
+                this.UseWaitCursor = true;
                 bgwLoadTrackList.RunWorkerAsync(track.AlbumASIN);
             }
             // "M/d/yyyy" leaves month and day unpadded, and "/" becomes the current culture's date
@@ -553,6 +554,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             lblReleaseDate.Text = "Release Date:  " + album.ReleaseDate.ToString("M/d/yyyy");
             lblCopyright.Visible = true;
             lblCopyright.Text = "Copyright @ " + album.Copyright;
+            this.Tag = album;
             // An empty or missing track list with the worker already busy skips the reload. In
             // every other case a new lookup is started.
             if ((album.TrackList == null || album.TrackList.Count == 0))
@@ -561,6 +563,7 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
             }
             lpLoad.Visible = true;
             lpLoad.Start();
+            this.UseWaitCursor = true;
             bgwLoadTrackList.RunWorkerAsync(album.ASIN);
         }
 
@@ -617,7 +620,6 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
         {
             try
             {
-                this.UseWaitCursor = true;
                 // The argument is always an ASIN string from LoadTrack or LoadAlbum.
                 string asin = (string)e.Argument;
                 ThemeManager.Album album = ThemeManager.LookupAlbum(asin, ThemeManager.AssociateTag);
@@ -684,8 +686,9 @@ namespace Media.AttachedMedia.Audio.Store.amazon.uc
         public event BuyHander Buy_Music_Click;
         private void btnBuy_Click(object sender, EventArgs e)
         {
-            // Tag holds the Track in track mode and the looked-up Album once an album's track list
-            // has loaded, so the handler receives whichever object is current.
+            // Tag holds the Track in track mode and the Album in album mode, replaced by the
+            // looked-up Album once its track list has loaded, so the handler receives whichever
+            // object is current.
             Buy_Music_Click(isTrack, this.Tag);
         }
 
