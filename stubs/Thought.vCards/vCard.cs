@@ -1,5 +1,5 @@
 // Stand-in for the Thought.vCards library's vCard model: a card with a formatted name, role,
-// organization, phones, e-mail addresses, postal addresses and notes, as 005 Contacts/ExportForm
+// organization, phones, e-mail addresses, postal addresses and notes, as Contacts/ExportForm
 // fills it. Written from that caller only.
 using System;
 using System.Collections.Generic;

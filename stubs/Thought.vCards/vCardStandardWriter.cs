@@ -1,6 +1,6 @@
 // Stand-in for the Thought.vCards library's vCardStandardWriter: writes a vCard as vCard 3.0
 // text (RFC 2426): escaped values, TYPE parameters, CRLF line ends, lines folded at 75
-// characters. Written from the caller (005 Contacts/ExportForm) and the RFC only.
+// characters. Written from the caller (Contacts/ExportForm) and the RFC only.
 using System;
 using System.Collections.Generic;
 using System.IO;

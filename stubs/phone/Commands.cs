@@ -1,6 +1,6 @@
 // Stand-in for the Android phone and its Mobisynapse app: the answers to the PC's XML calls
 // (CommondFactory requests, read back by DataUtil), each computed from the state folder and
-// changing it. Written from the PC's callers (Framework services, 005 ViewForm), not from any
+// changing it. Written from the PC's callers (Framework services, the contacts' ViewForm), not from any
 // published phone app.
 using System;
 using System.Collections.Generic;

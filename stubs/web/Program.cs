@@ -2,19 +2,19 @@
 // it, then run the programs with http_proxy=http://127.0.0.1:<port>/ (Mono's WebClient and
 // HttpWebRequest then send every request here, whatever the host). It answers by path, as the
 // callers read the answers:
-//   /app/active.php (activation, 020 UserActivation): always a refusal, "Failed:" and a text;
-//   /fileroot/app/update/latest_version (version server, 009 PCUpdater): the version given with
+//   /app/active.php (activation, UserActivation): always a refusal, "Failed:" and a text;
+//   /fileroot/app/update/latest_version (version server, PCUpdater): the version given with
 //     --version, the program's own version by default;
-//   /app/check_driver.php (USB driver look-up, 009 DeviceUtil and UCWelcome): an empty answer, no
+//   /app/check_driver.php (USB driver look-up, DeviceUtil and UCWelcome): an empty answer, no
 //     driver needed or known;
-//   /app/ticket.php (feedback page, 009 DeviceService.Feedback, which opens it in a browser): a
+//   /app/ticket.php (feedback page, DeviceService.Feedback, which opens it in a browser): a
 //     page that says the ticket was taken;
-//   /statuses/update.xml (a tweet, 016 TwitterForm), /api/uploadAndPost (a TwitPic photo, 009
-//     TwitPicForm) and /photos/upload.php (a Facebook photo, 015 FaceBookForm): asks for the account
+//   /statuses/update.xml (a tweet, TwitterForm), /api/uploadAndPost (a TwitPic photo,
+//     TwitPicForm) and /photos/upload.php (a Facebook photo, FaceBookForm): asks for the account
 //     by HTTP Basic sign-in and refuses an empty user name or password; keeps the tweet's text, or
 //     the uploaded photo byte for byte with its caption, under posts/<service>/<account>/ (posts in
 //     the working folder, or --posts), prints it and answers the address of the stored post.
-// Anything else, and a CONNECT for an https address (013 FileOPert.LogToServer's upload), is
+// Anything else, and a CONNECT for an https address (FileOPert.LogToServer's upload), is
 // refused; the callers' own catch takes that.
 using System;
 using System.IO;
