@@ -1879,14 +1879,14 @@ namespace Telrilin.DesktopManager.Media
                 try
                 {
                     string outPath = dialog.Path;
-                    List<BaseMedia> tindToDeleteds = GetDatasByType(dataType);
-                    if (tindToDeleteds == null)
+                    List<BaseMedia> photosToExport = GetDatasByType(dataType);
+                    if (photosToExport == null)
                     {
                         return;
                     }
-                    if (tindToDeleteds.Count > 0)
+                    if (photosToExport.Count > 0)
                     {
-                        ExportFilesForm form = new ExportFilesForm(outPath, tindToDeleteds, this.tempFolder);
+                        ExportFilesForm form = new ExportFilesForm(outPath, photosToExport, this.tempFolder);
                         form.Show();
                     }
                 }
@@ -2048,13 +2048,13 @@ namespace Telrilin.DesktopManager.Media
             }
             else if (type == 2)//move
             {
-                List<BaseMedia> tindToMoveds = new List<BaseMedia>();
+                List<BaseMedia> photosToMove = new List<BaseMedia>();
                 foreach (ListViewItem item in collection)
                 {
-                    tindToMoveds.Add((BaseMedia)item.Tag);
+                    photosToMove.Add((BaseMedia)item.Tag);
                 }
 
-                MoveForm moveForm = new MoveForm(0, this.folders, tindToMoveds);
+                MoveForm moveForm = new MoveForm(0, this.folders, photosToMove);
                 DialogResult result = moveForm.ShowDialog();
                 if (result == DialogResult.Cancel)
                 {
@@ -2172,13 +2172,13 @@ namespace Telrilin.DesktopManager.Media
             }
             else if (type == 2)//move
             {
-                List<BaseMedia> tindToMoveds = new List<BaseMedia>();
+                List<BaseMedia> photosToMove = new List<BaseMedia>();
                 foreach (ListViewItem item in collection)
                 {
-                    tindToMoveds.Add((BaseMedia)item.Tag);
+                    photosToMove.Add((BaseMedia)item.Tag);
                 }
 
-                MoveForm moveForm = new MoveForm(0, this.folders, tindToMoveds);
+                MoveForm moveForm = new MoveForm(0, this.folders, photosToMove);
                 DialogResult result = moveForm.ShowDialog();
                 if (result == DialogResult.Cancel)
                 {
