@@ -589,9 +589,9 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
             try
             {
                 socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                IPEndPoint reming = new IPEndPoint(IPAddress.Parse(remoteIp), devicePort);
+                IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(remoteIp), devicePort);
                 byte[] sendmsg = Encoding.UTF8.GetBytes("Mobisynapse");
-                socket.SendTo(sendmsg, reming);
+                socket.SendTo(sendmsg, remoteEP);
                 socket.Close();
             }
             catch
