@@ -181,8 +181,8 @@ namespace Telrilin.DesktopManager.Framework
             {
                 // Looks up where OUTLOOK.EXE is installed through App Paths and reads its PE
                 // header; if anything fails, arch stays "unknown".
-                Microsoft.Win32.RegistryKey hskeey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows").OpenSubKey("CurrentVersion").OpenSubKey("App Paths").OpenSubKey("OUTLOOK.EXE");
-                string officeExe = Path.Combine(hskeey.GetValue("Path").ToString(), "OUTLOOK.EXE");
+                Microsoft.Win32.RegistryKey outlookPathKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows").OpenSubKey("CurrentVersion").OpenSubKey("App Paths").OpenSubKey("OUTLOOK.EXE");
+                string officeExe = Path.Combine(outlookPathKey.GetValue("Path").ToString(), "OUTLOOK.EXE");
                 MachineType officeType = GetMachineType(officeExe);
                 switch (officeType)
                 {
