@@ -53,7 +53,7 @@ namespace EvsaRel
                 {
                     Byte[] data = new byte[40960]; // 1024 * 40, 40K
 
-                    EndPoint ep = (EndPoint)new IPEndPoint(IPAddress.Any, 0);
+                    EndPoint ep = new IPEndPoint(IPAddress.Any, 0);
 
                     int recv = sock.ReceiveFrom(data, ref ep);
 

@@ -63,7 +63,7 @@ namespace Microsoft.VisualStudio.Tools.Applications.Runtime
         /// <summary>Creates the add-in's startup class and starts it.</summary>
         public IStartup Load(Type startupClass)
         {
-            IStartup addIn = (IStartup)Activator.CreateInstance(startupClass, (IRuntimeServiceProvider)this);
+            IStartup addIn = (IStartup)Activator.CreateInstance(startupClass, this);
             addIn.Initialize();
             addIn.InitializeDataBindings();
             addIn.FinishInitialization();

@@ -50,22 +50,22 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                 else
                     this.lblDeviceName.Text = s.DeviceName + "(" + s.OsVersion + ")";
                 
-                this.Tag = (object) s;
+                this.Tag = s;
                 
                 // Type 0 is USB, 1 is Wi-Fi and 2 is Bluetooth. Any other value keeps the
                 // designer's Wi-Fi icon.
                 if (s.Type == 0)
                 {
-                    this.pbTag.BackgroundImage = (Image) Telrilin.DesktopManager.Framework.Properties.Resources.usb;
+                    this.pbTag.BackgroundImage = Telrilin.DesktopManager.Framework.Properties.Resources.usb;
                     
                     // The offline marker is shown only for USB devices whose Status is 1.
                     if (s.Status == 1)
                         this.lblStatus.Visible = true;
                 }
                 else if (s.Type == 1)
-                    this.pbTag.BackgroundImage = (Image) Telrilin.DesktopManager.Framework.Properties.Resources.wifi_small;
+                    this.pbTag.BackgroundImage = Telrilin.DesktopManager.Framework.Properties.Resources.wifi_small;
                 else if (s.Type == 2)
-                    this.pbTag.BackgroundImage = (Image) Telrilin.DesktopManager.Framework.Properties.Resources.bluetooth_small_icon;
+                    this.pbTag.BackgroundImage = Telrilin.DesktopManager.Framework.Properties.Resources.bluetooth_small_icon;
                 
                 this.lpLoad.Visible = false;
             }

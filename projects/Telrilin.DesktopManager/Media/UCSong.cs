@@ -587,7 +587,7 @@ namespace Telrilin.DesktopManager.Media
             tree.BackColor = Color.WhiteSmoke;
             tree.BorderStyle = BorderStyle.None;
             tree.Dock = DockStyle.Fill;
-            tree.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            tree.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             tree.ForeColor = Color.FromArgb(31, 31, 31);
             tree.FullRowSelect = true;
             tree.ItemHeight = 35;
@@ -675,7 +675,7 @@ namespace Telrilin.DesktopManager.Media
             // 
             foreach (Button button in new Button[] { this.btnLib, this.btnDevice, this.btnRing })
             {
-                button.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
+                button.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 134);
                 button.ForeColor = Color.FromArgb(64, 64, 64);
                 button.Margin = new Padding(0);
                 button.TextAlign = ContentAlignment.MiddleLeft;

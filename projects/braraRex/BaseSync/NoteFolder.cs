@@ -112,7 +112,7 @@ namespace braraRex.BaseSync
                         // call.
                         cmd.CommandText = "SELECT * FROM note_folder WHERE note_folder_id = ?";
                         cmd.Parameters.Add("note_folder_id", System.Data.DbType.Int32).Value = noteFolderId;
-                        using (SQLiteDataReader reader = (SQLiteDataReader)cmd.ExecuteReader())
+                        using (SQLiteDataReader reader = cmd.ExecuteReader())
                         {
                             if (reader.Read())
                             {

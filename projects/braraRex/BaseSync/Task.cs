@@ -945,7 +945,7 @@ namespace braraRex.BaseSync
 
             /* create a StringBuilder larger than the totally string, can impove performance a lot */
             int sqlBufLength = length1;
-            StringBuilder sqlBuf = new StringBuilder((int)sqlBufLength);
+            StringBuilder sqlBuf = new StringBuilder(sqlBufLength);
             int isOverEndDate = 0;
 
             DateTime lasetDate = DateTime.Now;
@@ -1387,7 +1387,7 @@ namespace braraRex.BaseSync
 
             /* create a StringBuilder larger than the totally string, can impove performance a lot */
             int sqlBufLength = length1 + length2 + length2;
-            StringBuilder sqlBuf = new StringBuilder((int)sqlBufLength);
+            StringBuilder sqlBuf = new StringBuilder(sqlBufLength);
             int isOverEndDate = 0;
             int next_task_year = 0;
             int next_task_month = 0;
@@ -1515,7 +1515,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1608,7 +1608,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1663,7 +1663,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1704,7 +1704,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1741,7 +1741,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1783,7 +1783,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }
@@ -1824,7 +1824,7 @@ namespace braraRex.BaseSync
                                  repeat, startTime.ToString("yyyyMMdd"), repeatInterval, ex.Message, ex.StackTrace));
 
                             // record repeat none task who's task date beyond the support period.
-                            sqlBuf = new StringBuilder((int)length2);
+                            sqlBuf = new StringBuilder(length2);
                             sqlBuf.AppendFormat(oneDelete, taskId, startNextDateInfo.year, startNextDateInfo.monthOfYear, startNextDateInfo.dayOfMonth, taskId);
                             break;
                         }

@@ -278,7 +278,7 @@ namespace braraRex.WifiSync
                                     // Only this connection's remote accessor may receive messages;
                                     // registrations from earlier connections are dropped.
                                     MessageCenter.ClearRegister();
-                                    MessageCenter.AddRegister((IMessageSender)this.remoteDataAccessor);
+                                    MessageCenter.AddRegister(this.remoteDataAccessor);
 
                                     // The phone sends data until a chunk containing "PrepareOK"
                                     // arrives; this must be drained and acknowledged before DoSync
