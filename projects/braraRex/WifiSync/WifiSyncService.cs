@@ -77,8 +77,8 @@ namespace braraRex.WifiSync
                     SocketOptionName.Linger, lingerOpt);
 
                 // Both endpoints accept connections on every local IPv4 interface.
-                IPEndPoint endPoint = new IPEndPoint(IPAddress.Any, 12010);
-                IPEndPoint backupEndPoint = new IPEndPoint(IPAddress.Any, 12130);
+                IPEndPoint endPoint = new IPEndPoint(IPAddress.Any, Constants.NETWORK_SYNC_PORT);
+                IPEndPoint backupEndPoint = new IPEndPoint(IPAddress.Any, Constants.NETWORK_SYNC_PORT2);
 
                 bool bindOk = false;
                 int retryCount = 0;
