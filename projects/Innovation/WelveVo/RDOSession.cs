@@ -148,8 +148,7 @@ namespace Innovation.WelveVo
         public _ContactItem CreateContactItem()
         {
             // New contacts always go into the default contacts folder, never a subfolder.
-            _ContactItem Item = (_ContactItem)applicationObject.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts).Items.Add("IPM.Contact");
-            return Item;
+            return (_ContactItem)applicationObject.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts).Items.Add("IPM.Contact");
         }
 
         /// <summary>

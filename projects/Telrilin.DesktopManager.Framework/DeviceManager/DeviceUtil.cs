@@ -50,9 +50,7 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
 
         public static string GetPhoneTypeByVID()
         {
-            string typeName = null;
-
-            return typeName;
+            return null;
         }
 
         public static Dictionary<String, Device> GetAllUSBDevices()

@@ -121,8 +121,7 @@ namespace Telrilin.DesktopManager.Framework.Util
             startInfo.RedirectStandardInput = true;
             startInfo.UseShellExecute = false;
             
-            Process process = Process.Start(startInfo);
-            return process;
+            return Process.Start(startInfo);
 
         }
 

@@ -21,8 +21,7 @@ namespace Telrilin.DesktopManager.Framework.Util
             try
             {
                 String xmlStr = SingletonProvider<NetworkFactory>.Instance.GetNetworkConn().Execute(commond);
-                bool data = XMLToBool(xmlStr);
-                return data;
+                return XMLToBool(xmlStr);
             }
             catch
             {

@@ -68,8 +68,7 @@ namespace Telrilin.DesktopManager.Framework.Util
         public static int ComputeDateDif(DateTime date1, DateTime date2)
         {
             TimeSpan timeSub = date1.Subtract(date2).Duration();
-            int dayDif = (int)(timeSub.TotalHours / 24);
-            return dayDif;
+            return (int)(timeSub.TotalHours / 24);
         }
     }
 }

@@ -931,8 +931,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                     fs.Close();
                     int s = str1.IndexOf(startlabel) + startlabel.Length;
                     int e = str1.IndexOf(endlabel);
-                    int n = Convert.ToInt32(str1.Substring(s, e - s));
-                    return n;
+                    return Convert.ToInt32(str1.Substring(s, e - s));
                 }
                 else
                 {

@@ -614,8 +614,7 @@ namespace Telrilin.DesktopManager.Media
                     Directory.CreateDirectory(tempPath);
                 }
             }
-            string result = Path.Combine(tempPath, fileName);
-            return result;
+            return Path.Combine(tempPath, fileName);
         }
 
         private static bool IsPlainName(string name)

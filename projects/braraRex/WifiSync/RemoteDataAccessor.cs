@@ -262,8 +262,7 @@ namespace braraRex.WifiSync
             {
                 throw new System.Exception("Sending SENDDBFILE command is failed.");
             }
-            bool result = FileTransporter.SendFile(this.socket, this.dbFilePath);
-            return result;
+            return FileTransporter.SendFile(this.socket, this.dbFilePath);
         }
 
         public int GetNeedSyncCount()

@@ -309,8 +309,7 @@ namespace Innovation.WelveVo.Client
             // bytes.
             byte[] bbuf = new byte[len];
             memory.Read(ref bbuf);
-            string mem = UTF8Encoding.UTF8.GetString(bbuf);
-            return mem;
+            return UTF8Encoding.UTF8.GetString(bbuf);
         }
         #endregion
     }

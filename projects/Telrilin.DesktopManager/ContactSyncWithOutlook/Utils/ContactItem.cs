@@ -22,16 +22,12 @@ namespace Telrilin.DesktopManager.ContactSyncWithOutlook.Utils
         /// </summary>
         public int GetContactCount(string folderName, ref int status)
         {
-            int count = client.GetContactCount(folderName, ref status);
-
-            return count;
+            return client.GetContactCount(folderName, ref status);
         }
 
         public RDOContactItem GetContact(string folderName, int index, ref int status)
         {
-            RDOContactItem item = client.GetContactItem(folderName, ref status, index);
-
-            return item;
+            return client.GetContactItem(folderName, ref status, index);
         }
 
         public List<RDOContactItem> GetContactItems(string folderName, ref int status)

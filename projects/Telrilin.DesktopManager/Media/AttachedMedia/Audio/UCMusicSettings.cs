@@ -1365,8 +1365,7 @@ namespace Media.AttachedMedia.Audio
             {
                 return null;
             }
-            string res = localPath + Path.DirectorySeparatorChar + fileName;
-            return res;
+            return localPath + Path.DirectorySeparatorChar + fileName;
         }
 
         /// <summary>
