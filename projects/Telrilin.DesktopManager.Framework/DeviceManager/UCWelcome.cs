@@ -816,7 +816,6 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
                 String msg = ex.Message;
             }
         }
-        //Fix  Bug[1338]   and  [1653] Start
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             flpUSB.Controls.Clear();
@@ -857,7 +856,6 @@ namespace Telrilin.DesktopManager.Framework.DeviceManager
             LoadUDPSender();
             LoadBluetooth();
         }
-        //Fix Bug Over
 
         private void btnAdd_Click(object sender, EventArgs e)
         {

@@ -176,7 +176,7 @@ namespace braraRex.WifiSync
             {
                 List<Contact> contacts = Contact.ListAll();
                 //如果电脑上没有联系人, 则说明希望重新从remote 来同步,
-                //这时候要把以前记录的sync remote 时间 以及版本清空, 怎让联系人全部同步回来 BUG:1983-2888
+                //这时候要把以前记录的sync remote 时间 以及版本清空, 怎让联系人全部同步回来
                 if (Contact.GetDisplayContactsCount() == 0)
                 {
                     ContactSync.DeleteAllContactSyncByPCId(syncSettingsInfo.PCId);
