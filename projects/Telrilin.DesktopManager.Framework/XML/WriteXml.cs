@@ -33,6 +33,20 @@ namespace Telrilin.DesktopManager.Framework.XML
         private static string xmlValueEnd = @"]]>";
 
         /// <summary>
+        /// Puts a library file back from its .bak copy after a failed rewrite. The partial file
+        /// from Create is closed and deleted first, so the Move finds its place free.
+        /// </summary>
+        private static void RestoreBackup(FileStream partial, string path)
+        {
+            if (partial != null)
+            {
+                try { partial.Close(); } catch { }
+            }
+            File.Delete(path);
+            File.Move(path + ".bak", path);
+        }
+
+        /// <summary>
         /// Music
         /// </summary>
         public static bool WriteBlackXmlToMusicFile()
@@ -283,14 +297,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    if (fs != null)
-                    {
-                        try { fs.Close(); } catch { }
-                    }
-                    File.Delete(Constant.MUSIC_LIB_PATH);
-                    // Move only works because the original and any partial file from Create
-                    // were already deleted.
-                    File.Move(Constant.MUSIC_LIB_PATH + ".bak", Constant.MUSIC_LIB_PATH);
+                    RestoreBackup(fs, Constant.MUSIC_LIB_PATH);
                     result = false;
                 }
             }
@@ -547,12 +554,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    if (fs != null)
-                    {
-                        try { fs.Close(); } catch { }
-                    }
-                    File.Delete(Constant.MUSIC_LIB_PATH);
-                    File.Move(Constant.MUSIC_LIB_PATH + ".bak", Constant.MUSIC_LIB_PATH);
+                    RestoreBackup(fs, Constant.MUSIC_LIB_PATH);
                     result = false;
                 }
             }
@@ -1407,12 +1409,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    if (fs != null)
-                    {
-                        try { fs.Close(); } catch { }
-                    }
-                    File.Delete(Constant.PHOTO_LIB_PATH);
-                    File.Move(Constant.PHOTO_LIB_PATH + ".bak", Constant.PHOTO_LIB_PATH);
+                    RestoreBackup(fs, Constant.PHOTO_LIB_PATH);
                     result = false;
                 }
             }
@@ -1766,12 +1763,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    if (fs != null)
-                    {
-                        try { fs.Close(); } catch { }
-                    }
-                    File.Delete(Constant.APP_LIB_PATH);
-                    File.Move(Constant.APP_LIB_PATH + ".bak", Constant.APP_LIB_PATH);
+                    RestoreBackup(fs, Constant.APP_LIB_PATH);
                 }
             }
             else
@@ -2114,12 +2106,7 @@ namespace Telrilin.DesktopManager.Framework.XML
                 }
                 catch
                 {
-                    if (fs != null)
-                    {
-                        try { fs.Close(); } catch { }
-                    }
-                    File.Delete(Constant.VIDEO_LIB_PATH);
-                    File.Move(Constant.VIDEO_LIB_PATH + ".bak", Constant.VIDEO_LIB_PATH);
+                    RestoreBackup(fs, Constant.VIDEO_LIB_PATH);
                     result = false;
                 }
             }
