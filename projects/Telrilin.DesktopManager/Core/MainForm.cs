@@ -1980,7 +1980,8 @@ namespace Telrilin.DesktopManager.Core
                                         // packet.
                                         long count = addressLength + phoneNumberLength + peopleNameLength + dateLength;
                                         int leng = 0;
-                                        MemoryStream body = new MemoryStream();
+                                        Decoder decoder = Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[Encoding.UTF8.GetMaxCharCount(bytes.Length)];
 
                                         while (count > 0 && leng < count)
                                         {
@@ -1993,8 +1994,7 @@ namespace Telrilin.DesktopManager.Core
                                                 // on empty reads.
                                                 throw new SocketException((int)SocketError.ConnectionReset);
                                             }
-                                            body.Write(bytes, 0, bytesRec);
-                                            content = Encoding.UTF8.GetString(body.ToArray());
+                                            content += new string(chars, 0, decoder.GetChars(bytes, 0, bytesRec, chars, 0));
                                             leng = content.Length;
                                         }
 
