@@ -950,15 +950,12 @@ namespace Telrilin.DesktopManager.Message
                 return;
             }
 
-            IList<SMS> all = new List<SMS>();
+            List<SMS> all = new List<SMS>();
             int batch = 0;
             IList<SMS> part;
             while ((part = SMSService.GetSMS(tvSms.SelectedNode.Index, batch)) != null && part.Count > 0)
             {
-                foreach (SMS temp in part)
-                {
-                    all.Add(temp);
-                }
+                all.AddRange(part);
                 batch++;
             }
             Export(all);
