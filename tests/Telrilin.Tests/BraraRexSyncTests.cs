@@ -121,6 +121,17 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void AWrongHostPasswordIsDenied()
+        {
+            using (Socket socket = Connect())
+            {
+                Assert.Equal("S", Ask(socket, "1.1"));
+                Assert.Equal("DENY", Ask(socket, SettingsAccessor.Password + "x"));
+                Assert.Equal("", FakePhone.Read(socket));
+            }
+        }
+
+        [Fact]
         public void AOneWaySettingSyncsFromItsSideOnly()
         {
             SettingsAccessor.SyncTask = Sync_Direction.TO_PHONE;
@@ -182,7 +193,7 @@ namespace Telrilin.Tests
             using (Socket socket = Connect())
             {
                 Assert.Equal("S", Ask(socket, "1.1"));
-                Assert.Equal("OK", Ask(socket, "password"));
+                Assert.Equal("OK", Ask(socket, SettingsAccessor.Password));
                 Assert.Equal("OK", Ask(socket, "SYNC"));
                 Assert.Equal("OK", Ask(socket, DateTime.Now.ToString("yyyy-M-d-H-m-s")));
                 Assert.Equal("OK", Ask(socket, "PREPAREDATA PrepareOK"));

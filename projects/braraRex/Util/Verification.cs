@@ -266,6 +266,11 @@ namespace braraRex.Util
             byte[] buffer = new byte[Constants.RECV_BUFF_SIZE];
             retCnt = socket.Receive(buffer);
             String password = System.Text.Encoding.UTF8.GetString(buffer, 0, retCnt);
+            if (!password.Equals(SettingsAccessor.Password))
+            {
+                socket.Send(System.Text.Encoding.UTF8.GetBytes("DENY"));
+                return false;
+            }
             retCnt = socket.Send(SyncMessageConstants.SYNC_MESSAGE_OK);
             if (retCnt <= 0)
             {
