@@ -666,8 +666,9 @@ namespace Telrilin.DesktopManager.Media
                 {
                     // The old device file is moved aside so a failed push can be undone at the
                     // else branch below.
-                    mediaService.Rename( device.Path, device.Path + ".bak");
-                    string newPath = device.Path.Substring(0, device.Path.LastIndexOf('/') + 1) + local.Path.Substring(local.Path.LastIndexOf('\\') + 1);
+                    string backupPath = device.Path + ".bak";
+                    mediaService.Rename( device.Path, backupPath);
+                    string newPath = device.Path.Substring(0, device.Path.LastIndexOf('/') + 1) + Path.GetFileName(local.Path);
                     if (FileService.PushFile(local.Path, newPath, this.bgwSync))
                     {
                         device.Path = newPath;
@@ -683,7 +684,7 @@ namespace Telrilin.DesktopManager.Media
                             info[index].SyncTime = upTime;
                         }
 
-                        FileService.RemoveDeviceFile(device.Path + ".bak");
+                        FileService.RemoveDeviceFile(backupPath);
                     }
                     else
                     {
