@@ -41,6 +41,49 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ThePageAfter500ListsThePhotosFromTheFiveHundredAndFirstOn()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            using (Form host = new Form())
+            {
+                string media = Path.Combine(phone.State, "db/media.tsv");
+                File.AppendAllText(media, string.Concat(Enumerable.Range(10, 500).Select(id => id + "\t0\t/sdcard/DCIM/Camera/F" + id + ".png\tF" + id + "\tF" + id + ".png\timage/png\t0\t\t\t2024-03-06 10:00:00\n")));
+                UCPhoto page = OpenDevicePage(host);
+                Call(page, "btnBigList_Click", null, EventArgs.Empty);
+                PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible);
+                Call(page, "tsmiDropOther_Click", null, EventArgs.Empty);
+                PumpUntil(() => Field<bool>(page, "isLoadDevice") && !Field<ProgressBar>(page, "pbLoad").Visible);
+
+                Assert.Equal(new[] { "F508", "F509" }, Field<ListView>(page, "lvPicture").Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
+        public void ALibraryPhotoWhoseFileIsGoneStaysRemovedInTheOtherView()
+        {
+            File.Delete(Constant.PHOTO_LIB_PATH);
+            string library = NewFolder();
+            File.WriteAllBytes(Path.Combine(library, "kept.png"), new byte[] { 1 });
+            WriteXml.AppendBasePhotoMediaToXml(new List<BaseMedia>
+            {
+                new BaseMedia { Id = "1", Title = "kept", DisplayName = "kept.png", Path = Path.Combine(library, "kept.png"), Size = 1, UpdateTime = "2024-01-01 00:00:00" },
+                new BaseMedia { Id = "2", Title = "gone", DisplayName = "gone.png", Path = Path.Combine(library, "gone.png"), Size = 1, UpdateTime = "2024-01-01 00:00:00" }
+            }, 2);
+            using (Form host = new Form())
+            {
+                UCPhoto page = new UCPhoto();
+                host.Controls.Add(page);
+                host.Show();
+                ListView list = Field<ListView>(page, "lvPicture");
+                Ui.Answer<Form>(form => ClickButton(form, "OK"));
+                Call(page, "LocateMedia", list.Items.Cast<ListViewItem>().Single(i => i.Text == "gone"));
+                Call(page, "btnBigList_Click", null, EventArgs.Empty);
+
+                Assert.Equal(new[] { "kept" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
         public void RenameAndDeleteReachThePhone()
         {
             using (StandInPhone phone = new StandInPhone())
@@ -135,6 +178,36 @@ namespace Telrilin.Tests
 
                 Assert.True(File.Exists(Path.Combine(library, "sdcard/DCIM/Camera/IMG_0001.png")));
                 Assert.Equal(2, ReadXml.ReadPhotoSyncInfo(deviceId).Count);
+            }
+        }
+
+        [Fact]
+        public void APushOfARenamedAndChangedLibraryPhotoLeavesNoBackupOnThePhone()
+        {
+            using (StandInPhone phone = new StandInPhone())
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                string deviceId = SingletonProvider<Common>.Instance.CurrentDevice.DeviceId;
+                NewLibrary(deviceId);
+                Settings.Is2SyncForPhoto = true;
+                Sync(deviceId);
+
+                List<BaseMedia> local = new List<BaseMedia>();
+                int max = 0;
+                ReadXml.ReadXmlFromPhotoFile(ref local, ref max);
+                BaseMedia photo = local.Single(p => p.DisplayName == "IMG_0001.png");
+                string renamed = Path.Combine(Path.GetDirectoryName(photo.Path), "harbour.png");
+                File.Move(photo.Path, renamed);
+                File.AppendAllText(renamed, "edited");
+                photo.Path = renamed;
+                photo.Size = new FileInfo(renamed).Length;
+                photo.UpdateTime = "2099-01-01 00:00:00";
+                WriteXml.UpdateBasePhotoMedia(local, max);
+                Sync(deviceId);
+
+                string camera = Path.Combine(phone.State, "fs/sdcard/DCIM/Camera");
+                Assert.Equal(new[] { "IMG_0002.png", "harbour.png" }, Directory.GetFiles(camera).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(File.ReadAllBytes(renamed), File.ReadAllBytes(Path.Combine(camera, "harbour.png")));
             }
         }
 

@@ -396,6 +396,8 @@ namespace Telrilin.DesktopManager.Media
                         else
                         {
                             this.ilPhoto.Images.Add(img);
+                            // The source, which may hold its cache file open, is no longer needed.
+                            ((Image)e.UserState).Dispose();
                         }
                     }
                 }
@@ -474,9 +476,9 @@ namespace Telrilin.DesktopManager.Media
         {
             MediaService service = new MediaService();
             // Page window of the large-icon view. pageTarget 3 covers items 200 to 299 (position
-            // 200, countValue 300).
-            int position = (pageTarget - 1) * PageSize;
-            int countValue = pageTarget * PageSize;
+            // 200, countValue 300), and pageTarget 0 (">500") every item from 500 on.
+            int position = pageTarget == 0 ? 500 : (pageTarget - 1) * PageSize;
+            int countValue = pageTarget == 0 ? int.MaxValue : pageTarget * PageSize;
 
             this.folders = new List<FolderUtil>();
             // A stale list is fetched again in batches. Otherwise the rows are rebuilt from
@@ -1441,11 +1443,11 @@ namespace Telrilin.DesktopManager.Media
                 {
                     XML.WriteXml.DeletePhoto(Convert.ToInt32(media.Id));
                     lvPicture.Items.Remove(item);
-                    for (int i = 0; i < mediaObjList.Count; i++)
+                    for (int i = 0; i < localPhotos.Count; i++)
                     {
-                        if (media.Id.Equals(mediaObjList[i].Id))
+                        if (media.Id.Equals(localPhotos[i].Id))
                         {
-                            mediaObjList.RemoveAt(i);
+                            localPhotos.RemoveAt(i);
                             break;
                         }
                     }
