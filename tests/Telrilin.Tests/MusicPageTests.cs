@@ -32,16 +32,39 @@ namespace Telrilin.Tests
             string folder = NewFolder();
             MakeSong(folder, "Dawn.wav", "Dawn", "Tester", "First Light", 2);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not music");
+            Scan(folder, 2);
+            BaseMedia song = Assert.Single(ReadLibrary().Item1);
+            Assert.Equal("Dawn", song.Title);
+            Assert.Equal("Tester", song.Artist);
+            Assert.Equal("First Light", song.Album);
+            Assert.InRange(song.Duration, 1900, 2100);
+        }
+
+        [Fact]
+        public void WithNoFolderSavedTheScanReadsTheMusicFolder()
+        {
+            string music = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
+            Directory.CreateDirectory(music);
+            MakeSong(music, "Dusk.wav", "Dusk", "Tester", "Last Light", 1);
+            Scan("", 1);
+            Assert.Contains("Dusk", ReadLibrary().Item1.Select(song => song.Title));
+        }
+
+        /// <summary>
+        /// Runs the start's music scan of path (empty for none saved) on a new library.
+        /// </summary>
+        private static void Scan(string path, int runs)
+        {
             File.Delete(Constant.MUSIC_LIB_PATH);
             SingletonProvider<Common>.Instance.CurrentDevice = null;
-            Settings.AutoScanMusicPath = folder;
+            Settings.AutoScanMusicPath = path;
             Settings.IsAutoScanMusic = true;
             try
             {
                 using (MainForm form = new MainForm())
                 {
                     BackgroundWorker scan = (BackgroundWorker)typeof(MainForm).GetField("bgwScanMusic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    for (int run = 0; run < 2; run++)
+                    for (int run = 0; run < runs; run++)
                     {
                         scan.RunWorkerAsync();
                         Ui.PumpUntil(() => !scan.IsBusy, 20000);
@@ -52,11 +75,6 @@ namespace Telrilin.Tests
             {
                 Settings.IsAutoScanMusic = false;
             }
-            BaseMedia song = Assert.Single(ReadLibrary().Item1);
-            Assert.Equal("Dawn", song.Title);
-            Assert.Equal("Tester", song.Artist);
-            Assert.Equal("First Light", song.Album);
-            Assert.InRange(song.Duration, 1900, 2100);
         }
 
         [Fact]

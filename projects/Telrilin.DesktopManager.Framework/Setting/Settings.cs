@@ -357,7 +357,7 @@ namespace Telrilin.DesktopManager.Framework.Setting
             {
                 if (string.IsNullOrEmpty(settings[AUTO_SCAN_MUSIC_PATH]))
                 {
-                    return Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+                    return Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
                 }
                 return settings[AUTO_SCAN_MUSIC_PATH];
             }
