@@ -20,11 +20,9 @@ namespace CalleDor.Sync
             XmlDocument xDoc = new XmlDocument();
             // A null resolver means no external DTD or entity is fetched while loading device XML.
             xDoc.XmlResolver = null;
-            // This load sits outside the try, so malformed XML throws to the caller here, unlike
-            // the Integer and String readers.
-            xDoc.LoadXml(xmlStr);
             try
             {
+            xDoc.LoadXml(xmlStr);
 
             
             XmlNodeList nodeList = xDoc.GetElementsByTagName("Boolean");

@@ -301,10 +301,9 @@ namespace Telrilin.DesktopManager.Framework.Util
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            // LoadXml is outside the try, so malformed XML throws to the caller.
-            doc.LoadXml(xmlStr);
             try
             {
+                doc.LoadXml(xmlStr);
                 XmlNodeList list = doc.GetElementsByTagName("Boolean");
                 // Exactly one Boolean element is required; none or several give false.
                 if (list == null || list.Count != 1)
