@@ -22,10 +22,10 @@ namespace Amazon.Infrastructure.Themes
         void Parse(XPathNavigator nav)
         {
             var nsmgr = new XmlNamespaceManager(nav.NameTable);
-            nsmgr.AddNamespace("ns5", "http://xspf.org/ns/0/");
-            nsmgr.AddNamespace("xspf", "http://internal.example/digital/video/ucp");
+            nsmgr.AddNamespace("ns5", "http://internal.example/digital/video/ucp");
+            nsmgr.AddNamespace("xspf", "http://xspf.org/ns/0/");
 
-            // Every query uses the "xspf" prefix, which resolves to the namespace bound on the
+            // Every query uses the "xspf" prefix, which resolves to the XSPF namespace bound on the
             // line above. Elements in any other namespace never match. "//" searches the whole
             // document, and the first playlist in document order wins.
             var playlist = nav.SelectSingleNode("//xspf:playlist", nsmgr);
