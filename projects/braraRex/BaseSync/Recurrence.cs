@@ -236,13 +236,8 @@ namespace braraRex.BaseSync
                     if (cmd.ExecuteNonQuery() > 0)
                     {
                         success = true;
-                        // The id is taken from the first insert only; later saves make new rows
-                        // through delete and insert but keep the old id, so DeleteFromDB may then
-                        // match no row.
-                        if (recurrenceId <= 0)
-                        {
-                            recurrenceId = SQLiteUtil.GetLastInsertRowid(connection);
-                        }
+                        // Each save replaces the row, so the id follows the row just inserted.
+                        recurrenceId = SQLiteUtil.GetLastInsertRowid(connection);
                     }
                 }
             }
