@@ -210,6 +210,46 @@ namespace Telrilin.Tests
         }
 
         [Fact]
+        public void ALibrarySongChangedUnderANewNameReplacesThePhonesCopy()
+        {
+            string dawn = MakeSong(NewFolder(), "Dawn.wav", "Dawn", "Tester", "First Light", 1);
+            WriteLibrary(dawn);
+            Settings.Is2SyncForMusic = true;
+            Settings.IsSyncPlaylist = false;
+            using (StandInPhone phone = new StandInPhone())
+            using (Form form = Host(out UCSong page, out MusicPlayer player))
+            {
+                Assert.True(StandInPhone.ConnectOverWifi());
+                File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\Mobisynapse\\" + SingletonProvider<Common>.Instance.CurrentDevice.DeviceId);
+                page.ReLoad(true);
+                for (int run = 0; run < 2; run++)
+                {
+                    Ui.Find<Button>(page, "btnSync").PerformClick();
+                    UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
+                    Ui.Find<Button>(panel, "btnSave").PerformClick();
+                    Ui.PumpUntil(() => panel.IsDisposed, 60000);
+                    if (run == 0)
+                    {
+                        // The library's song is replaced by a longer one under another name.
+                        List<BaseMedia> songs = new List<BaseMedia>();
+                        List<AudioPlaylistMembers> playlists = new List<AudioPlaylistMembers>();
+                        int maxTrack = 0, maxPlaylist = 0;
+                        ReadXml.ReadXmlFromMusicFile(ref songs, ref playlists, ref maxTrack, ref maxPlaylist);
+                        BaseMedia song = songs.Single(s => s.Path == dawn);
+                        song.Path = MakeSong(Path.GetDirectoryName(dawn), "Dusk.wav", "Dawn", "Tester", "First Light", 2);
+                        song.Size = new FileInfo(song.Path).Length;
+                        song.UpdateTime = "2099-01-01 00:00:00";
+                        WriteXml.UpdateBaseMusicMedia(songs, maxTrack);
+                    }
+                }
+
+                string[] music = Directory.GetFiles(Path.Combine(phone.State, "fs/sdcard/music")).Select(Path.GetFileName).ToArray();
+                Assert.Contains("Dusk.wav", music);
+                Assert.DoesNotContain("Dawn.wav.bak", music);
+            }
+        }
+
+        [Fact]
         public void SentSongsStayInTheLibraryAndTheNextTwoWaySyncDeletesNone()
         {
             string dawn = MakeSong(NewFolder(), "Dawn.wav", "Dawn", "Tester", "First Light", 1);

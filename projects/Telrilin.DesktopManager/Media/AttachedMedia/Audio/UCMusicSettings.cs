@@ -1131,10 +1131,11 @@ namespace Media.AttachedMedia.Audio
                 {
                     // The device file is kept as .bak while the library file is pushed, and
                     // renamed back if the push fails.
-                    mediaService.Rename(device.Path, device.Path+".bak");
+                    string backupPath = device.Path + ".bak";
+                    mediaService.Rename(device.Path, backupPath);
                     // Keeps the device folder and takes the library file name. Example:
                     // "/sdcard/music/old.mp3" and "C:\Music\new.mp3" give "/sdcard/music/new.mp3".
-                    string remotdPath = device.Path.Substring(0, device.Path.LastIndexOf('/') + 1) + local.Path.Substring(local.Path.LastIndexOf('\\') + 1);
+                    string remotdPath = device.Path.Substring(0, device.Path.LastIndexOf('/') + 1) + Path.GetFileName(local.Path);
                     if (FileService.PushFile(local.Path, remotdPath, bgwSync))
                     {
                         device.Path = remotdPath;
@@ -1152,7 +1153,7 @@ namespace Media.AttachedMedia.Audio
                             info[index].SyncTime = date;
                         }
 
-                        FileService.RemoveDeviceFile(device.Path + ".bak");
+                        FileService.RemoveDeviceFile(backupPath);
                     }
                     else
                     {
