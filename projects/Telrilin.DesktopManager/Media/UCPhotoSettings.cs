@@ -688,7 +688,7 @@ namespace Telrilin.DesktopManager.Media
                     }
                     else
                     {
-                        mediaService.Rename( device.Path + ".bak", device.Path);
+                        mediaService.Rename( backupPath, device.Path);
                     }
                 }
             }

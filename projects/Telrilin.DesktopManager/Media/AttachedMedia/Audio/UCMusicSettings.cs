@@ -1157,7 +1157,7 @@ namespace Media.AttachedMedia.Audio
                     }
                     else
                     {
-                        mediaService.Rename(device.Path + ".bak", device.Path);
+                        mediaService.Rename(backupPath, device.Path);
                     }
                 }
             }
