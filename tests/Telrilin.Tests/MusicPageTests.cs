@@ -184,10 +184,7 @@ namespace Telrilin.Tests
                 Ui.Find<Button>(page, "btnDevice").PerformClick();
                 Ui.PumpUntil(() => Ui.Find<ListView>(page, "lvSong").Items.Count == 2, 20000);
 
-                Ui.Find<Button>(page, "btnSync").PerformClick();
-                UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
-                Ui.Find<Button>(panel, "btnSave").PerformClick();
-                Ui.PumpUntil(() => panel.IsDisposed, 60000);
+                Sync(page, null);
 
                 // The library song and playlist went to the phone ...
                 Assert.True(File.Exists(Path.Combine(phone.State, "fs/sdcard/music/Dawn.wav")));
@@ -222,26 +219,15 @@ namespace Telrilin.Tests
                 Assert.True(StandInPhone.ConnectOverWifi());
                 File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\Mobisynapse\\" + SingletonProvider<Common>.Instance.CurrentDevice.DeviceId);
                 page.ReLoad(true);
-                for (int run = 0; run < 2; run++)
-                {
-                    Ui.Find<Button>(page, "btnSync").PerformClick();
-                    UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
-                    Ui.Find<Button>(panel, "btnSave").PerformClick();
-                    Ui.PumpUntil(() => panel.IsDisposed, 60000);
-                    if (run == 0)
-                    {
-                        // The library's song is replaced by a longer one under another name.
-                        List<BaseMedia> songs = new List<BaseMedia>();
-                        List<AudioPlaylistMembers> playlists = new List<AudioPlaylistMembers>();
-                        int maxTrack = 0, maxPlaylist = 0;
-                        ReadXml.ReadXmlFromMusicFile(ref songs, ref playlists, ref maxTrack, ref maxPlaylist);
-                        BaseMedia song = songs.Single(s => s.Path == dawn);
-                        song.Path = MakeSong(Path.GetDirectoryName(dawn), "Dusk.wav", "Dawn", "Tester", "First Light", 2);
-                        song.Size = new FileInfo(song.Path).Length;
-                        song.UpdateTime = "2099-01-01 00:00:00";
-                        WriteXml.UpdateBaseMusicMedia(songs, maxTrack);
-                    }
-                }
+                Sync(page, null);
+                // The library's song is replaced by a longer one under another name.
+                List<BaseMedia> songs = ReadLibrary().Item1;
+                BaseMedia song = songs.Single(s => s.Path == dawn);
+                song.Path = MakeSong(Path.GetDirectoryName(dawn), "Dusk.wav", "Dawn", "Tester", "First Light", 2);
+                song.Size = new FileInfo(song.Path).Length;
+                song.UpdateTime = "2099-01-01 00:00:00";
+                WriteXml.UpdateBaseMusicMedia(songs, WriteXml.GetTrackMax());
+                Sync(page, null);
 
                 string[] music = Directory.GetFiles(Path.Combine(phone.State, "fs/sdcard/music")).Select(Path.GetFileName).ToArray();
                 Assert.Contains("Dusk.wav", music);
@@ -269,11 +255,7 @@ namespace Telrilin.Tests
                     // The library goes to the phone, then a two-way sync follows.
                     foreach (string mode in new[] { "rbAdd", "rbSync" })
                     {
-                        Ui.Find<Button>(page, "btnSync").PerformClick();
-                        UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
-                        Ui.Find<RadioButton>(panel, mode).Checked = true;
-                        Ui.Find<Button>(panel, "btnSave").PerformClick();
-                        Ui.PumpUntil(() => panel.IsDisposed, 60000);
+                        Sync(page, mode);
                     }
                     string dawnId = File.ReadAllLines(Path.Combine(phone.State, "db/media.tsv")).Single(l => l.Contains("/sdcard/music/Dawn.wav")).Split('\t')[0];
                     List<BaseMedia> songs = ReadLibrary().Item1;
@@ -329,6 +311,22 @@ namespace Telrilin.Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// One run of the sync panel that the page's Sync button opens, with the mode's radio
+        /// button checked first when one is named.
+        /// </summary>
+        private static void Sync(UCSong page, string mode)
+        {
+            Ui.Find<Button>(page, "btnSync").PerformClick();
+            UCMusicSettings panel = Ui.Find<UCMusicSettings>(page, "UCMusicSettings");
+            if (mode != null)
+            {
+                Ui.Find<RadioButton>(panel, mode).Checked = true;
+            }
+            Ui.Find<Button>(panel, "btnSave").PerformClick();
+            Ui.PumpUntil(() => panel.IsDisposed, 60000);
         }
 
         private static void ClickNode(TreeNode node)
