@@ -1388,7 +1388,7 @@ namespace Telrilin.DesktopManager.Media
                 if (revMessage != null && !"".Equals(revMessage) && !revMessage.Equals(preName))
                 {
                     string fromFolder = folders[currentFolder].FolderId;
-                    string toFolder = fromFolder.Substring(0, fromFolder.Length - preName.Length) + revMessage;
+                    string toFolder = fromFolder.Substring(0, fromFolder.TrimEnd('/').Length - preName.Length) + revMessage + "/";
                     bool isOk = mediaService.Rename(fromFolder, toFolder);
                     if (!isOk)
                     {
