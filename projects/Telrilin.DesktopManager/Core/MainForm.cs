@@ -3179,6 +3179,8 @@ namespace Telrilin.DesktopManager.Core
                 }
                 catch
                 {
+                    UCShareSync.isSync = false;
+                    SyncService.SendSyncStatus(ip, token, "-1:Fail to Sync.");
                 }
             }
         }
