@@ -14,6 +14,7 @@ using Telrilin.DesktopManager.Framework.Twitter;
 using Telrilin.DesktopManager.Framework.XML;
 using Telrilin.DesktopManager.Media;
 using Telrilin.DesktopManager.Media.FaceBook;
+using Telrilin.DesktopManager.Media.Photo;
 using Xunit;
 
 namespace Telrilin.Tests
@@ -59,7 +60,7 @@ namespace Telrilin.Tests
         }
 
         [Fact]
-        public void ALibraryPhotoWhoseFileIsGoneStaysRemovedInTheOtherView()
+        public void ALibraryPhotoWhoseFileIsGoneStaysRemovedAndEnterPreviewsTheOthersFromTheirFiles()
         {
             File.Delete(Constant.PHOTO_LIB_PATH);
             string library = NewFolder();
@@ -80,6 +81,35 @@ namespace Telrilin.Tests
                 Call(page, "btnBigList_Click", null, EventArgs.Empty);
 
                 Assert.Equal(new[] { "kept" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                list.Items[0].Selected = true;
+                Call(page, "lvPicture_KeyPress", list, new KeyPressEventArgs('\r'));
+                using (PreviewPic preview = Application.OpenForms.OfType<PreviewPic>().Single())
+                {
+                    Assert.Equal(new[] { Path.Combine(library, "kept.png") }, Field<List<string>>(preview, "paths"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AddedPhotosReachTheShownFolderAndOnesThePhoneDidNotGetAreReported()
+        {
+            string photo = Path.Combine(NewFolder(), "new.png");
+            File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+            using (StandInPhone phone = new StandInPhone())
+            using (Form host = new Form())
+            {
+                UCPhoto page = OpenDevicePage(host);
+                VideosPageTests.ChooseFiles(photo);
+                Call(page, "btnAddPicture_Click", null, EventArgs.Empty);
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(phone.State, "fs/sdcard/DCIM/Camera/new.png")));
+                PumpUntil(() => Field<ListView>(page, "lvPicture").Items.Count == 3 && !Field<ProgressBar>(page, "pbLoad").Visible);
+
+                // The phone is unplugged before the second upload.
+                phone.Dispose();
+                VideosPageTests.ChooseFiles(photo);
+                Assert.Equal(new[] { "1 file(s) could not be added to the device." },
+                    Ui.Messages(() => Call(page, "btnAddPicture_Click", null, EventArgs.Empty)));
             }
         }
 

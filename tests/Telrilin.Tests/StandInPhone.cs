@@ -94,8 +94,11 @@ namespace Telrilin.Tests
 
         public void Dispose()
         {
-            process.Kill();
-            process.WaitForExit();
+            if (!process.HasExited)
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
         }
     }
 }

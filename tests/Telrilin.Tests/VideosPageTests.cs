@@ -129,7 +129,7 @@ namespace Telrilin.Tests
         }
 
         /// <summary>Types the files into the next file dialog's name box and presses Open.</summary>
-        private static void ChooseFiles(params string[] files)
+        internal static void ChooseFiles(params string[] files)
         {
             Answer(f => f.GetType().Name == "DialogForm" && Owner(f) is OpenFileDialog, f =>
             {

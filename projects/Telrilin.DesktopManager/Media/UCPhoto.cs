@@ -1359,7 +1359,7 @@ namespace Telrilin.DesktopManager.Media
                     if (item.Tag != null)
                     {
                         BaseMedia media = (BaseMedia)item.Tag;
-                        string file = GetLocalByBaseMedia(ref media);
+                        string file = isLocal ? media.Path : GetLocalByBaseMedia(ref media);
                         if (File.Exists(file))
                         {
                             list.Add(file);
@@ -1518,7 +1518,7 @@ namespace Telrilin.DesktopManager.Media
                 if (!revMessage.Equals(message))
                 {
                     string folderPath = folders[currentFolder].FolderId;
-                    string newPath = folderPath.Substring(0, folderPath.Length - message.Length) + revMessage;
+                    string newPath = folderPath.Substring(0, folderPath.TrimEnd('/').Length - message.Length) + revMessage + "/";
                     if (!mediaService.Rename(folderPath, newPath))
                     {
                         MessageBoxUtility.Show("There is an error when renaming the file(or folder).");

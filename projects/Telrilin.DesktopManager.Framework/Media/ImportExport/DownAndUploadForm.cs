@@ -150,7 +150,7 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
         }
 
         /// <summary>
-        /// A count of 1 selects the single-file path in bgwLoad_DoWork.
+        /// No localPaths selects the single-file path in bgwLoad_DoWork.
         /// </summary>
         public DownAndUploadForm(int type, int mediaType, string remotePath, string localPath)
         {
@@ -213,11 +213,15 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
             {
                 MediaService ms = new MediaService();
                 bool result = false;
-                if (count == 1)
+                if (localPaths == null)
                 {
                     if (type == 0)//down load
                     {
                         result = FileService.PullFile(remotePath, localPath, bgwLoad);
+                        if (!result)
+                        {
+                            failedNum++;
+                        }
                     }
                     else//upload
                     {
@@ -284,6 +288,10 @@ namespace Telrilin.DesktopManager.Framework.Media.ImportExport
                                 {
                                 }
                             }
+                        }
+                        else
+                        {
+                            failedNum++;
                         }
                     }
                         
