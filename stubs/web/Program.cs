@@ -137,7 +137,8 @@ namespace WebStandIn
                     }
                     Console.WriteLine("{0} {1} -> {2} {3}", method, target, status, text.Length > 60 ? text.Substring(0, 60) + "..." : text);
                     byte[] content = Encoding.UTF8.GetBytes(text);
-                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\n{4}Connection: close\r\n\r\n",
+                    // Mono takes a proxy's answer as kept alive unless Proxy-Connection says close.
+                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\n{4}Connection: close\r\nProxy-Connection: close\r\n\r\n",
                         status, status == 200 ? "OK" : "Not Here", type, content.Length, status == 401 ? "WWW-Authenticate: Basic realm=\"sign in\"\r\n" : ""));
                     stream.Write(head.Concat(content).ToArray(), 0, head.Length + content.Length);
                 }
